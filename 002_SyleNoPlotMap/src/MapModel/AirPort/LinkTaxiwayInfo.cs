@@ -1,0 +1,12 @@
+using Newtonsoft.Json;
+using SyleNo.PlotMap.MapModel;
+
+namespace SyleNo.PlotMap.MapModel.AirPort
+{
+    /// <summary>
+    /// Internal and empty. Nothing outside this assembly can use it.
+    /// </summary>
+    class LinkTaxiwayInfo
+    {
+    }
+}
