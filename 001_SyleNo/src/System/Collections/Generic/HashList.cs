@@ -285,11 +285,16 @@ namespace System.Collections.Generic
             }
             set
             {
-                // The value is stored under the given key rather than GetKey(value) and appended
-                // to the end of the list. It is ignored when an equal value is already present.
+                // The value is stored under the given key rather than GetKey(value); it replaces
+                // the item of that key in the list, or is appended. It is ignored when an equal
+                // value is already present.
                 if (!Contains(value))
                 {
-                    _InnerList.Add(value);
+                    TValue old;
+                    if (_InnerHash.TryGetValue(key, out old))
+                        _InnerList[_InnerList.IndexOf(old)] = value;
+                    else
+                        _InnerList.Add(value);
                     _InnerHash[key] = value;
                 }
             }

@@ -295,8 +295,7 @@ namespace System.Collections.Generic
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            // Yields CacheItem objects from the live dictionary, not key/value pairs.
-            return this._CacheItems.Values.GetEnumerator();
+            return this.GetEnumerator();
         }
 
         #endregion

@@ -1,0 +1,34 @@
+#!/usr/bin/env bash
+# Builds the solution and runs the tests under Mono, WinForms under Xvfb.
+# Ends with the line "N passed, N failed" and a non-zero exit on any failure.
+set -u
+cd "$(dirname "$0")"
+
+need=""
+for p in mono-devel libmono-system-windows-forms4.0-cil libmono-i18n-cjk4.0-cil libgdiplus xvfb xauth fonts-wqy-microhei; do
+    dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
+done
+if [ -n "$need" ]; then
+    apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q $need || exit 1
+fi
+
+if ! dotnet build SyleNo.sln -c Release -nologo -v q; then
+    echo "0 passed, 1 failed"
+    exit 1
+fi
+
+runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+out=tests/SyleNo.Tests/bin/Release/net48
+xvfb-run -a mono "$runner" "$out/SyleNo.Tests.dll" -noshadow -xml "$out/results.xml"
+rc=$?
+
+total=$(grep -o '<assembly [^>]*' "$out/results.xml" 2>/dev/null | grep -o ' total="[0-9]*"' | grep -o '[0-9]*')
+failed=$(grep -o '<assembly [^>]*' "$out/results.xml" 2>/dev/null | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*')
+errors=$(grep -o '<assembly [^>]*' "$out/results.xml" 2>/dev/null | grep -o ' errors="[0-9]*"' | grep -o '[0-9]*')
+skipped=$(grep -o '<assembly [^>]*' "$out/results.xml" 2>/dev/null | grep -o ' skipped="[0-9]*"' | grep -o '[0-9]*')
+total=${total:-0}; failed=$(( ${failed:-0} + ${errors:-0} )); skipped=${skipped:-0}
+passed=$(( total - ${failed} - skipped ))
+[ "$total" -gt 0 ] || failed=$(( failed + 1 ))
+[ "$rc" -eq 0 ] || [ "$failed" -gt 0 ] || failed=1
+echo "$passed passed, $failed failed"
+[ "$failed" -eq 0 ]
