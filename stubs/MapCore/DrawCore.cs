@@ -27,7 +27,7 @@ namespace MapCore
         }
 
         /// <summary>
-        /// 按图形ID删除图形;mode 只转交给画布的重绘方式,本替身不区分
+        /// 按图形ID删除图形;各种 mode 本替身一样处理
         /// </summary>
         public void DeleteShape(int shapeId, int mode = 0)
         {
