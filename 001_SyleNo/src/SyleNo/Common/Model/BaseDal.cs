@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using SyleNo.Common.Common.Enums;
+using SyleNo.Common.Common.Helper;
+using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;
 
 namespace SyleNo.Common.Model
@@ -59,7 +62,8 @@ namespace SyleNo.Common.Model
         /// </summary>
         public virtual BaseResultEnt GetDataList<T>(IBaseDal param = null)
         {
-            return new BaseResultEnt();
+            var attr = GetApiName();
+            return HttpResponse<T>.GetList(ApiNameHelper.GetReadApiName(attr?.ReadApiName ?? attr?.DefaultApiName), KeyJson(attr, param?.Key));
         }
 
         /// <summary>
@@ -67,7 +71,8 @@ namespace SyleNo.Common.Model
         /// </summary>
         public virtual BaseResultEnt GetData<T>(string key)
         {
-            return new BaseResultEnt();
+            var attr = GetApiName();
+            return HttpResponse<T>.GetModel(ApiNameHelper.GetReadApiName(attr?.ReadApiName ?? attr?.DefaultApiName), KeyJson(attr, key));
         }
 
         /// <summary>
@@ -75,7 +80,8 @@ namespace SyleNo.Common.Model
         /// </summary>
         public virtual BaseResultEnt SaveData<T>(T data)
         {
-            return new BaseResultEnt();
+            var attr = GetApiName();
+            return HttpResponse<T>.Update(ApiNameHelper.GetSaveApiName(attr?.SaveApiName ?? attr?.DefaultApiName), data);
         }
 
         /// <summary>
@@ -83,7 +89,8 @@ namespace SyleNo.Common.Model
         /// </summary>
         public virtual BaseResultEnt SaveList<T>(IEnumerable<T> list)
         {
-            return new BaseResultEnt();
+            var attr = GetApiName();
+            return HttpResponse<T>.UpdateList(ApiNameHelper.GetSaveApiName(attr?.SaveListApiName ?? attr?.SaveApiName ?? attr?.DefaultApiName), list);
         }
 
         /// <summary>
@@ -91,7 +98,8 @@ namespace SyleNo.Common.Model
         /// </summary>
         public virtual BaseResultEnt DeleteData(IBaseDal obj)
         {
-            return new BaseResultEnt();
+            var attr = GetApiName();
+            return HttpDeleteHelper.DeleteData(KeyJson(attr, obj?.Key), attr?.DeleteApiName ?? attr?.DefaultApiName);
         }
 
         /// <summary>
@@ -99,7 +107,29 @@ namespace SyleNo.Common.Model
         /// </summary>
         public virtual BaseResultEnt DeleteList(List<IBaseDal> objs)
         {
-            return new BaseResultEnt();
+            return HttpDeleteHelper.DeleteList(objs);
+        }
+
+        /// <summary>
+        /// 本类型的 [ApiName]（含继承的），没有时为 null
+        /// </summary>
+        private ApiNameAttribute GetApiName()
+        {
+            var attrs = GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
+            return attrs.Length > 0 ? attrs[0] as ApiNameAttribute : null;
+        }
+
+        /// <summary>
+        /// 条件 {"主键":键}，键为整数时不加引号；没有主键或键时为 {}
+        /// </summary>
+        private static string KeyJson(ApiNameAttribute attr, string key)
+        {
+            var where = new JObject();
+            if (!string.IsNullOrEmpty(attr?.PrimaryKey) && key != null)
+            {
+                where[attr.PrimaryKey] = long.TryParse(key, out long id) ? (JToken)id : key;
+            }
+            return where.ToString(Formatting.None);
         }
     }
 }
