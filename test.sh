@@ -19,8 +19,27 @@ fi
 
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 out=tests/SyleNo.Tests/bin/Release/net48
+
+# The stand-in for the map data server (stubs/MapServer), on 5180 or the next free port; the
+# tests' SystemConfig.json is pointed at it.
+if ! dotnet build stubs/MapServer/MapServer.csproj -c Release -nologo -v q; then
+    echo "0 passed, 1 failed"
+    exit 1
+fi
+port=5180
+while (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null; do port=$((port + 1)); done
+sed -i "s#http://127.0.0.1:[0-9]*/#http://127.0.0.1:$port/#" "$out/SystemConfig.json"
+mono stubs/MapServer/bin/Release/net48/SyleNo.MapServer.exe "$port" &
+server=$!
+trap 'kill $server 2>/dev/null' EXIT
+for i in $(seq 100); do
+    (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null && break
+    sleep 0.1
+done
+
 xvfb-run -a mono "$runner" "$out/SyleNo.Tests.dll" -noshadow -xml "$out/results.xml"
 rc=$?
+kill $server 2>/dev/null
 
 total=$(grep -o '<assembly [^>]*' "$out/results.xml" 2>/dev/null | grep -o ' total="[0-9]*"' | grep -o '[0-9]*')
 failed=$(grep -o '<assembly [^>]*' "$out/results.xml" 2>/dev/null | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*')
