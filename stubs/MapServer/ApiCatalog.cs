@@ -48,6 +48,9 @@ namespace SyleNo.MapServer
             Add("PointTypeInfo", "pointTypeId");
             Add("DgPointInfo", "id", "SaveOrUpdateDrawPointInfo", "DeleteDrawPoint");
             Add("DgPlane", "id", "SaveOrUpdateDrawLineMap", "DeleteDrawLineMap");
+            Add("ShpLayerOperate", "airportId");
+            Add("LightType", "lampTypeId");
+            Add("LooseImpediment", "otherMotionId");
 
             // 图层
             Add("LayerInfo", "layerId", "BatchLayerInfo");
@@ -56,6 +59,7 @@ namespace SyleNo.MapServer
             Add("MenuLayerBehavior", "id");
 
             // 空域
+            Add("CountryInfo", "countryId");
             Add("AirspaceInfo", "airspaceId");
             Add("AirSpacePointInfo", "airspacePointId");
             Add("AirspaceLineInfo", "airspaceLineId", "AirspaceLineInfoModel");

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -31,10 +30,18 @@ namespace SyleNo.Common.Http
         /// <param name="param">条件：JSON 文本原样发送，对象序列化后发送</param>
         public static BaseResultEnt GetModel(string url, object param)
         {
+            return GetModel(typeof(T), url, param);
+        }
+
+        /// <summary>
+        /// 读取一条记录，按 type 解析
+        /// </summary>
+        internal static BaseResultEnt GetModel(Type type, string url, object param)
+        {
             return Call(url, param, (result, data) =>
             {
                 var one = data is JArray list ? list.FirstOrDefault() : data;
-                result.ResultData = IsNull(one) ? null : (object)one.ToObject<T>();
+                result.ResultData = IsNull(one) ? null : one.ToObject(type);
             });
         }
 
@@ -51,10 +58,18 @@ namespace SyleNo.Common.Http
         /// </summary>
         public static BaseResultEnt GetListByPost(string url, HttpMedthod method, string json)
         {
+            return GetList(typeof(T), url, json);
+        }
+
+        /// <summary>
+        /// 读取记录列表，元素按 type 解析
+        /// </summary>
+        internal static BaseResultEnt GetList(Type type, string url, string json)
+        {
             return Call(url, json, (result, data) =>
             {
-                var list = IsNull(data) ? new List<T>() : data.ToObject<List<T>>();
-                result.ResultList = list.OfType<IBaseDal>().ToList();
+                var list = IsNull(data) ? new JArray() : (JArray)data;
+                result.ResultList = list.Select(s => s.ToObject(type)).OfType<IBaseDal>().ToList();
             });
         }
 

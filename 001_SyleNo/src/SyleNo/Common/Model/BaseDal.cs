@@ -63,7 +63,7 @@ namespace SyleNo.Common.Model
         public virtual BaseResultEnt GetDataList<T>(IBaseDal param = null)
         {
             var attr = GetApiName();
-            return HttpResponse<T>.GetList(ApiNameHelper.GetReadApiName(attr?.ReadApiName ?? attr?.DefaultApiName), KeyJson(attr, param?.Key));
+            return HttpResponse<T>.GetList(RecordType<T>(), ApiNameHelper.GetReadApiName(attr?.ReadApiName ?? attr?.DefaultApiName), KeyJson(attr, param?.Key));
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace SyleNo.Common.Model
         public virtual BaseResultEnt GetData<T>(string key)
         {
             var attr = GetApiName();
-            return HttpResponse<T>.GetModel(ApiNameHelper.GetReadApiName(attr?.ReadApiName ?? attr?.DefaultApiName), KeyJson(attr, key));
+            return HttpResponse<T>.GetModel(RecordType<T>(), ApiNameHelper.GetReadApiName(attr?.ReadApiName ?? attr?.DefaultApiName), KeyJson(attr, key));
         }
 
         /// <summary>
@@ -108,6 +108,14 @@ namespace SyleNo.Common.Model
         public virtual BaseResultEnt DeleteList(List<IBaseDal> objs)
         {
             return HttpDeleteHelper.DeleteList(objs);
+        }
+
+        /// <summary>
+        /// 读取的记录类型：T 为接口或抽象类时取本对象的类型
+        /// </summary>
+        private System.Type RecordType<T>()
+        {
+            return typeof(T).IsInterface || typeof(T).IsAbstract ? GetType() : typeof(T);
         }
 
         /// <summary>
