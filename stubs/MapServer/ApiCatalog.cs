@@ -126,18 +126,55 @@ namespace SyleNo.MapServer
             }
         }
 
+        /// <summary>
+        /// 客户端 StateType 的取值：查询（未修改）与删除
+        /// </summary>
+        private const string StateNormal = "0", StateDelete = "3";
+
         private JObject Save(Entity entity, JToken body)
         {
             if (body is JArray list)
             {
-                var saved = new JArray(list.OfType<JObject>().Select(s => _store.Save(entity.Table, entity.PrimaryKey, s)).ToList());
+                var saved = new JArray(list.OfType<JObject>().Select(s => SaveOne(entity, s)).Where(w => w != null).ToList());
                 return Ok(saved, "saved " + saved.Count);
             }
             if (body is JObject record)
             {
-                return Ok(_store.Save(entity.Table, entity.PrimaryKey, record), "saved");
+                return Ok(SaveOne(entity, record), "saved");
             }
             return Fail("save needs a JSON object or array");
+        }
+
+        /// <summary>
+        /// 状态为删除的记录被删除；其余记录去掉状态为删除的子项，状态改为未修改后存入
+        /// </summary>
+        private JObject SaveOne(Entity entity, JObject record)
+        {
+            if (State(record) == StateDelete)
+            {
+                string id = TableStore.Text(record[entity.PrimaryKey]);
+                _store.Delete(entity.Table, r => id != null && TableStore.Text(r[entity.PrimaryKey]) == id);
+                return null;
+            }
+            foreach (JObject child in record.Descendants().OfType<JObject>().Where(w => w.Parent is JArray && State(w) == StateDelete).ToList())
+            {
+                child.Remove();
+            }
+            foreach (JProperty state in record.DescendantsAndSelf().OfType<JProperty>().Where(IsState).ToList())
+            {
+                state.Value = int.Parse(StateNormal);
+            }
+            return _store.Save(entity.Table, entity.PrimaryKey, record);
+        }
+
+        private static string State(JObject record)
+        {
+            return TableStore.Text(record.Properties().FirstOrDefault(IsState)?.Value);
+        }
+
+        private static bool IsState(JProperty property)
+        {
+            return string.Equals(property.Name, "state", StringComparison.OrdinalIgnoreCase) && property.Value.Type == JTokenType.Integer;
         }
 
         /// <summary>

@@ -18,6 +18,7 @@ namespace SyleNo.MapServer
         private readonly string _seedFolder;
         private readonly string _workFolder;
         private readonly Dictionary<string, JArray> _tables = new Dictionary<string, JArray>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, long> _lastIds = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
         /// 把种子目录复制到工作目录（先清空工作目录）
@@ -61,7 +62,7 @@ namespace SyleNo.MapServer
         }
 
         /// <summary>
-        /// 按主键新增或替换；主键缺失或为 0 时分配新号
+        /// 按主键新增或替换；主键缺失或为 0 时分配新号（删掉的号不再分配）
         /// </summary>
         public JObject Save(string name, string primaryKey, JObject record)
         {
@@ -69,8 +70,11 @@ namespace SyleNo.MapServer
             string id = Text(record[primaryKey]);
             if (id == null || id == "0")
             {
-                long max = table.OfType<JObject>().Select(s => ToLong(s[primaryKey])).DefaultIfEmpty(0).Max();
-                record[primaryKey] = max + 1;
+                long last;
+                _lastIds.TryGetValue(name, out last);
+                long next = Math.Max(last, table.OfType<JObject>().Select(s => ToLong(s[primaryKey])).DefaultIfEmpty(0).Max()) + 1;
+                _lastIds[name] = next;
+                record[primaryKey] = next;
                 table.Add(record);
             }
             else
