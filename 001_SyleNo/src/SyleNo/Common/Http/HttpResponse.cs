@@ -78,13 +78,13 @@ namespace SyleNo.Common.Http
         #region 保存、删除
 
         /// <summary>
-        /// 保存一条记录；ResultData 为服务保存后的记录
+        /// 保存一条记录；ResultData 为服务保存后的记录（与 data 同类型）
         /// </summary>
         public static BaseResultEnt Update(string url, T data)
         {
             return Call(url, data, (result, saved) =>
             {
-                result.ResultData = IsNull(saved) ? null : (object)saved.ToObject<T>();
+                result.ResultData = IsNull(saved) ? null : saved.ToObject(data?.GetType() ?? typeof(T));
             });
         }
 
