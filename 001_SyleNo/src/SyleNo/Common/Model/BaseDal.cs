@@ -123,8 +123,7 @@ namespace SyleNo.Common.Model
         /// </summary>
         private ApiNameAttribute GetApiName()
         {
-            var attrs = GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
-            return attrs.Length > 0 ? attrs[0] as ApiNameAttribute : null;
+            return HttpSaveDataHelper.GetApiName(GetType());
         }
 
         /// <summary>
