@@ -47,7 +47,14 @@ namespace SyleNo.MapServer
                 {
                     return;
                 }
-                Handle(context);
+                try
+                {
+                    Handle(context);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("MapServer: " + e.Message);
+                }
             }
         }
 
