@@ -30,7 +30,7 @@ namespace SyleNo.PlotMap.Common
         /// </summary>
         /// <param name="point"></param>
         /// <returns></returns>
-        public static Coordinate TranslatePointInfoToCoordinate(BasePointInfo point)
+        public static Coordinate TranslatePointInfoToCoordinate(this BasePointInfo point)
         {
             if (point == null)
             {
@@ -47,7 +47,7 @@ namespace SyleNo.PlotMap.Common
         /// </summary>
         /// <param name="cd"></param>
         /// <returns></returns>
-        public static BasePointInfo TranslatePointInfoToCoordinate(Coordinate cd)
+        public static BasePointInfo TranslatePointInfoToCoordinate(this Coordinate cd)
         {
             // This overload shares its name with the one above but converts in the other
             // direction. Here null input returns null rather than an origin point.

@@ -8,7 +8,6 @@ using SyleNo.Common.Common.Helper;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.PlotMap.MapModel.LayerInfo;
-using SyleNo.PlotMap.MapModel.Model;
 
 namespace SyleNo.PlotMap.MapModel
 {

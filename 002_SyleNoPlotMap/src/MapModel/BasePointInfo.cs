@@ -16,9 +16,7 @@ using SyleNo.PlotMap.Common;
 using SyleNo.PlotMap.Common.Enum;
 using SyleNo.PlotMap.MapModel;
 using SyleNo.PlotMap.MapModel.AirPort;
-using SyleNo.PlotMap.MapModel.Attribute;
 using SyleNo.PlotMap.MapModel.LayerInfo;
-using SyleNo.PlotMap.Tool.Rectify;
 
 namespace SyleNo.PlotMap.MapModel
 {
@@ -463,8 +461,8 @@ namespace SyleNo.PlotMap.MapModel
             // visibility.
             var cloneData = (BasePointInfo)this.MemberwiseClone();
             this.Copy(cloneData);
-            cloneData.LabelLayer = this.LabelLayer?.Clone();
-            cloneData.PositionLayer = this.PositionLayer?.Clone();
+            cloneData.LabelLayer = this.LabelLayer?.Clone<BaseLayer>();
+            cloneData.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
             return cloneData;
         }
         #endregion
@@ -517,6 +515,69 @@ namespace SyleNo.PlotMap.MapModel
         }
         #endregion
 
+
+        /// <summary>
+        /// 基准点列表
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public virtual BaseResultEnt GetDataList<T>(IBaseDal param)
+        {
+            BaseResultEnt result = new BaseResultEnt() { ResultFlg = false };
+            if (param is MapParamsDal mapParam && mapParam.MapData != null)
+            {
+                result.ResultFlg = true;
+                result.ResultList = mapParam.MapData.DatumPoint;
+            }
+            return result;
+        }
+
+        public virtual BaseResultEnt GetData<T>(string key)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// 批量保存
+        /// </summary>
+        /// <param name="list"></param>
+        /// <returns></returns>
+        public virtual BaseResultEnt SaveList<T>(IEnumerable<T> list)
+        {
+            return BatchSaveData(list?.OfType<BasePointInfo>());
+        }
+
+        /// <summary>
+        /// 删除
+        /// </summary>
+        /// <param name="obj"></param>
+        /// <returns></returns>
+        public virtual BaseResultEnt DeleteData(IBaseDal obj)
+        {
+            BaseResultEnt result = new BaseResultEnt();
+            try
+            {
+                var attrs = obj.GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
+                if (attrs.Length > 0)
+                {
+                    var attr = attrs[0] as ApiNameAttribute;
+                    String js = "{\"" + attr.PrimaryKey + "\":" + obj.Key + "}";
+                    string Msg;
+                    result.ResultFlg = SyleNo.Common.Http.HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), js, out Msg);
+                    result.ResultMsg = Msg;
+                }
+                else
+                {
+                    result.ResultMsg = "没有设置主键!";
+                }
+            }
+            catch (Exception ex)
+            {
+                result.ResultFlg = false;
+                result.ResultMsg = ex.Message;
+            }
+            return result;
+        }
 
         /// <summary>
         /// 批量删除

@@ -153,8 +153,8 @@ namespace SyleNo.PlotMap.MapModel
         {
             this.classType = ClassifyShapeType.面;
             bOrder = 1;
-            locationLayer = new LayerInfo { LayerID = -99 };
-            nameLayer = new LayerInfo { LayerID = -99 };
+            locationLayer = new MapCore.LayerInfo { LayerID = -99 };
+            nameLayer = new MapCore.LayerInfo { LayerID = -99 };
             InitShapeId();
         }
 

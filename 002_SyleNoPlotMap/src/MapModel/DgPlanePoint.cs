@@ -115,12 +115,12 @@ namespace SyleNo.PlotMap.MapModel
             {
                 if (PointInfo is DgPointInfo)
                 {
-                    cloneData.PointInfo = (PointInfo as DgPointInfo)?.Clone();
+                    cloneData.PointInfo = (PointInfo as DgPointInfo)?.Clone<BasePointInfo>();
 
                 }
                 else if (PointInfo is AirPort.PointInfo)
                 {
-                    cloneData.PointInfo = (PointInfo as AirPort.PointInfo)?.Clone();
+                    cloneData.PointInfo = (PointInfo as AirPort.PointInfo)?.Clone<BasePointInfo>();
                 }
 
             }

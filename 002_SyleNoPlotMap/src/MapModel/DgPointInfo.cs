@@ -9,7 +9,6 @@ using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Common.Helper;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.PlotMap.MapModel.AirPort;
-using SyleNo.PlotMap.MapModel.ILayerInfo;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 
 namespace SyleNo.PlotMap.MapModel
@@ -49,7 +48,7 @@ namespace SyleNo.PlotMap.MapModel
         ///     点类型
         /// </summary>
         [JsonIgnore]
-        public override Common.Enum.PointClassifyType PointClassify => Common.Enum.PointClassifyType.DgPoint;
+        public override SyleNo.PlotMap.Common.Enum.PointClassifyType PointClassify => SyleNo.PlotMap.Common.Enum.PointClassifyType.DgPoint;
 
         public DgPointInfo()
         {

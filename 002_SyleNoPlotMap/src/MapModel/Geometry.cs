@@ -4,7 +4,6 @@ using System.Linq;
 using System.Drawing;
 using SyleNo.Common.Common;
 using SyleNo.Common.Common.Helper;
-using SyleNo.PlotMap.MapModel.Model;
 using ProjNet.CoordinateSystems;
 using SyleNo.Common;
 
@@ -622,6 +621,236 @@ namespace SyleNo.PlotMap.MapModel
         }
     } 
 
+
+    /// <summary>
+    /// 多边形(单环)
+    /// </summary>
+    public class ShpPolygon : ShpGeometry, ICloneable
+    {
+        #region 字段
+        private ShpPointD[] _Points;
+        private RectangleD _MBR;
+        private bool _IsIsland;
+        #endregion
+
+        #region 构造函数
+        /// <summary>
+        /// 多边形构造函数，不传矩形时由点序列计算
+        /// </summary>
+        public ShpPolygon(ShpPointD[] points, RectangleD rect = null)
+        {
+            _Points = points;
+
+            if (rect == null)
+            {
+                double minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
+                foreach (var p in _Points)
+                {
+                    if (p.X < minX) minX = p.X;
+                    if (p.Y < minY) minY = p.Y;
+                    if (p.X > maxX) maxX = p.X;
+                    if (p.Y > maxY) maxY = p.Y;
+                }
+                _MBR = new RectangleD(minX, maxX, minY, maxY);
+            }
+            else
+            {
+                _MBR = rect;
+            }
+        }
+        #endregion
+
+        #region 属性
+
+        /// <summary>
+        /// 点序列
+        /// </summary>
+        public ShpPointD[] Points
+        {
+            get { return _Points; }
+            set { _Points = value; }
+        }
+
+        /// <summary>
+        /// 是否为孔洞(shp中外环顺时针，孔洞逆时针)
+        /// </summary>
+        public bool IsIsland
+        {
+            get { return _IsIsland; }
+        }
+
+        /// <summary>
+        /// 最小包围矩形
+        /// </summary>
+        public override RectangleD MBR
+        {
+            get { return _MBR; }
+        }
+
+        public override CoordinateSystem CoordinateSystem
+        {
+            get;set;
+        }
+        #endregion
+
+        /// <summary>
+        /// 计算轮廓和孔洞：按有向面积判断环的方向，逆时针为孔洞
+        /// </summary>
+        public void RefreshIslandState()
+        {
+            double area = 0;
+            int count = _Points.Length;
+            for (int i = 0; i < count; i++)
+            {
+                var a = _Points[i];
+                var b = _Points[(i + 1) % count];
+                area += a.X * b.Y - b.X * a.Y;
+            }
+            _IsIsland = area > 0;
+        }
+
+        /// <summary>
+        /// 克隆数据（深复制）
+        /// </summary>
+        /// <returns></returns>
+        public object Clone()
+        {
+            ShpPointD[] points = new ShpPointD[_Points.Length];
+            for (int i = 0; i < _Points.Length; i++)
+            {
+                points[i] = (ShpPointD)_Points[i].Clone();
+            }
+            ShpPolygon shape = new ShpPolygon(points, _MBR.Clone());
+            shape._IsIsland = _IsIsland;
+            return shape;
+        }
+
+        /// <summary>
+        /// 转换为投影后的结果
+        /// </summary>
+        /// <returns>投影后数据</returns>
+        public override ShpGeometry ConvertToPrj()
+        {
+            ShpPointD[] points = new ShpPointD[_Points.Length];
+            for (int i = 0; i < _Points.Length; i++)
+            {
+                _Points[i].CoordinateSystem = this.CoordinateSystem;
+                points[i] = (ShpPointD)_Points[i].ConvertToPrj();
+            }
+            var shape = new ShpPolygon(points);
+            return shape;
+        }
+    }
+
+    /// <summary>
+    /// 多折线
+    /// </summary>
+    public class ShpMultiPolyLine : ShpGeometry, ICloneable
+    {
+        private List<ShpPolyLine> _PolyLines;
+        private RectangleD _MBR;
+        #region 属性
+        /// <summary>
+        /// 折线序列
+        /// </summary>
+        public List<ShpPolyLine> PolyLines
+        {
+            get { return _PolyLines; }
+            set { _PolyLines = value; }
+        }
+
+        /// <summary>
+        /// 记录数
+        /// </summary>
+        public int Count
+        {
+            get { return _PolyLines?.Count ?? 0; }
+        }
+
+        /// <summary>
+        /// 最小包围矩形
+        /// </summary>
+        public override RectangleD MBR
+        {
+            get { return _MBR; }
+        }
+
+        public override CoordinateSystem CoordinateSystem
+        {
+            get;set;
+        }
+        #endregion
+
+        #region 构造函数
+        public ShpMultiPolyLine(List<ShpPolyLine> polyLines, RectangleD MBR = null)
+        {
+            _PolyLines = polyLines;
+            if (MBR != null)
+            {
+                _MBR = MBR;
+            }
+            else
+            {
+                double minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
+                foreach (ShpPolyLine p in polyLines)
+                {
+                    var PMBR = p.MBR;
+                    if (PMBR.MinX < minX)
+                        minX = PMBR.MinX;
+                    if (PMBR.MinY < minY)
+                        minY = PMBR.MinY;
+                    if (PMBR.MaxX > maxX)
+                        maxX = PMBR.MaxX;
+                    if (PMBR.MaxY > maxY)
+                        maxY = PMBR.MaxY;
+                }
+                _MBR = new RectangleD(minX, maxX, minY, maxY);
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// 转换为投影后函数
+        /// </summary>
+        /// <returns></returns>
+        public override ShpGeometry ConvertToPrj()
+        {
+            var polyLines = new List<ShpPolyLine>();
+            foreach (var e in this.PolyLines)
+            {
+                e.CoordinateSystem = this.CoordinateSystem;
+                polyLines.Add((ShpPolyLine)e.ConvertToPrj());
+            }
+
+            return new ShpMultiPolyLine(polyLines, MBR.ConvertToPrj());
+        }
+
+        /// <summary>
+        /// 克隆数据（深复制）
+        /// </summary>
+        /// <returns></returns>
+        public object Clone()
+        {
+            List<ShpPolyLine> polyLines = new List<ShpPolyLine>();
+            foreach (var p in _PolyLines)
+            {
+                polyLines.Add((ShpPolyLine)p.Clone());
+            }
+
+            return new ShpMultiPolyLine(polyLines, _MBR.Clone());
+        }
+    }
+
+    /// <summary>
+    /// 符号
+    /// </summary>
+    public abstract class Symbol
+    {
+        /// <summary>
+        /// 符号颜色
+        /// </summary>
+        protected Color _c;
+    }
 
     /// <summary>
     /// 线符号

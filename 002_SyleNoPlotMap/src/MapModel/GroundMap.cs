@@ -361,8 +361,8 @@ namespace SyleNo.PlotMap.MapModel
             // layer ids and visibility.
             var groudMap = (GroundMap)MemberwiseClone();
             Copy(groudMap);
-            groudMap.LabelLayer = LabelLayer?.Clone();
-            groudMap.PositionLayer = PositionLayer?.Clone();
+            groudMap.LabelLayer = LabelLayer?.Clone<BaseLayer>();
+            groudMap.PositionLayer = PositionLayer?.Clone<BaseLayer>();
             groudMap.LineClosure = LineClosure?.Clone<DgPlaneClosure>();
             var cloneLists = new List<DgPlanePoint>();
             if (LinePoints?.Count > 0)

@@ -8,7 +8,6 @@ using DotSpatial.Data;
 using MapCore;
 using Newtonsoft.Json.Linq;
 using SyleNo.Common.Common.Helper;
-using SyleNo.PlotMap.MapData.Data;
 
 namespace SyleNo.PlotMap.MapModel
 {
@@ -84,7 +83,7 @@ namespace SyleNo.PlotMap.MapModel
                 }
             }
 
-            var fileNames = Common.Common.Helper.DirFileHelper.GetFileNames(file, "*.shp", false);
+            var fileNames = SyleNo.Common.Common.Helper.DirFileHelper.GetFileNames(file, "*.shp", false);
 
             if (fileNames != null && fileNames.Length > 0)
             {
@@ -229,17 +228,17 @@ namespace SyleNo.PlotMap.MapModel
                                         Translate(item);
                                         item.bShow = Check;
                                         item.bLock = true;
-                                        item.locationLayer = new LayerInfo()
+                                        item.locationLayer = new MapCore.LayerInfo()
                                         {
                                             LayerID = -9999,
                                             LayerName = ShapeData.Name
                                         };
-                                        item.nameLayer = new LayerInfo()
+                                        item.nameLayer = new MapCore.LayerInfo()
                                         {
                                             LayerID = -9999,
                                             LayerName = ShapeData.Name
                                         };
-                                        item.ShapeColor = Common.Common.Helper.ColorHelper.ColorToInt(Color);
+                                        item.ShapeColor = SyleNo.Common.Common.Helper.ColorHelper.ColorToInt(Color);
                                         uShape.ListShapes.Add(item);
                                     }
                                     break;
@@ -312,17 +311,17 @@ namespace SyleNo.PlotMap.MapModel
             multiLine.bOrder = Order;
             multiLine.bShow = Check;
             multiLine.bLock = true;
-            multiLine.locationLayer = new LayerInfo()
+            multiLine.locationLayer = new MapCore.LayerInfo()
             {
                 LayerID = -9999,
                 LayerName = ShapeData.Name
             };
-            multiLine.nameLayer = new LayerInfo()
+            multiLine.nameLayer = new MapCore.LayerInfo()
             {
                 LayerID = -9999,
                 LayerName = ShapeData.Name
             };
-            multiLine.ShapeColor = Common.Common.Helper.ColorHelper.ColorToInt(Color);
+            multiLine.ShapeColor = SyleNo.Common.Common.Helper.ColorHelper.ColorToInt(Color);
             List<BasePoint> pointList = new List<BasePoint>();
 
             //依次读取线记录 点为用中心点做锚点的坐标  
@@ -370,18 +369,18 @@ namespace SyleNo.PlotMap.MapModel
             plane.bBlindFlag = false;
             plane.bLine = false;
 
-            plane.locationLayer = new LayerInfo()
+            plane.locationLayer = new MapCore.LayerInfo()
             {
                 LayerID = -9999,
                 LayerName = ShapeData.Name
             };
-            plane.nameLayer = new LayerInfo()
+            plane.nameLayer = new MapCore.LayerInfo()
             {
                 LayerID = -9999,
                 LayerName = ShapeData.Name
             };
-            plane.ShapeColor = Common.Common.Helper.ColorHelper.ColorToInt(Color);
-            plane.fillColor = Common.Common.Helper.ColorHelper.ColorToInt(Color);
+            plane.ShapeColor = SyleNo.Common.Common.Helper.ColorHelper.ColorToInt(Color);
+            plane.fillColor = SyleNo.Common.Common.Helper.ColorHelper.ColorToInt(Color);
             plane.listShapes = new List<BaseShape>();
 
             //开始读取记录 

@@ -513,7 +513,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 sendJson.userId = 1;
                 sendJson.airportName = null;
                 sendJson.airportId = airportId;
-                var api = Common.SystemConfig.Instance.SystemServerInfo.ServerApi.ReadAirportGroundMultiple;
+                var api = SyleNo.Common.SystemConfig.Instance.SystemServerInfo.ServerApi.ReadAirportGroundMultiple;
                 result = HttpResponse<AirPortData>.GetModel(api, sendJson);
             }
             catch (Exception ex)

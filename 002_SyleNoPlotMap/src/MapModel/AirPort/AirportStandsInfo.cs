@@ -353,7 +353,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // New stands draw yellow, are unlocked, carry the ASP class code and use display order
             // 30.
             System.Drawing.Color defaultColor = System.Drawing.Color.Yellow;
-            ShapeColor = Common.Common.Helper.ColorHelper.ColorToInt(defaultColor); // 停机位默认黄色
+            ShapeColor = SyleNo.Common.Common.Helper.ColorHelper.ColorToInt(defaultColor); // 停机位默认黄色
             bLock = false; // 是否锁定
             classType = ClassifyShapeType.ASP; // 分类码
             bOrder = 30; // 显示顺序
@@ -516,8 +516,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         // {"datas":[12,15]}.
                         dynamic tempOject = new System.Dynamic.ExpandoObject();
                         tempOject.datas = ids;
-                        var ret = JsonConvert.SerializeObject(tempOject);
-                        baseResultEnt.ResultFlg = Common.Http.HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), ret, out var msg);
+                        string ret = JsonConvert.SerializeObject(tempOject);
+                        baseResultEnt.ResultFlg = SyleNo.Common.Http.HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), ret, out var msg);
                         baseResultEnt.ResultMsg = msg;
                     }
                     else
@@ -547,7 +547,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 var attr = attrs[0] as ApiNameAttribute;
                 // Sends this instance, not the argument, to the save service; the save name falls
                 // back to the default API name when it is null.
-                return Common.Http.HttpResponse<AirportStandsInfo>.Update(ApiNameHelper.GetSaveApiName(attr.SaveApiName ?? attr.DefaultApiName), this);
+                return SyleNo.Common.Http.HttpResponse<AirportStandsInfo>.Update(ApiNameHelper.GetSaveApiName(attr.SaveApiName ?? attr.DefaultApiName), this);
             }
             baseResultEnt.ResultMsg = "没有配置服务接口!";
             return baseResultEnt;
@@ -559,15 +559,15 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // lists are cloned again below to keep edits to the clone off the original.
             AirportStandsInfo cloneObject = (AirportStandsInfo)this.MemberwiseClone();
             this.Copy(cloneObject);
-            cloneObject.PositionLayer = PositionLayer?.Clone();
-            cloneObject.LabelLayer = LabelLayer?.Clone();
-            cloneObject.CiteRoad = CiteRoad?.Clone();
-            cloneObject.InPoint = InPoint?.Clone();
-            cloneObject.GatePoint = GatePoint?.Clone();
+            cloneObject.PositionLayer = PositionLayer?.Clone<BaseLayer>();
+            cloneObject.LabelLayer = LabelLayer?.Clone<BaseLayer>();
+            cloneObject.CiteRoad = CiteRoad?.Clone<RoadInfo>();
+            cloneObject.InPoint = InPoint?.Clone<PointInfo>();
+            cloneObject.GatePoint = GatePoint?.Clone<PointInfo>();
             var clones = new List<AirportStandsRoadRelation>();
             if (AirportStandsRoadRelations?.Count > 0)
             {
-                AirportStandsRoadRelations.ForEach(f => clones.Add(f?.Clone()));
+                AirportStandsRoadRelations.ForEach(f => clones.Add(f?.Clone<AirportStandsRoadRelation>()));
 
             }
             // The clone always gets non-null relation lists, empty when the source had none.

@@ -339,6 +339,14 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             }
             return ret;
         }
+        public BaseResultEnt GetData<T>(string key)
+        {
+            throw new NotSupportedException();
+        }
+        public BaseResultEnt SaveList<T>(IEnumerable<T> list)
+        {
+            throw new NotSupportedException();
+        }
         public AuxiliaryInfo Add(IBaseDal mapData)
         {
             if (mapData is AirPortData data)

@@ -253,11 +253,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         public virtual Object Clone()
         {
             var copy = (ContactRoadInfo)this.MemberwiseClone();
-            copy.RoadInfo = this.RoadInfo?.Clone();
-            copy.RightPointInfo = this.RightPointInfo?.Clone();
-            copy.ExitStartPointInfo = this.ExitStartPointInfo?.Clone();
-            copy.ExitWaitPointInfo = this.ExitWaitPointInfo?.Clone();
-            copy.WaitPointInfo = this.WaitPointInfo?.Clone();
+            copy.RoadInfo = this.RoadInfo?.Clone<RoadInfo>();
+            copy.RightPointInfo = this.RightPointInfo?.Clone<PointInfo>();
+            copy.ExitStartPointInfo = this.ExitStartPointInfo?.Clone<PointInfo>();
+            copy.ExitWaitPointInfo = this.ExitWaitPointInfo?.Clone<PointInfo>();
+            copy.WaitPointInfo = this.WaitPointInfo?.Clone<PointInfo>();
             return copy;
         }
 

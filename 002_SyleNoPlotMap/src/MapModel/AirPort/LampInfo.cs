@@ -15,7 +15,6 @@ using SyleNo.Common.Model;
 using SyleNo.Model.Light;
 using SyleNo.PlotMap.Common;
 using SyleNo.PlotMap.Common.Enum;
-using SyleNo.PlotMap.MapModel.DataManager;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 using LightType = SyleNo.PlotMap.Common.Enum.LightType;
 
@@ -466,9 +465,9 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // Assigning the layers also runs their setters, which refresh the clone's display.
             var clone = this.MemberwiseClone() as LampInfo;
             this.Copy(clone);
-            clone.PointInfo = this.PointInfo?.Clone();
-            clone.LabelLayer = this.LabelLayer?.Clone();
-            clone.PositionLayer = this.PositionLayer?.Clone();
+            clone.PointInfo = this.PointInfo?.Clone<PointInfo>();
+            clone.LabelLayer = this.LabelLayer?.Clone<BaseLayer>();
+            clone.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
             if (this.LampAttributeInfos != null)
             {
                 List<LampAttributeInfo> clones = new List<LampAttributeInfo>();

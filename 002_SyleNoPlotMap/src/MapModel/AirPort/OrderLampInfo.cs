@@ -10,7 +10,6 @@ using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.Model.Light;
 using SyleNo.PlotMap.Common.Enum;
-using SyleNo.PlotMap.MapCoreExpande;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 
 namespace SyleNo.PlotMap.MapModel.AirPort

@@ -10,7 +10,6 @@ using SyleNo.Common.Common.Helper;
 using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
-using SyleNo.Model.APIEntity.ModelTable;
 using SyleNo.PlotMap.Common.Enum;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 
@@ -373,8 +372,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
             var pointInfo = (PointInfo)this.MemberwiseClone();
             this.Copy(pointInfo);
-            pointInfo.LabelLayer = this.LabelLayer?.Clone();
-            pointInfo.PositionLayer = this.PositionLayer?.Clone();
+            pointInfo.LabelLayer = this.LabelLayer?.Clone<BaseLayer>();
+            pointInfo.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
             return pointInfo;
         }
 

@@ -2,7 +2,6 @@ using MapCore;
 using Newtonsoft.Json;
 using System;
 using System.ComponentModel;
-using System.DrawingCore;
 using SyleNo.Common;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Common.Helper;

@@ -555,8 +555,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 				Copy(b);
 				// Assigning through the setters also pushes the layer ids onto the copy's child
 				// shapes.
-				b.PositionLayer = this.PositionLayer?.Clone();
-				b.LabelLayer = this.LabelLayer?.Clone();
+				b.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
+				b.LabelLayer = this.LabelLayer?.Clone<BaseLayer>();
 				
 				var cloneRoadPoints = new List<RoadPoint>();
 				if (this.RoadPoints?.Count > 0)
@@ -564,7 +564,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 					this.RoadPoints.ForEach((f) =>
 					{
 						// A null waypoint stays null in the copy.
-						cloneRoadPoints.Add(f?.Clone());
+						cloneRoadPoints.Add(f?.Clone<RoadPoint>());
 					});
 				}
 				b.RoadPoints = cloneRoadPoints;
@@ -587,6 +587,16 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 				return roadInfo;
 			}
 			return null;
+		}
+
+		public BaseResultEnt GetData<T>(string key)
+		{
+			throw new NotSupportedException();
+		}
+
+		public BaseResultEnt SaveList<T>(IEnumerable<T> list)
+		{
+			throw new NotSupportedException();
 		}
 
 		/// <summary>

@@ -898,8 +898,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 });
             }
             dst.ContactRoadInfos = cloneList;
-            dst.PositionLayer = this.PositionLayer?.Clone();
-            dst.LabelLayer = this.LabelLayer?.Clone();
+            dst.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
+            dst.LabelLayer = this.LabelLayer?.Clone<BaseLayer>();
             dst.BasePointInfo = this.BasePointInfo == null ? null : (PointInfo)this.BasePointInfo.Clone();
             dst.EnterPointInfo = this.EnterPointInfo == null ? null : (PointInfo)this.EnterPointInfo.Clone();
             dst.EndPointInfo = this.EndPointInfo == null ? null : (PointInfo)this.EndPointInfo.Clone();

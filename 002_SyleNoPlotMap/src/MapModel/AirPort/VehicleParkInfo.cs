@@ -15,9 +15,7 @@ using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.Common.Model.Interface.Map;
 using SyleNo.PlotMap.Common.Enum;
-using SyleNo.PlotMap.MapCopy.RdMapCopy;
 using SyleNo.PlotMap.MapModel.LayerInfo;
-using SyleNo.PlotMap.MapModel.Point;
 
 namespace SyleNo.PlotMap.MapModel.AirPort
 {
@@ -353,6 +351,43 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         public BaseResultEnt SaveData<T>(T data)
         {
             return HttpSaveDataHelper.SaveData<VehicleParkInfo>(this);
+        }
+
+        public BaseResultEnt GetData<T>(string key)
+        {
+            throw new NotSupportedException();
+        }
+
+        public BaseResultEnt SaveList<T>(IEnumerable<T> list)
+        {
+            throw new NotSupportedException();
+        }
+
+        public BaseResultEnt DeleteData(IBaseDal obj)
+        {
+            BaseResultEnt rent = new BaseResultEnt();
+            try
+            {
+                var ss = obj.GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
+                if (ss.Length > 0)
+                {
+                    var attr = ss[0] as ApiNameAttribute;
+                    string json = $"{{\"{attr.PrimaryKey}\":{obj.Key}}}";
+                    bool flag = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out string msg);
+                    rent.ResultFlg = flag;
+                    rent.ResultMsg = msg;
+                }
+                else
+                {
+                    rent.ResultMsg = "没有设置主键!";
+                }
+            }
+            catch (Exception ex)
+            {
+                rent.ResultFlg = false;
+                rent.ResultMsg = ex.Message;
+            }
+            return rent;
         }
 
         public BaseResultEnt DeleteList(List<IBaseDal> objs)

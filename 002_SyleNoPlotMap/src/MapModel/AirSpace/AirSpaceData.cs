@@ -14,7 +14,6 @@ using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.PlotMap.MapModel.LayerInfo;
-using SyleNo.PlotMap.MapModel.SampleInfo;
 
 namespace SyleNo.PlotMap.MapModel.AirSpace
 {
@@ -182,7 +181,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         public override List<LayerInfo.LayerInfo> GetLayerInfos(int airportId)
         {
             var info = new AirspaceLayerInfo();
-            var ent = info.GetLayerList();
+            var ent = info.GetLayerList(null, airportId, null, null);
 
             // Returns null when the request fails or the result list is missing. Entries that are
             // not LayerInfo are filtered out by OfType.
@@ -253,7 +252,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         // rather than skipping the layer.
                         foreach (DataRow record in item.Records?.Rows)
                         {
-                            if (!Convert.IsDBNull(record[2]))
+                            if (!System.Convert.IsDBNull(record[2]))
                             {
                                 ShpMultiPolyLine shpMultiPolyLine = (ShpMultiPolyLine)record[2];
                                 if (shpMultiPolyLine.Count > 0)
@@ -274,7 +273,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                                             multiLine.nameLayer = new MapCore.LayerInfo() { LayerID = -999, LayerName = item.Name };
                                             multiLine.ShapeColor = ColorHelper.ColorToInt(System.Drawing.Color.Orange);
 
-                                            foreach (DotSpatial.Topology.ShpPointD pp in shpPolyLine.Points)
+                                            foreach (ShpPointD pp in shpPolyLine.Points)
                                             {
                                                 temppp.Add(new BasePoint(pp.X, pp.Y));
                                             }
@@ -290,7 +289,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     {
                         foreach (DataRow record in item.Records?.Rows)
                         {
-                            if (!Convert.IsDBNull(record[2]))
+                            if (!System.Convert.IsDBNull(record[2]))
                             {
                                 ShpMultiPolygon shpMultiGon = (ShpMultiPolygon)record[2];
 
@@ -319,7 +318,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                                             shape.listShapes = new List<BaseShape>();
                                             MapCore.MultiLine multiLine = new MapCore.MultiLine();
                                             List<BasePoint> temppp = new List<BasePoint>();
-                                            foreach (DotSpatial.Topology.ShpPointD pp in shpPolyGon.Points)
+                                            foreach (ShpPointD pp in shpPolyGon.Points)
                                             {
                                                 temppp.Add(new BasePoint(pp.X, pp.Y));
                                             }
@@ -344,7 +343,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     {
                         foreach (DataRow record in item.Records?.Rows)
                         {
-                            if (!Convert.IsDBNull(record[2]))
+                            if (!System.Convert.IsDBNull(record[2]))
                             {
                                 ShpPointD pt = (ShpPointD)record[2];
                                 if (pt != null)

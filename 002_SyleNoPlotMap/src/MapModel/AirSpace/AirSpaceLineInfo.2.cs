@@ -12,7 +12,6 @@ using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.Model;
 using SyleNo.PlotMap.Common.Enum;
-using SyleNo.PlotMap.MapModel.BoundaryCalculate;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 
 namespace SyleNo.PlotMap.MapModel.AirSpace

@@ -202,7 +202,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// <summary>
         /// 航线类型
         /// </summary>
-        [DefaultValue(Common.Enum.AirspaceLineType.LinePoint)]
+        [DefaultValue(SyleNo.PlotMap.Common.Enum.AirspaceLineType.LinePoint)]
         [JsonProperty("airspaceLineType")]
         public AirspaceLineType? AirspaceLineType { get; set; }
 
@@ -239,10 +239,10 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // MemberwiseClone copies ShapeID, so the clone keeps the same shape id as the source.
             var result = (AirSpaceLineInfo)MemberwiseClone();
             Copy(result);
-            result.LabelLayer = LabelLayer.Clone();
+            result.LabelLayer = LabelLayer.Clone<BaseLayer>();
             // Both layers are assigned through their setters, so the clone's layer ids and
             // visibility are refreshed too.
-            result.PositionLayer = PositionLayer.Clone();
+            result.PositionLayer = PositionLayer.Clone<BaseLayer>();
 
             // An empty or null point list is not copied, so the clone shares the original list
             // reference.
@@ -251,7 +251,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 var cloneRountPoints = new List<LinePoint>();
                 LinePoints.ForEach(f =>
                 {
-                    cloneRountPoints.Add(f.Clone());
+                    cloneRountPoints.Add(f.Clone<LinePoint>());
                 });
                 result.LinePoints = cloneRountPoints;
             }
@@ -310,7 +310,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
 
             switch (AirspaceLineType)
             {
-                case Common.Enum.AirspaceLineType.Circular:
+                case SyleNo.PlotMap.Common.Enum.AirspaceLineType.Circular:
                     if (LineTypeClosureInfo == null)
                     {
                         return;
@@ -327,7 +327,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         ListShapes.Add(tempCircle);
                     }
                     break;
-                case Common.Enum.AirspaceLineType.Sector:
+                case SyleNo.PlotMap.Common.Enum.AirspaceLineType.Sector:
                     if (LineTypeClosureInfo == null)
                     {
                         return;
@@ -391,7 +391,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         ListShapes.Add(tempLine2);
                     }
                     break;
-                case Common.Enum.AirspaceLineType.Rectangle:
+                case SyleNo.PlotMap.Common.Enum.AirspaceLineType.Rectangle:
                     if (LineTypeClosureInfo == null)
                     {
                         return;
@@ -420,7 +420,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         {
                             switch (LineTypeClosureInfo.RectangleType)
                             {
-                                case Common.Enum.RectangleType.HalfRectangle:
+                                case SyleNo.PlotMap.Common.Enum.RectangleType.HalfRectangle:
                                     // The half rectangle is length + width tall and shifted width
                                     // / 2 along -90, with corner radius width / 2. Length 10 and
                                     // width 4 give height 14, a shift of 2 and radius 2.
@@ -433,7 +433,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                                     tempRectangle.radiusY = (float)LineTypeClosureInfo.Width / 2;
                                     tempRectangle.radiusX = (float)LineTypeClosureInfo.Width / 2;
                                     break;
-                                case Common.Enum.RectangleType.RoundedRectangle:
+                                case SyleNo.PlotMap.Common.Enum.RectangleType.RoundedRectangle:
                                     tempRectangle.bRadius = true;
                                     // The corner radius is (Width - Height) / 2. Width 6 and
                                     // Height 2 give 2. A missing Height counts as 0, which gives
@@ -457,7 +457,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     break;
                 // A null or unknown type falls through to the point chain.
                 default:
-                case Common.Enum.AirspaceLineType.LinePoint:
+                case SyleNo.PlotMap.Common.Enum.AirspaceLineType.LinePoint:
                     var tempRountPoints = new List<LinePoint>();
                     if (LinePoints?.Count > 0)
                     {
@@ -645,7 +645,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 result.State = StateType.Add;
                 result.LinePoints = new List<LinePoint>();
                 result.LineTypeClosureInfo = new LineTypeClosureInfo();
-                result.AirspaceLineType = Common.Enum.AirspaceLineType.LinePoint;
+                result.AirspaceLineType = SyleNo.PlotMap.Common.Enum.AirspaceLineType.LinePoint;
 
                 //找一个默认LabelLayer
                 var tempNameLayer = airportData?.LayerInfos?.Cast<AirspaceLayerInfo>()?.Where(t => t.LayerType == LayerRelationTypeEnum.RuleLayer
@@ -678,7 +678,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 {
                     AirspaceLineName = string.Format("NewLine{0}", GetHashCode()),
                     State = StateType.Add,
-                    AirspaceLineType = Common.Enum.AirspaceLineType.LinePoint,
+                    AirspaceLineType = SyleNo.PlotMap.Common.Enum.AirspaceLineType.LinePoint,
                     LinePoints = new List<LinePoint>(),
                     LineTypeClosureInfo = new LineTypeClosureInfo(),
                     LabelLayer = null,
@@ -732,7 +732,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         public override BasePoint GetCenter()
         {
             // A null type takes the closure branch and uses its stored centre.
-            if (AirspaceLineType != null && AirspaceLineType == Common.Enum.AirspaceLineType.LinePoint)
+            if (AirspaceLineType != null && AirspaceLineType == SyleNo.PlotMap.Common.Enum.AirspaceLineType.LinePoint)
             {
                 if (LinePoints?.Count() > 0)
                 {

@@ -201,8 +201,8 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // that edits to the copy's layers do not reach this point.
             var clone = (AirSpacePointInfo)this.MemberwiseClone();
             this.Copy(clone);
-            clone.LabelLayer = this.LabelLayer.Clone();
-            clone.PositionLayer = this.PositionLayer.Clone();
+            clone.LabelLayer = this.LabelLayer.Clone<BaseLayer>();
+            clone.PositionLayer = this.PositionLayer.Clone<BaseLayer>();
             return clone;
         }
 

@@ -14,7 +14,6 @@ using SyleNo.Common.Common.Helper;
 using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
-using SyleNo.PlotMap.Common.Constant;
 using SyleNo.PlotMap.Common.Enum;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 
@@ -136,7 +135,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// 地图类型
         /// </summary>
         [JsonProperty("mapGraphType")]
-        public MapType? MapType { get; set; } = MapType.Geometry;
+        public MapType? MapType { get; set; } = SyleNo.PlotMap.Common.Enum.MapType.Geometry;
 
         /// <summary>
         /// 扇区（多边形）
@@ -193,7 +192,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 msg = "面名称必填!";
                 return false;
             }
-            if (MapType == MapType.Sector && MapBoundarySector != null)
+            if (MapType == SyleNo.PlotMap.Common.Enum.MapType.Sector && MapBoundarySector != null)
             {
                 if (MapBoundarySector.Radius >= 1000000)
                 {

@@ -140,12 +140,12 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // reference.
             AirwayInfo baseShape = (AirwayInfo)this.MemberwiseClone();
             Copy(baseShape);
-            baseShape.LabelLayer = LabelLayer.Clone();
-            baseShape.PositionLayer = PositionLayer.Clone();
+            baseShape.LabelLayer = LabelLayer.Clone<BaseLayer>();
+            baseShape.PositionLayer = PositionLayer.Clone<BaseLayer>();
             if (RountPoints?.Count > 0)
             {
                 List<RountPoint> cloneRountPoints = new List<RountPoint>();
-                RountPoints.ForEach(f => cloneRountPoints.Add(f.Clone()));
+                RountPoints.ForEach(f => cloneRountPoints.Add(f.Clone<RountPoint>()));
                 baseShape.RountPoints = cloneRountPoints;
             }
             return baseShape;

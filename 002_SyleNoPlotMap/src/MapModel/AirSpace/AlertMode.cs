@@ -72,7 +72,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// 闪烁样式
         /// </summary>
         [JsonProperty("flickerStyle")]
-        public FlickerStyle? FlickerStyle { get; set; } = Common.Common.Enums.FlickerStyle.FrameColor;
+        public FlickerStyle? FlickerStyle { get; set; } = SyleNo.Common.Common.Enums.FlickerStyle.FrameColor;
 
         /// <summary>
         /// 音频id

@@ -13,7 +13,6 @@ using SyleNo.PlotMap.Common.Enum;
 using SyleNo.PlotMap.MapModel.AirPort;
 using System.Collections.Generic;
 using System.Linq;
-using SyleNo.PlotMap.MapModel.Navigation;
 using static SyleNo.PlotMap.Common.Constants;
 
 namespace SyleNo.PlotMap.MapModel.AirSpace
@@ -189,14 +188,14 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             Copy(clone);
             // Throws when Runway or BasePoint is null, because neither is null-checked before
             // Clone is called.
-            clone.Runway = Runway.Clone();
-            clone.BasePoint = BasePoint.Clone();
+            clone.Runway = Runway.Clone<RunwayConfig>();
+            clone.BasePoint = BasePoint.Clone<BasePointInfo>();
             if (FiveSideLines?.Count > 0)
             {
                 var clones = new List<FiveSideLine>();
                 FiveSideLines.ForEach(f =>
                 {
-                    clones.Add(f.Clone());
+                    clones.Add(f.Clone<FiveSideLine>());
                 });
                 clone.FiveSideLines = clones;
             }

@@ -11,7 +11,6 @@ using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.PlotMap.Common;
 using SyleNo.PlotMap.Common.Enum;
-using SyleNo.PlotMap.Common.QueryGroup;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 
 namespace SyleNo.PlotMap.MapModel.AirSpace
@@ -30,7 +29,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// route points rather than a sector.
         /// </summary>
         [JsonProperty("mapGraphType")]
-        public MapType? MapType { get; set; } = Common.Enum.MapType.Geometry;
+        public MapType? MapType { get; set; } = SyleNo.PlotMap.Common.Enum.MapType.Geometry;
         #endregion
 
         /// <summary>
@@ -201,15 +200,15 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             this.Copy(clone);
             // Both layers must be non-null here, or Clone throws. Assigning through the setters
             // also refreshes the clone's visibility.
-            clone.LabelLayer = LabelLayer.Clone();
-            clone.PositionLayer = PositionLayer.Clone();
+            clone.LabelLayer = LabelLayer.Clone<BaseLayer>();
+            clone.PositionLayer = PositionLayer.Clone<BaseLayer>();
             // With no route points, the clone keeps the same list reference as the source (or
             // null).
             if (RountPoints?.Count > 0)
             {
                 List<LinePoint> cloneRountPoints = new List<LinePoint>();
                 RountPoints.ForEach(f => {
-                    cloneRountPoints.Add(f.Clone());
+                    cloneRountPoints.Add(f.Clone<LinePoint>());
                 });
                 clone.RountPoints = cloneRountPoints;
             }
@@ -274,7 +273,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // Rebuilds the drawn shapes from scratch each call, so repeated calls do not pile up
             // outlines.
             this.ListShapes.Clear();
-            if (MapType == Common.Enum.MapType.Geometry)
+            if (MapType == SyleNo.PlotMap.Common.Enum.MapType.Geometry)
             {
                 List<LinePoint> tempRountPoints = new List<LinePoint>();
                 if (this.RountPoints != null && this.RountPoints.Count > 0)
@@ -497,7 +496,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// <returns></returns>
         public override BasePoint GetCenter()
         {
-            if (MapType == Common.Enum.MapType.Geometry)
+            if (MapType == SyleNo.PlotMap.Common.Enum.MapType.Geometry)
             {
                 var rountPoints = this.RountPoints;
                 if (rountPoints == null || rountPoints?.Count <= 0)

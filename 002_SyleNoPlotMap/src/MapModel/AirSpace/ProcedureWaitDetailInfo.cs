@@ -100,7 +100,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // enums, which MemberwiseClone copies by value.
             var data = (ProcedureWaitDetailInfo)MemberwiseClone();
             // Throws when PointInfo is null, because no null check is made before calling Clone.
-            data.PointInfo = PointInfo.Clone();
+            data.PointInfo = PointInfo.Clone<AirSpacePointInfo>();
             return data;
         }
     }

@@ -45,11 +45,11 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // again below; otherwise the copy and the original would share them.
             var data = (ProcedureWaitInfo)MemberwiseClone();
             Copy(data);
-            data.LabelLayer = LabelLayer.Clone();
-            data.PositionLayer = PositionLayer.Clone();
+            data.LabelLayer = LabelLayer.Clone<BaseLayer>();
+            data.PositionLayer = PositionLayer.Clone<BaseLayer>();
             // Throws when ProcedureWaitData is null, because the detail Clone is called without a
             // null check.
-            data.ProcedureWaitData = ProcedureWaitData.Clone();
+            data.ProcedureWaitData = ProcedureWaitData.Clone<ProcedureWaitDetailInfo>();
             return data;
         }
 

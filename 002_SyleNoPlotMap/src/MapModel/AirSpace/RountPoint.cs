@@ -77,7 +77,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // point.
             var data = (RountPoint)MemberwiseClone();
             // Throws when PointInfo is null, which is the state right after deserialisation.
-            data.PointInfo = PointInfo.Clone();
+            data.PointInfo = PointInfo.Clone<AirSpacePointInfo>();
             return data;
         }
 
@@ -93,7 +93,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// </summary>      
         [System.ComponentModel.Description("转弯类型[左/右/保持]")]
         [JsonProperty(propertyName: "swerveType")]
-        public SwerveType? SwerveType { get; set; } = Common.Enum.SwerveType.None;
+        public SwerveType? SwerveType { get; set; } = null;
 
 
         /// <summary>

@@ -358,8 +358,8 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             var data = (RouteInfo)MemberwiseClone();
             Copy(data);
             // Throws when either layer is null, because Clone is called without a null check.
-            data.LabelLayer = LabelLayer.Clone();
-            data.PositionLayer = PositionLayer.Clone();
+            data.LabelLayer = LabelLayer.Clone<BaseLayer>();
+            data.PositionLayer = PositionLayer.Clone<BaseLayer>();
             return data;
         }
         #endregion

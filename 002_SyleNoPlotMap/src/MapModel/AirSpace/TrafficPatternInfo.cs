@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using SyleNo.Common.Common.Helper;
 using SyleNo.Common.Model;
+using SyleNo.PlotMap.Common.Enum;
 using SyleNo.PlotMap.MapModel.AirPort;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 
@@ -119,11 +120,11 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             var data = (TrafficPatternInfo)MemberwiseClone();
             Copy(data);
-            data.LabelLayer = LabelLayer.Clone();
-            data.PositionLayer = PositionLayer.Clone();
+            data.LabelLayer = LabelLayer.Clone<BaseLayer>();
+            data.PositionLayer = PositionLayer.Clone<BaseLayer>();
             // Throws when Runway is null; the layers are cloned too, so the copy does not share
             // them.
-            data.Runway=Runway.Clone();
+            data.Runway=Runway.Clone<RunwayConfig>();
             return data;
         }
 

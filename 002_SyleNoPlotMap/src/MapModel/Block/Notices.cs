@@ -122,7 +122,7 @@ namespace SyleNo.PlotMap.MapModel.Block
             var item = (Notices)this.MemberwiseClone();
             // Only Over gets its own copy, while the Notice list and other references stay shared
             // with the original.
-            item.Over = this.Over?.Clone();
+            item.Over = this.Over?.Clone<OverLay>();
             return item;
         }
     }

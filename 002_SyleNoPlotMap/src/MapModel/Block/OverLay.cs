@@ -268,8 +268,8 @@ namespace SyleNo.PlotMap.MapModel.Block
             // The ShapeID is copied as is, so the clone keeps the original's id until it is reset
             // to 0.
             var res = (OverLay)base.MemberwiseClone();
-            res.DescriptionData = this.DescriptionData?.Clone();
-            res.Notice = Notice?.Clone();
+            res.DescriptionData = this.DescriptionData?.Clone<Description>();
+            res.Notice = Notice?.Clone<Notices>();
             res.Message = Message?.Clone();
             return res;
         }

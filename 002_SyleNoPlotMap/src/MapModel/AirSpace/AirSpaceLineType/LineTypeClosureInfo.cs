@@ -6,7 +6,6 @@ using SyleNo.Common;
 using SyleNo.PlotMap.MapModel.AirSpace;
 using Newtonsoft.Json.Linq;
 using SyleNo.PlotMap.Common;
-using SyleNo.PlotMap.Common.Extensions;
 using SyleNo.Common.Common.Enums;
 
 namespace SyleNo.PlotMap.MapModel.AirSpace.AirSpaceLineType
