@@ -9,7 +9,7 @@ namespace SyleNo.Model
     /// 机场
     /// </summary>
     [Description("机场")]
-    [ApiName(DefaultApiName = "Airport", ReadApiName = "Airport", PrimaryKey = "airportId")]
+    [ApiName(DefaultApiName = "AirportInfo", ReadApiName = "AirportInfo", PrimaryKey = "airportId")]
     public class Airport : BaseDal
     {
         [JsonIgnore]

@@ -1,8 +1,5 @@
 using Newtonsoft.Json;
 using SyleNo.Common;
-using SyleNo.Common.Common.Helper;
-using SyleNo.Common.Http;
-using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 
 namespace SyleNo.Model.Light
