@@ -1,7 +1,5 @@
 using MapCore;
-using SyleNo.Common.MapOperate.PositionTool;
 using SyleNo.Common.Model;
-using SyleNo.Common.Project_8_1.ProjectTool;
 using SyleNo.PlotMap.MapModel;
 
 namespace SyleNo.PlotMap.Common

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using SyleNo.Common;
-using SyleNo.Common.Common.Attributes;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Common.Helper;
 using SyleNo.Common.InterfaceDal;
@@ -259,7 +258,7 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         [JsonProperty("pointX")]
         [Description("坐标X")]
-        [FieldCheck(InputType = TextInputType.Number, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
+        [FieldCheck(InputType = TextInputType.Floating, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
         public virtual double PointX
         {
             get
@@ -276,7 +275,7 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         [JsonProperty("pointY")]
         [Description("坐标Y")]
-        [FieldCheck(InputType = TextInputType.Number, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
+        [FieldCheck(InputType = TextInputType.Floating, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
         public virtual double PointY
         {
             get
@@ -293,7 +292,7 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         [JsonProperty("pointZ")]
         [Description("坐标Z")]
-        [FieldCheck(InputType = TextInputType.Number, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
+        [FieldCheck(InputType = TextInputType.Floating, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
         public virtual double PointZ { get; set; }
 
         /// <summary>
@@ -426,7 +425,7 @@ namespace SyleNo.PlotMap.MapModel
                         sourceData.DatumPoint.Remove(this);
                         dc.DeleteShape(this.ShapeID, 0);
                     }
-                    else if (operate == OperateType.Modify && state == StateType.Add)
+                    else if (operate == OperateType.Cancel && state == StateType.Add)
                     {
                         sourceData.DatumPoint.Remove(this);
                         dc.DeleteShape(this.ShapeID, 0);

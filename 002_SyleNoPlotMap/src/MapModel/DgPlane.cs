@@ -194,7 +194,7 @@ namespace SyleNo.PlotMap.MapModel
                     double lineClosureLengthRadius = LineClosure.LengthRadius ?? 0;
                     double lineClosureCentralAngle = LineClosure.CentralAngle ?? 0;
                     double lineClosureAngle = LineClosure.Angle ?? 0;
-                    RotationType clockwiseFlag = LineClosure.ClockwiseFlag ?? RotationType.顺时针;
+                    RotationType clockwiseFlag = LineClosure.ClockwiseFlag ?? RotationType.Clockwise;
                     // Only a central angle strictly between 0 and 360 produces an arc. Anything
                     // else leaves the sector with no shapes.
                     if (lineClosureCentralAngle > 0 && lineClosureCentralAngle < 360)
@@ -202,7 +202,7 @@ namespace SyleNo.PlotMap.MapModel
                         Coordinate d1 = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(lineClosureX, lineClosureY), lineClosureAngle, lineClosureLengthRadius);
                         Coordinate d2 = null;
                         BaseArc baseArc = null;
-                        if (clockwiseFlag == RotationType.顺时针)
+                        if (clockwiseFlag == RotationType.Clockwise)
                         {
                             d2 = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(lineClosureX, lineClosureY), lineClosureAngle + lineClosureCentralAngle, lineClosureLengthRadius);
                             baseArc = new BaseArc(new BasePoint(d1.X, d1.Y), new BasePoint(d2.X, d2.Y), lineClosureLengthRadius);
@@ -240,7 +240,7 @@ namespace SyleNo.PlotMap.MapModel
                         double tempstripPatternWidth = LineClosure.Width ?? 0;
                         // Counter-clockwise is passed to Rectangle as a negative width. A missing
                         // flag counts as clockwise.
-                        if ((LineClosure.ClockwiseFlag ?? RotationType.顺时针) == RotationType.逆时针)
+                        if ((LineClosure.ClockwiseFlag ?? RotationType.Clockwise) == RotationType.anticlockwise)
                         {
                             tempstripPatternWidth = -tempstripPatternWidth;
                         }
@@ -332,7 +332,7 @@ namespace SyleNo.PlotMap.MapModel
                                 baseArc = new BaseArc(tempRountPoints[n].PointInfo, endpointInfo, r);
                                 // ClockWise is 1 for clockwise and 2 otherwise, including when the
                                 // flag is missing.
-                                if (tempRountPoints[n].ClockwiseFlag == RotationType.顺时针)
+                                if (tempRountPoints[n].ClockwiseFlag == RotationType.Clockwise)
                                     baseArc.ClockWise = 1;
                                 else
                                     baseArc.ClockWise = 2;
@@ -533,7 +533,7 @@ namespace SyleNo.PlotMap.MapModel
                 if (dgmapdata == null) dgmapdata = new DgMapData();
                 if (dgmapdata.DgPlanes == null) dgmapdata.DgPlanes = new List<DgPlane>();
                 var item = dgmapdata.DgPlanes.Where(w => w.Key == Key).FirstOrDefault();
-                if (operate == OperateType.Create)
+                if (operate == OperateType.Add)
                 {
                     // The new plane is added, drawn and then selected.
                     dgmapdata.DgPlanes.Add(this);
@@ -547,7 +547,7 @@ namespace SyleNo.PlotMap.MapModel
                     dgmapdata.DgPlanes.Remove(this);
                     dc.DeleteShape(ShapeID, 0);
                 }
-                else if (operate == OperateType.RevertDelete)
+                else if (operate == OperateType.Cancel)
                 {
                     // Only a plane still in the Add state is removed from the list and the
                     // drawing. Any other state leaves both as they are.

@@ -90,14 +90,14 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         [Description("方向(0:逆时针;1:顺时针)")]
         [JsonProperty("clockwiseFlag")]
-        public RotationType? ClockwiseFlag { get; set; } = RotationType.顺时针;
+        public RotationType? ClockwiseFlag { get; set; } = RotationType.Clockwise;
 
 
         /// <summary>
         /// 弧线弧度
         /// </summary>
         [Description("弧线弧度")]
-        [JsonProperty("radian"), Unit(UnitType = UnitDataType.角度, DefaultConvertRatio = 1
+        [JsonProperty("radian"), Unit(UnitType = UnitDataType.Angle, DefaultConvertRatio = 1
             , DefaultUnitName = "°")]
         public double? Radian { get; set; } = 0;
 
@@ -138,7 +138,7 @@ namespace SyleNo.PlotMap.MapModel
             {
                 SeqNo = seqNo,
                 PlaneId = planeId,
-                State = StateType.新增
+                State = StateType.Add
             };
 
         }

@@ -193,7 +193,7 @@ namespace SyleNo.PlotMap.MapModel
                 }
                 var info = dgMapDataInfo.DgPointInfos.Where(w => w.Key == this.Key).FirstOrDefault();
                 //新增的点
-                if (operate == OperateType.New)
+                if (operate == OperateType.Add)
                 {
                     // A new point joins the list and the canvas and is then selected.
                     dgMapDataInfo.DgPointInfos.Add(this);
@@ -209,7 +209,7 @@ namespace SyleNo.PlotMap.MapModel
                     dgMapDataInfo.DgPointInfos.Remove(this);
                     dc.DeleteShape(this.ShapeID, 0);
                 }
-                else if (operate == OperateType.Save && state == StateType.Add)
+                else if (operate == OperateType.Cancel && state == StateType.Add)
                 {
                     // Saving a point still in the Add state takes it off the list and the canvas,
                     // the same as a delete.

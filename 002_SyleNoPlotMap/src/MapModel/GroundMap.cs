@@ -8,7 +8,6 @@ using SyleNo.Common;
 using SyleNo.Common.Common;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Common.Helper;
-using SyleNo.Common.Extend;
 using SyleNo.Common.Model;
 using MapCore;
 using SyleNo.PlotMap.MapModel.LayerInfo;
@@ -216,7 +215,7 @@ namespace SyleNo.PlotMap.MapModel
                         }
                         var height = this.LineClosure.Width ?? 0;
                         var flag = this.LineClosure.ClockwiseFlag ?? RotationType.anticlockwise;
-                        if (flag == RotationType.clockwise)
+                        if (flag == RotationType.Clockwise)
                         {
                             // Clockwise flips the sign of the height so the rectangle is drawn on
                             // the other side of the centre line.
@@ -275,7 +274,7 @@ namespace SyleNo.PlotMap.MapModel
                     // every point.
                     LinePoints?.OrderBy(o => o.SeqNo)?.ToList()?.ForEach(f =>
                     {
-                        var temp = airport.PointInfos?.Where(w => w.State != StateType.Remove && w.PointId == f.PointId && f.PointId != null)?.FirstOrDefault();
+                        var temp = airport.PointInfos?.Where(w => w.State != StateType.Delete && w.PointId == f.PointId && f.PointId != null)?.FirstOrDefault();
                         f.PointInfo = temp;
                         if (temp != null)
                         {
@@ -386,7 +385,7 @@ namespace SyleNo.PlotMap.MapModel
             {
                 AirportId = mapdata?.AirportId,
                 PlaneName = $"Plane{Id}",
-                State = StateType.New
+                State = StateType.Add
             };
             return shape;
         }
@@ -398,29 +397,29 @@ namespace SyleNo.PlotMap.MapModel
                 var mapData = (source as AirPortData);
                 // orginData is looked up by Key and not used in any of the branches below.
                 var orginData = mapData.GroundMaps.Where(w => w.Key == this.Key)?.FirstOrDefault();
-                if (operate == OperateType.add)
+                if (operate == OperateType.Add)
                 {
                     mapData.GroundMaps.Add(this);
                     dc.AppendShape(new List<BaseShape>() { this });
                     this.UpdateSelect(true);
                     UpdateShapeSelect(true);
                 }
-                else if (operate == OperateType.delete)
+                else if (operate == OperateType.Delete)
                 {
                     mapData.GroundMaps.Remove(this);                    
                     dc.DeleteShape(this.ShapeID);
                 }
-                else if (operate == OperateType.endEdit)
+                else if (operate == OperateType.Cancel)
                 {
                     //如果是新增的时候，点击取消修改，那么删除这个图片
-                    if (state == StateType.New)
+                    if (state == StateType.Add)
                     {
                         mapData.GroundMaps.Remove(this);
                         dc.DeleteShape(this.ShapeID);
                     }
 
                 }
-                else if (operate == OperateType.update)
+                else if (operate == OperateType.Modify)
                 {
                     // An update removes the drawn shape, rebuilds its geometry and appends it
                     // again, so the canvas reflects the new values.
@@ -438,7 +437,7 @@ namespace SyleNo.PlotMap.MapModel
                 // For outlines, the centre is the plain average of the live points' coordinates. A
                 // point without PointInfo adds 0 but is still counted in the average.
                 case PlaneType.plane:
-                    var listPoints = this.LinePoints?.Where(w => w.State != StateType.Remove && w.PointId != null)?.ToList();
+                    var listPoints = this.LinePoints?.Where(w => w.State != StateType.Delete && w.PointId != null)?.ToList();
                     if (listPoints!=null && listPoints.Count() > 0)
                     {
                         double totalX = 0;

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using SyleNo.Common;
-using SyleNo.Common.AopMethod.AdvancedMethod;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Common.Helper;
 using SyleNo.Common.Http;

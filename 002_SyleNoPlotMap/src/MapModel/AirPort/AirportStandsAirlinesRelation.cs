@@ -18,7 +18,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         [JsonProperty("state")]
         [Description("修改状态")]
-        public StateType State { get; set; } = StateType.NoChange;
+        public StateType State { get; set; } = StateType.Normal;
 
         /// <summary>
         /// 关系Id

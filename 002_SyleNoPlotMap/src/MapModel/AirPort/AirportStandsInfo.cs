@@ -265,7 +265,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         [JsonProperty("trailerFlag")]
         [DisplayName("停机位是否直接滑出")]
-        public BoolType? TrailerFlag { get; set; } = BoolType.否;
+        public BoolType? TrailerFlag { get; set; } = BoolType.No;
 
         /// <summary>
         ///     固定路线
@@ -331,7 +331,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 
         [Description("修改状态")]
         [JsonIgnore]
-        public StateType State { get; set; } = StateType.未修改;
+        public StateType State { get; set; } = StateType.Normal;
 
         [JsonProperty("standPartitionId")]
         [Description("分区ids")]
@@ -366,7 +366,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 // Rebinds to the live taxiway instance with the same RoadId, skipping deleted
                 // roads, so later taxiway edits reach this stand through ModifyEvent.
-                RoadInfo CiteRoadData = roadInfos.Where(w => CiteRoad != null && w.State != StateType.删除
+                RoadInfo CiteRoadData = roadInfos.Where(w => CiteRoad != null && w.State != StateType.Delete
                         && w.RoadId == CiteRoad.RoadId).FirstOrDefault();
                 if (CiteRoadData != null)
                 {
@@ -404,7 +404,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 UpdateLocationShow(baseMapData.IsContainLayer(locationLayer));
                 UpdateNameShow(baseMapData.IsContainLayer(nameLayer));
                 //子对象
-                AirportStandsRoadRelations?.Where(w => w.State != StateType.删除)?.ToList()?.ForEach(f =>
+                AirportStandsRoadRelations?.Where(w => w.State != StateType.Delete)?.ToList()?.ForEach(f =>
                 {
                     f.InitPoint(baseMapData, roadInfos, f.Value, f.ShapeColor, f.ShapeNameColor);
                     if (f.ListShapes?.Count > 0)
@@ -436,7 +436,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 // A missing airport id is stored as -1.
                 info.AirportId = dbmap.AirportId ?? -1;
                 info.AirportStandsName = "NewStands";
-                info.State = StateType.新增;
+                info.State = StateType.Add;
                 dbmap.SetDeafaultLayerInfo(info);
                 return info;
             }
@@ -596,7 +596,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 // with no id, Key is null and this can match another unsaved stand; it can also be
                 // null, so the cancel-of-new branch depends on a match existing.
                 AirportStandsInfo oldInfo = dbMap.AirportStandsInfos.Where(w => w.Key == Key).FirstOrDefault();
-                if (operate == OperateType.新增)
+                if (operate == OperateType.Add)
                 {
                     dbMap.AirportStandsInfos.Add(this);
                     // The stand must be in the airport list and have its shapes built from the
@@ -607,17 +607,17 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     UpdateSelect(true);
                     UpdateShapeSelect(true);
                 }
-                else if (operate == OperateType.删除)
+                else if (operate == OperateType.Delete)
                 {
                     dbMap.AirportStandsInfos.Remove(this);
                     dc.DeleteShape(ShapeID);
                 }
-                else if (operate == OperateType.取消)
+                else if (operate == OperateType.Cancel)
                 {
                     // Cancelling a stand that was never saved removes it from the airport list and
                     // erases its drawn shape; cancelling an existing stand redraws it from its
                     // current taxiway instead.
-                    if (state == StateType.新增)
+                    if (state == StateType.Add)
                     {
                         dbMap.AirportStandsInfos.Remove(this);
                         // Deletes by the shape id of the stored entry found above, not this
@@ -633,7 +633,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         UpdateShapeSelect(true);
                     }
                 }
-                else if (operate == OperateType.编辑)
+                else if (operate == OperateType.Modify)
                 {
                     // The old shape is removed before rebuilding, because InitPoint replaces
                     // ListShapes and the drawing would otherwise keep the stale geometry beside

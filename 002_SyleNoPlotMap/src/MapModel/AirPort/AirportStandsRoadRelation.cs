@@ -25,7 +25,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         [JsonProperty("state")]
         [Description("修改状态")]
-        public new StateType State { get; set; } = StateType.NoChange;
+        public new StateType State { get; set; } = StateType.Normal;
 
         /// <summary>
         /// Null when the relation has no id yet, e.g. one built by Add.
@@ -133,7 +133,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 AirportId = standsInfo.AirportId,
                 AirportStandsId = standsInfo.AirportStandsId,
-                State = StateType.Created,
+                State = StateType.Add,
                 PositionLayer = standsInfo.PositionLayer,
                 LineColor = standsInfo.LineColor,
             };
@@ -229,7 +229,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             if (RoadInfo is { })
             {
                 //重新赋道路对象
-                var roadInfo = roadInfos.Where(w => RoadInfo is { } && w.State != StateType.Deleted
+                var roadInfo = roadInfos.Where(w => RoadInfo is { } && w.State != StateType.Delete
                                                                             && w.RoadId == RoadInfo.RoadId).FirstOrDefault();
                 // A linked road that is deleted or no longer present is dropped, so a stale road
                 // id leaves RoadInfo null rather than pointing at old geometry.

@@ -31,7 +31,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
     {
         [Description("修改状态")]
         [JsonIgnore]
-        public StateType State { get; set; } = StateType.NoChange;
+        public StateType State { get; set; } = StateType.Normal;
 
         public AuxiliaryInfo()
         {
@@ -64,7 +64,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         public PointInfo IntersectionPointInfo { get; set; }
         [Description("形状颜色")]
         [JsonProperty("lineColor")]
-        [FieldCheck(InputType = TextInputType.ColorPicker)]
+        [FieldCheck(InputType = TextInputType.Color)]
         public string LineColor
         {
             get => ColorHelper.IntToStringColor(this.ShapeColor);
@@ -423,9 +423,9 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     airPortData.AuxiliaryInfos.Remove(this);
                     dc.DeleteShape(ShapeID, 1);
                 }
-                else if (operate == OperateType.Confirm)
+                else if (operate == OperateType.Cancel)
                 {
-                    // Confirming an add removes this record and the shape found by key from the
+                    // Cancelling an add removes this record and the shape found by key from the
                     // map.
                     if (state == StateType.Add)
                     {
@@ -434,7 +434,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     }
                     else
                     {
-                        // For other confirmations, and on cancel, the old shape is removed before
+                        // For other cancels, and on modify, the old shape is removed before
                         // the points are resolved again and the shape is drawn again, so the map
                         // shows the current arcs only once.
                         dc.DeleteShape(ShapeID,0);
@@ -444,7 +444,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         this.UpdateShapeSelect(true);
                     }
                 }
-                else if (operate == OperateType.Cancel)
+                else if (operate == OperateType.Modify)
                 {
                     dc.DeleteShape(ShapeID,0);
                     InitPoint(airPortData, airPortData.PointInfos, name, ShapeColor, ShapeNameColor);

@@ -142,7 +142,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         [Description("修改状态")]
         [JsonProperty("state")]
-        public override StateType State { get; set; } = StateType.None;
+        public override StateType State { get; set; } = StateType.Normal;
         /// <summary>
         /// Replaces the referenced road and points with the matching live instances from the given
         /// collections, matched by id and skipping deleted entries. A reference with no live match
@@ -240,7 +240,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 AirportId=runway.AirportId,
                 RunwayId=runway.RunwayId,
-                State=StateType.Insert
+                State=StateType.Add
             };
 
         }

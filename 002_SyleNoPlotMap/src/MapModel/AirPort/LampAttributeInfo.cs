@@ -121,7 +121,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         public SyleNo.Common.Common.Enums.BoolType? LightFlashFlag {
             get {
                 // Only Y or N is ever returned, never null, even if null was assigned.
-                return this.bFlash == true ? SyleNo.Common.Common.Enums.BoolType.Y : SyleNo.Common.Common.Enums.BoolType.N;
+                return this.bFlash == true ? SyleNo.Common.Common.Enums.BoolType.是 : SyleNo.Common.Common.Enums.BoolType.No;
             }
             set {
                 // The Y/N value is mapped to the inherited bool by the common conversion helper.

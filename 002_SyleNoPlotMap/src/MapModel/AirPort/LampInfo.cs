@@ -413,7 +413,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 var editedData = source as AirPortData;
                 var lampInfo = editedData.LampInfos.Where(w => w.Key == Key).FirstOrDefault();
-                if (operate == OperateType.Insert)
+                if (operate == OperateType.Add)
                 {
                     // The lamp is added even if an entry with the same Key already exists, so
                     // duplicates are possible.
@@ -431,9 +431,9 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     if (PlotMapSingleton.Instance.CurrentMapData is AirPortData)
                         dc.DeleteShape(ShapeID);
                 }
-                else if (operate == OperateType.Update)
+                else if (operate == OperateType.Modify)
                 {
-                    // An Update operation changes the list only when the state is Delete. In that
+                    // A Modify operation changes the list only when the state is Delete. In that
                     // case it behaves like a Delete operation.
                     if (state == StateType.Delete)
                     {

@@ -110,7 +110,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         [Description("文字颜色")]
         [JsonProperty("nameColor")]
-        [FieldCheck(InputType = TextInputType.clr)]
+        [FieldCheck(InputType = TextInputType.Color)]
         public string NameColor
         {
             get => ColorHelper.IntToStringColor(ShapeNameColor);
@@ -137,7 +137,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         [Description("位置颜色")]
         [JsonProperty("lineColor")]
-        [FieldCheck(InputType = TextInputType.clr)]
+        [FieldCheck(InputType = TextInputType.Color)]
         public string LineColor
         {
             get => ColorHelper.IntToStringColor(ShapeColor);
@@ -335,7 +335,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         // radian.
                         double radius = CoordinateHelper.CalRadius(new Coordinate(lampPoints[i].Point.X, lampPoints[i].Point.Y), new Coordinate(lampPoints[i + 1].Point.X, lampPoints[i + 1].Point.Y), lampPoints[i].Radian.GetValueOrDefault());
                         //flag:0:逆时针;1:顺时针;
-                        if (lampPoints[i].ClockwiseFlag == RotationType.顺时针)
+                        if (lampPoints[i].ClockwiseFlag == RotationType.Clockwise)
                         {
                             // The constructor's point order sets the turning direction, so
                             // counter-clockwise is drawn by swapping the start and end points.
@@ -389,16 +389,16 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     this.UpdateSelect(true, true);
                     this.UpdateShapeSelect(true);
                 }
-                else if (operate == OperateType.Del)
+                else if (operate == OperateType.Delete)
                 {
                     list.LampLineInfos.Remove(this);
                     dc.DeleteShape(this.ShapeID);
                 }
-                else if (operate == OperateType.ReStore)
+                else if (operate == OperateType.Cancel)
                 {
                     // Restoring a line that was never saved removes it. A line that already
                     // existed is redrawn from the current data, the same way as a modification.
-                    if (state == StateType.New)
+                    if (state == StateType.Add)
                     {
                         list.LampLineInfos.Remove(this);
                         // The shape is removed by the id of the matching entry found earlier,
@@ -414,7 +414,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         this.UpdateShapeSelect(true);
                     }
                 }
-                else if (operate == OperateType.Mod)
+                else if (operate == OperateType.Modify)
                 {
                     // The old shape is removed before redrawing, because AppendShape would
                     // otherwise add a second copy under the same ShapeID.

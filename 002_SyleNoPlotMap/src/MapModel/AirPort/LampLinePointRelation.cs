@@ -61,7 +61,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         [Description("方向(0:逆时针;1:顺时针)")]
         [JsonProperty("clockwiseFlag")]
-        public RotationType? ClockwiseFlag { get; set; } = RotationType.顺时针;
+        public RotationType? ClockwiseFlag { get; set; } = RotationType.Clockwise;
 
         #region ICloneable 成员
         public object Clone()

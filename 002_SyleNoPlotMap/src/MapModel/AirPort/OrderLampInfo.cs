@@ -5,7 +5,6 @@ using System.Linq;
 using MapCore;
 using Newtonsoft.Json;
 using SyleNo.Common.Common.Enums;
-using SyleNo.Common.Extensions;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.Model.Light;
@@ -20,7 +19,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
     public class OrderLampInfo : OrderLight, IBaseDal, IShape, ICloneable, IRefreshSource
     {
         [JsonIgnore]
-        public StateType State { get; set; } = StateType.Base;
+        public StateType State { get; set; } = StateType.Normal;
 
         private List<LampInfo> _lampInfos;
 
@@ -204,7 +203,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             }
 
             // Marked New so that cancelling the add removes the group rather than redrawing it.
-            orderLampInfo.State = StateType.New;
+            orderLampInfo.State = StateType.Add;
             return orderLampInfo;
         }
 
@@ -232,7 +231,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         dc.DeleteShape(ShapeID);
                         break;
                     case OperateType.Cancel:
-                        if (state == StateType.New)
+                        if (state == StateType.Add)
                         {
                             mapData.OrderLampInfos?.Remove(this);
                             // selfLamp comes from the Key lookup above, so the shape deleted here

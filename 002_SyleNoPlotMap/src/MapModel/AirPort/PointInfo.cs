@@ -340,7 +340,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     airport.PointInfos.Remove(this);
                     dc.DeleteShape(this.ShapeID);
                 }
-                else if (operate == OperateType.Modify && state == StateType.Add)
+                else if (operate == OperateType.Cancel && state == StateType.Add)
                 {
                     airport.PointInfos.Remove(this);
                     dc.DeleteShape(this.ShapeID);

@@ -29,7 +29,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
     /// 修改状态
     /// </summary>
     [Description("修改状态"), JsonProperty(PropertyName = "state")]
-    public StateType State { get; set; } = StateType.NORMAL;
+    public StateType State { get; set; } = StateType.Normal;
 
     public RoadAuxiliary()
     {
@@ -242,7 +242,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
     {
       return new RoadAuxiliary
       {
-        State = StateType.NEW
+        State = StateType.Add
       };
     }
 

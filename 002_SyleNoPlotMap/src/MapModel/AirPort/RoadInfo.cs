@@ -127,7 +127,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 		/// </summary>
 		[DescriptionAttribute("文字颜色")]
 		[Newtonsoft.Json.JsonProperty("nameColor")]
-		[FieldCheck(InputType = TextInputType.COLOR)]
+		[FieldCheck(InputType = TextInputType.Color)]
 		public string NameColor
 		{
 			get { return ColorHelper.IntToStringColor(this.ShapeNameColor); }
@@ -154,7 +154,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 		/// </summary>
 		[DescriptionAttribute("位置颜色")]
 		[Newtonsoft.Json.JsonProperty("lineColor")]
-		[FieldCheck(InputType = TextInputType.COLOR)]
+		[FieldCheck(InputType = TextInputType.Color)]
 		public string LineColor
 		{
 			get { return ColorHelper.IntToStringColor(this.ShapeColor); }
@@ -284,7 +284,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 		/// </summary>
 		[DescriptionAttribute("修改状态")]
 		[Newtonsoft.Json.JsonIgnore]
-		public StateType State { get; set; } = StateType.None;
+		public StateType State { get; set; } = StateType.Normal;
 
 		/// <summary>
 		/// 路点信息
@@ -727,7 +727,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 						this.UpdateShapeSelect(true);
 					}
 				}
-				else if (operate == OperateType.Save)
+				else if (operate == OperateType.Modify)
 				{
 					// The old shape is removed first, then the segments are rebuilt from the
 					// current points and the road is appended again, so the map shows edited

@@ -73,7 +73,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 
         [Description("修改状态")]
         [JsonProperty("state")]
-        public override StateType State { get; set; } = StateType.NoChanged;
+        public override StateType State { get; set; } = StateType.Normal;
 
         public RoadPoint Add(RoadInfo road, int? seqNo = null)
         {
@@ -84,7 +84,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 // Numbers the new point after the points not marked deleted, so a road with points
                 // 1-3 and one deleted gets 3. A null list gives 1. The point is not added to the
                 // road here.
-                roadPoint.SeqNo = (road.RoadPoints?.Where(w => w.State != StateType.Del)?.Count() ?? 0) + 1;
+                roadPoint.SeqNo = (road.RoadPoints?.Where(w => w.State != StateType.Delete)?.Count() ?? 0) + 1;
             }
             else
             {

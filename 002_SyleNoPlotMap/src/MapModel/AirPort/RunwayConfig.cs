@@ -26,12 +26,12 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 
         [Description("跑道宽度")]
         [JsonProperty("width")]
-        [FieldCheck(IsUnitMeasurement = true, InputType = TextInputType.Double, WaterText = "跑道宽度")]
+        [FieldCheck(IsUnitMeasurement = true, InputType = TextInputType.Floating, WaterText = "跑道宽度")]
         public double? Width { get; set; } = 0;
 
         [Description("跑道长度")]
         [JsonProperty("length")]
-        [FieldCheck(IsUnitMeasurement = true, InputType = TextInputType.Double, WaterText = "跑道长度")]
+        [FieldCheck(IsUnitMeasurement = true, InputType = TextInputType.Floating, WaterText = "跑道长度")]
         public double? Length { get; set; } = 0;
 
         [Description("转弯方向(1:L 2:R)")]
@@ -244,7 +244,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 
         [Description("跑道接地点(距离跑道入口的距离)M")]
         [JsonProperty("distanceEntrance")]
-        [FieldCheck(IsUnitMeasurement = true, InputType = TextInputType.Double, WaterText = "跑道接地点")]
+        [FieldCheck(IsUnitMeasurement = true, InputType = TextInputType.Floating, WaterText = "跑道接地点")]
         public double? DistanceEntrance { get; set; }
 
         [Description("主用脱离方向L/R")]
@@ -253,12 +253,12 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 
         [Description("跑道入口(内移多少米)")]
         [JsonProperty("runwayEntrance")]
-        [FieldCheck(IsUnitMeasurement = true, InputType = TextInputType.Double, WaterText = "跑道入口")]
+        [FieldCheck(IsUnitMeasurement = true, InputType = TextInputType.Floating, WaterText = "跑道入口")]
         public double? RunwayEntrance { get; set; }
 
         [Description("停止道长度M")]
         [JsonProperty("stopWayLength")]
-        [FieldCheck(IsUnitMeasurement = true, InputType = TextInputType.Double, WaterText = "停止道长度M")]
+        [FieldCheck(IsUnitMeasurement = true, InputType = TextInputType.Floating, WaterText = "停止道长度M")]
         public double? StopWayLength { get; set; }
 
         [Description("ILS-GP下滑道下滑角度")]
@@ -961,7 +961,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         airPortData.RunwayConfigs.Remove(this);
                         dc.DeleteShape(this.ShapeID);
                     }
-                    else if (operate == OperateType.Cancle)
+                    else if (operate == OperateType.Cancel)
                     {
                         if (state == StateType.Add)
                         {

@@ -10,7 +10,6 @@ using SyleNo.Common.Common.Helper;
 using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
-using SyleNo.Common.ModelExtend;
 using SyleNo.PlotMap.Common;
 
 namespace SyleNo.PlotMap.MapModel.AirPort
@@ -110,7 +109,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
       {
         TowerName = "TNew",
         AirportId = (mapData as AirPortData).AirportId.Value,
-        State = StateType.NEW
+        State = StateType.Add
       };
     }
 
@@ -129,7 +128,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
     {
       // Only a point with the same PointId that is not marked deleted is kept; when Point is null
       // no entry can match, so Point stays null rather than throwing.
-      var tens = pointInfos.Where(w => w.State != StateType.DELETED && Point != null 
+      var tens = pointInfos.Where(w => w.State != StateType.Delete && Point != null 
       && w.PointId == Point.PointId).FirstOrDefault();
       if (tens != null)
       {
@@ -169,27 +168,27 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         var airport = source as AirPortData;
         // temp is looked up but not used by any branch.
         var temp = airport.TowerInfos.Where(w => w.Key == this.Key).FirstOrDefault();
-        if (operate == OperateType.ADD)
+        if (operate == OperateType.Add)
         {
           airport.TowerInfos.Add(this);
         }
         //修改
-        else if (operate == OperateType.MODIFY)
+        else if (operate == OperateType.Modify)
         {
         }
         // 删除
-        else if (operate == OperateType.DELETE)
+        else if (operate == OperateType.Delete)
         {
           // Removal goes by the list's own equality test for TowerInfo, not by the Key comparison
           // above.
           airport.TowerInfos.Remove(this);
         }
         // 撤销
-        else if (operate == OperateType.CANCEL)
+        else if (operate == OperateType.Cancel)
         {
           // Cancelling only removes towers that were never saved (state NEW); cancelling a saved
           // tower leaves the list as is.
-          if (state == StateType.NEW) airport.TowerInfos.Remove(this);
+          if (state == StateType.Add) airport.TowerInfos.Remove(this);
         }
       }
     }

@@ -13,7 +13,6 @@ using SyleNo.Common.Common.Helper;
 using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
-using SyleNo.Common.Model.Interface.Map;
 using SyleNo.PlotMap.Common.Enum;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 
@@ -34,7 +33,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         [JsonIgnore]
         [Description("修改状态")]
-        public StateType State { get; set; } = StateType.Browse;
+        public StateType State { get; set; } = StateType.Normal;
 
         public VehicleParkInfo()
         {
@@ -514,7 +513,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     airport.VehicleParkInfos.Remove(this);
                     dc.DeleteShape(ShapeID);
                 }
-                else if (operate == OperateType.UnDelete)
+                else if (operate == OperateType.Cancel)
                 {
                     // Undoing a delete of a spot that was only ever added locally removes it
                     // outright; model is the spot with the same Key, which must exist here or the

@@ -371,7 +371,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             {
                 foreach (var item in _airspaceLines)
                 {
-                    if (item.State != StateType.Deleted)
+                    if (item.State != StateType.Delete)
                     {
                         // Lines are built from _pointInfos, so they resolve against the same point
                         // list that is drawn further down.
@@ -387,7 +387,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             {
                 foreach (var item in PlaneMapInfos)
                 {
-                    if (item.State != StateType.Deleted)
+                    if (item.State != StateType.Delete)
                     {
                         // Unlike the line loop above, ListShapes is read without a null check, so
                         // a plan view whose InitPoint leaves it null throws here.
@@ -404,7 +404,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             {
                 foreach (var item in _extendedLineInfos)
                 {
-                    if (item.State != StateType.Deleted)
+                    if (item.State != StateType.Delete)
                     {
                         // The shape color is passed for both the shape and its name, so extended
                         // line labels share the line color.
@@ -420,7 +420,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             {
                 // Point visibility is set from the switched-on layers before the points are added.
                 // Deleted points are neither updated nor drawn.
-                _pointInfos.Where(w => w.State != StateType.Deleted)?.ToList().ForEach(f =>
+                _pointInfos.Where(w => w.State != StateType.Delete)?.ToList().ForEach(f =>
                 {
                     f.UpdateLocationShow(IsContainLayer(f.locationLayer));
                     f.UpdateNameShow(IsContainLayer(f.nameLayer));
@@ -428,7 +428,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
 
                 // Points are added after the base map, lines, plan views and extended lines, so
                 // they come last in ListShapes.
-                mapDefine.ListShapes.AddRange(_pointInfos.Where(w => w.State != StateType.Deleted)?.ToList());
+                mapDefine.ListShapes.AddRange(_pointInfos.Where(w => w.State != StateType.Delete)?.ToList());
             }
 
 

@@ -248,7 +248,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         }
 
         [JsonProperty("state")]
-        public StateType State { get; set; } = StateType.Origin;
+        public StateType State { get; set; } = StateType.Normal;
 
         /// <summary>
         /// A null RouteId gives an empty key, because ToString on an empty nullable returns "".
@@ -273,7 +273,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 AirSpaceLineInfoBak result = new AirSpaceLineInfoBak
                 {
                     RouteName = string.Format("NewLine{0}", GetMaxId(airport)),
-                    State = StateType.Create,
+                    State = StateType.Add,
                     RouteType = RouteInfoType.Ls,
                     RoutePointList = new List<RoutePointAndDetailList>(),
                 };
@@ -296,7 +296,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             return new AirSpaceLineInfoBak
             {
                 RouteName = string.Format("NewLine{0}", GetHashCode()),
-                State = StateType.Create,
+                State = StateType.Add,
                 RouteType = RouteInfoType.Ls,
                 RoutePointList = new List<RoutePointAndDetailList>(),
                 RoutePointAndStateList = new List<RoutePointAndDetailList>(),
@@ -332,7 +332,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         max = routes.Max(m => { int.TryParse(m.RouteName.ToUpper().Replace("NewRoute".ToUpper(), ""), out int id); return id; });
                     }
                 }
-                int c = airPortData.AirwayInfos.Where(w => w.State == StateType.Create)?.Count() ?? 0;
+                int c = airPortData.AirwayInfos.Where(w => w.State == StateType.Add)?.Count() ?? 0;
                 // Example: existing names "NewRoute3" and "NewRoute7" plus two items in Create
                 // state give 7 + 2 + 1 = 10. Counting Create-state items keeps several unsaved
                 // additions from getting the same number.
@@ -558,7 +558,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 AirSpaceLineInfoOld result = new AirSpaceLineInfoOld
                 {
                     RouteName = string.Format("NewLine{0}", GetMaxId(airport)),
-                    State = StateType.Create,
+                    State = StateType.Add,
                     RouteType = RouteInfoType.Ls,
                     RoutePointList = new List<RoutePointAndDetailList>(),
                 };
@@ -576,7 +576,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             return new AirSpaceLineInfoOld
             {
                 RouteName = string.Format("NewLine{0}", GetHashCode()),
-                State = StateType.Create,
+                State = StateType.Add,
                 RouteType = RouteInfoType.Ls,
                 RoutePointList = new List<RoutePointAndDetailList>(),
                 RoutePointAndStateList = new List<RoutePointAndDetailList>(),
@@ -604,14 +604,14 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 }
                 // Unsaved Create-state items are added to the maximum so that repeated additions
                 // get different numbers.
-                int c = airPortData.AirwayInfos.Where(w => w.State == StateType.Create)?.Count() ?? 0;
+                int c = airPortData.AirwayInfos.Where(w => w.State == StateType.Add)?.Count() ?? 0;
                 result = max + c + 1;
             }
             return result;
         }
 
         [JsonProperty("state")]
-        public StateType State { get; set; } = StateType.Origin;
+        public StateType State { get; set; } = StateType.Normal;
 
         [JsonIgnore]
         public string Key => RouteId.ToString();
@@ -666,7 +666,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// 状态
         /// </summary>
         [JsonProperty("state")]
-        [System.ComponentModel.DefaultValue(StateType.Origin)]
+        [System.ComponentModel.DefaultValue(StateType.Normal)]
         public StateType? State { get; set; }
 
         /// <summary>

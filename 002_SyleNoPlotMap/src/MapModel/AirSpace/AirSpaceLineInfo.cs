@@ -45,7 +45,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// </summary>
         [Description("修改状态")]
         [JsonProperty("state")]
-        public StateType State { get; set; } = StateType.NoModify;
+        public StateType State { get; set; } = StateType.Normal;
 
         /// <summary>
         /// 原始数据状态
@@ -409,7 +409,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         // Anticlockwise negates the width passed to the plain rectangle.
                         // HalfRectangle rebuilds from the unsigned width, so the sign does not
                         // carry over there.
-                        if (LineTypeClosureInfo.ClockwiseFlag == RotationType.Antiwise)
+                        if (LineTypeClosureInfo.ClockwiseFlag == RotationType.anticlockwise)
                         {
                             tempRecRadiu = -tempRecRadiu;
                         }
@@ -578,9 +578,9 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     scene.AirspaceLines.Remove(this);
                     dc.DeleteShape(ShapeID);
                 }
-                else if (operate == OperateType.Modify)
+                else if (operate == OperateType.Cancel)
                 {
-                    // Modify only undoes a record that was itself new: it is taken off the canvas
+                    // Cancel only undoes a record that was itself new: it is taken off the canvas
                     // and out of the scene. Other states are left alone.
                     if (state == StateType.Add)
                     {
@@ -588,9 +588,9 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         scene.AirspaceLines.Remove(this);
                     }
                 }
-                else if (operate == OperateType.Reset)
+                else if (operate == OperateType.Modify)
                 {
-                    // Reset redraws from the scene's current points, then puts the shape back and
+                    // Modify redraws from the scene's current points, then puts the shape back and
                     // selects it.
                     dc.DeleteShape(ShapeID);
                     InitPoint(scene, scene.PointInfos, AirspaceLineName, ShapeColor, ShapeNameColor);

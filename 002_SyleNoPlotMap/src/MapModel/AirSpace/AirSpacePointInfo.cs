@@ -36,7 +36,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// 强制报告点
         /// </summary>
         [JsonProperty("mandatoryReportingPoint", NullValueHandling = NullValueHandling.Ignore)]
-        public BoolType? MandatoryReportingPoint { get; set; } = BoolType.False;
+        public BoolType? MandatoryReportingPoint { get; set; } = BoolType.No;
 
         /// <summary>
         /// 定义图形的默认颜色
@@ -232,7 +232,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     data.PointInfos.Remove(this);
                     dc.DeleteShape(this.ShapeID);
                 }
-                else if (operate == OperateType.Modify && state == StateType.Add)
+                else if (operate == OperateType.Cancel && state == StateType.Add)
                 {
                     dc.DeleteShape(this.ShapeID);
                     data.PointInfos.Remove(this);

@@ -9,7 +9,6 @@ using System.Linq;
 
 using SyleNo.Common;
 using SyleNo.Common.Common.Enums;
-using SyleNo.Common.Common.Extension;
 using SyleNo.Common.Common.Helper;
 using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;

@@ -82,7 +82,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 AirwayInfo airRouteInfo = new AirwayInfo();
 
                 airRouteInfo.RouteName = string.Format("NewRoute{0}", GetMaxId(airPortData));
-                airRouteInfo.State = StateType.New;
+                airRouteInfo.State = StateType.Add;
                 airRouteInfo.RountPoints = new List<RountPoint>();
                 // The first layer is used for both the label and the position. With no layers both
                 // stay unset, and Clone will then fail on the null layers.
@@ -123,7 +123,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     }
                 }
                 //正在编辑的航线
-                int e = airPortData.AirwayInfos.Where(w => w.State == StateType.New).Count();
+                int e = airPortData.AirwayInfos.Where(w => w.State == StateType.Add).Count();
                 maxInt = jmax + e + 1;
             }
             return maxInt;
@@ -267,15 +267,15 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 {
                     // Cancelling only removes airways that were never saved. Edits to existing
                     // airways are left in the list and on the map.
-                    if (state == StateType.New)
+                    if (state == StateType.Add)
                     {
                         dc.DeleteShape(this.ShapeID, 0);
                         airSpaceData.AirwayInfos.Remove(this);
                     }
                 }
-                else if (operate == OperateType.Supple)
+                else if (operate == OperateType.Modify)
                 {
-                    // Supple rebuilds the shape from the current waypoints: the old drawing is
+                    // Modify rebuilds the shape from the current waypoints: the old drawing is
                     // removed, the segments are recomputed, then the shape is re-added and
                     // selected.
                     dc.DeleteShape(this.ShapeID, 0);

@@ -30,7 +30,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// </summary>
         [Description("修改状态")]
         [JsonProperty("state")]
-        public SyleNo.Common.Common.Enums.StateType State { get; set; } = SyleNo.Common.Common.Enums.StateType.Fail;
+        public SyleNo.Common.Common.Enums.StateType State { get; set; } = SyleNo.Common.Common.Enums.StateType.Normal;
 
         /// <summary>
         /// 图形颜色(R,G,B)

@@ -25,7 +25,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// 修改状态
         /// </summary>
         [Description("修改状态"), JsonProperty("state")]
-        public StateType State { get; set; } = StateType.Nothing;
+        public StateType State { get; set; } = StateType.Normal;
 
         [JsonIgnore]
         public string Key => this.ExtendedLineId?.ToString();
@@ -553,17 +553,17 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             {
                 var airpSpaceData = source as AirSpaceData;
                 var node = airpSpaceData.ExtendedLineInfos.Where(w => w.Key == this.Key).FirstOrDefault();
-                if (operate == OperateType.ADD)
+                if (operate == OperateType.Add)
                 {
                     airpSpaceData.ExtendedLineInfos.Add(this);
                     dc.AppendShape(new List<BaseShape>() { this });
                 }
-                else if (operate == OperateType.DELETE)
+                else if (operate == OperateType.Delete)
                 {
                     airpSpaceData.ExtendedLineInfos.Remove(this);
                     dc.DeleteShape(this.ShapeID, 0);
                 }
-                else if (operate == OperateType.EDIT)
+                else if (operate == OperateType.Cancel)
                 {
                     if (state == StateType.Add)
                     {
@@ -571,7 +571,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         airpSpaceData.ExtendedLineInfos.Remove(this);
                     }
                 }
-                else if (operate == OperateType.COPY)
+                else if (operate == OperateType.Modify)
                 {
                     // The old canvas shape is removed before the rebuild, so the shapes rebuilt
                     // under the same ShapeID do not appear twice.

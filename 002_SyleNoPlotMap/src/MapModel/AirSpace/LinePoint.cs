@@ -125,7 +125,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             return new LinePoint
             {
                 ClockwiseFlag = RotationType.Clockwise,
-                State = StateType.New,
+                State = StateType.Add,
             };
         }
 
@@ -141,7 +141,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 SeqNo = seqNo,
                 AirspaceLineId = airspaceLineId,
                 ClockwiseFlag = RotationType.Clockwise,
-                State = StateType.New,
+                State = StateType.Add,
             };
         }
 
@@ -159,7 +159,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 SeqNo = GetMaxSeqNo(list),
                 AirspaceLineId = airspaceLineId,
                 ClockwiseFlag = RotationType.Clockwise,
-                State = StateType.New,
+                State = StateType.Add,
             };
         }
 

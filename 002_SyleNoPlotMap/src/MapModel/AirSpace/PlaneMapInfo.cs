@@ -539,16 +539,16 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     UpdateSelect(true);
                     this.UpdateShapeSelect();
                 }
-                else if (operate == OperateType.Remove)
+                else if (operate == OperateType.Delete)
                 {
                     airportData.PlaneMapInfos.Remove(this);
                     dc.DeleteShape(this.ShapeID);
                 }
-                else if (operate == OperateType.Update)
+                else if (operate == OperateType.Cancel)
                 {
-                    // Updating a temporary area discards it from both the map and the data,
+                    // Cancelling a temporary area discards it from both the map and the data,
                     // because it was never saved.
-                    if (state == StateType.Temp)
+                    if (state == StateType.Add)
                     {
                         dc.DeleteShape(this.ShapeID);
                         airportData.PlaneMapInfos.Remove(this);
@@ -591,7 +591,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 // New names follow "NewMap" plus a number, the same form that GetMaxId parses
                 // back.
                 editAreaMap.MapName = string.Format($"NewMap{GetMaxId(airPortData)}");
-                editAreaMap.State = StateType.Temp;
+                editAreaMap.State = StateType.Add;
                 var layer = airPortData?.LayerInfos?.FirstOrDefault();
                 if (layer != null)
                 {
@@ -607,7 +607,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 return new PlaneMapInfo
                 {
                     MapName = string.Format($"NewMap{this.GetHashCode()}"),
-                    State = StateType.Temp
+                    State = StateType.Add
                 };
             }
         }
@@ -643,7 +643,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         }
                     }
                     //获取编辑数据中最大
-                    var tempCount = airPortData.PlaneMapInfos.Where(w => w.State == StateType.Temp).Count();
+                    var tempCount = airPortData.PlaneMapInfos.Where(w => w.State == StateType.Add).Count();
                     // Adds one per unsaved temporary area so that several new areas made before
                     // saving get distinct numbers; for example a saved max of 4 with 2 temporary
                     // areas gives NewMap7.

@@ -14,7 +14,7 @@ namespace SyleNo.PlotMap.MapModel.Block
     [Description("障碍物")]
     public class OverLay : ShapeImage, IBaseDal, IShape, ICloneable
     {
-        public virtual StateType State { get; set; } = StateType.Created;
+        public virtual StateType State { get; set; } = StateType.Add;
         /// <summary>
         /// InitShapeId runs before the base shape is fully configured here. bOrder 100 sets the
         /// drawing order for all overlays.
