@@ -523,10 +523,10 @@ namespace SyleNo.PlotMap.MapModel
         public virtual BaseResultEnt GetDataList<T>(IBaseDal param)
         {
             BaseResultEnt result = new BaseResultEnt() { ResultFlg = false };
-            if (param is MapParamsDal mapParam && mapParam.MapData != null)
+            if (param is MapParamsDal mapParam && mapParam.MapData is BaseMapData mapData)
             {
                 result.ResultFlg = true;
-                result.ResultList = mapParam.MapData.DatumPoint;
+                result.ResultList = mapData.DatumPoint;
             }
             return result;
         }

@@ -9,6 +9,7 @@ using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Common.Helper;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
+using SyleNo.PlotMap.Common;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 
 namespace SyleNo.PlotMap.MapModel.AirPort
