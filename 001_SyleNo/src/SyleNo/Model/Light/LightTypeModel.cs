@@ -1,5 +1,8 @@
 using Newtonsoft.Json;
 using SyleNo.Common;
+using SyleNo.Common.Common.Helper;
+using SyleNo.Common.Http;
+using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 
 namespace SyleNo.Model.Light
@@ -30,5 +33,13 @@ namespace SyleNo.Model.Light
 
         [JsonProperty("airportId")]
         public int? AirportId { get; set; }
+
+        /// <summary>
+        /// 按机场(Param)读取灯类型
+        /// </summary>
+        public override BaseResultEnt GetDataList<T>(IBaseDal param = null)
+        {
+            return HttpResponse<LightTypeModel>.GetList(ApiNameHelper.GetReadApiName("LightType"), JsonConvert.SerializeObject(new { airportId = Param }));
+        }
     }
 }
