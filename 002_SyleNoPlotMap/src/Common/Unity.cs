@@ -1,7 +1,5 @@
 using MapCore;
-using SyleNo.Common.MapOperate.PositionTool;
 using SyleNo.Common.Model;
-using SyleNo.Common.Project_8_1.ProjectTool;
 using SyleNo.PlotMap.MapModel;
 
 namespace SyleNo.PlotMap.Common
@@ -30,7 +28,7 @@ namespace SyleNo.PlotMap.Common
         /// </summary>
         /// <param name="point"></param>
         /// <returns></returns>
-        public static Coordinate TranslatePointInfoToCoordinate(BasePointInfo point)
+        public static Coordinate TranslatePointInfoToCoordinate(this BasePointInfo point)
         {
             if (point == null)
             {
@@ -47,7 +45,7 @@ namespace SyleNo.PlotMap.Common
         /// </summary>
         /// <param name="cd"></param>
         /// <returns></returns>
-        public static BasePointInfo TranslatePointInfoToCoordinate(Coordinate cd)
+        public static BasePointInfo TranslatePointInfoToCoordinate(this Coordinate cd)
         {
             // This overload shares its name with the one above but converts in the other
             // direction. Here null input returns null rather than an origin point.

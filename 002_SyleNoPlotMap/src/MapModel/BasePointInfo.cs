@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using SyleNo.Common;
-using SyleNo.Common.Common.Attributes;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Common.Helper;
 using SyleNo.Common.InterfaceDal;
@@ -16,9 +15,7 @@ using SyleNo.PlotMap.Common;
 using SyleNo.PlotMap.Common.Enum;
 using SyleNo.PlotMap.MapModel;
 using SyleNo.PlotMap.MapModel.AirPort;
-using SyleNo.PlotMap.MapModel.Attribute;
 using SyleNo.PlotMap.MapModel.LayerInfo;
-using SyleNo.PlotMap.Tool.Rectify;
 
 namespace SyleNo.PlotMap.MapModel
 {
@@ -261,7 +258,7 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         [JsonProperty("pointX")]
         [Description("坐标X")]
-        [FieldCheck(InputType = TextInputType.Number, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
+        [FieldCheck(InputType = TextInputType.Floating, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
         public virtual double PointX
         {
             get
@@ -278,7 +275,7 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         [JsonProperty("pointY")]
         [Description("坐标Y")]
-        [FieldCheck(InputType = TextInputType.Number, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
+        [FieldCheck(InputType = TextInputType.Floating, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
         public virtual double PointY
         {
             get
@@ -295,7 +292,7 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         [JsonProperty("pointZ")]
         [Description("坐标Z")]
-        [FieldCheck(InputType = TextInputType.Number, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
+        [FieldCheck(InputType = TextInputType.Floating, RegexText = "^-?((0|[1-9]\\d{0,9})|((0|[1-9]\\d{0,9})(\\.\\d{0,13}))?)?$")]
         public virtual double PointZ { get; set; }
 
         /// <summary>
@@ -428,7 +425,7 @@ namespace SyleNo.PlotMap.MapModel
                         sourceData.DatumPoint.Remove(this);
                         dc.DeleteShape(this.ShapeID, 0);
                     }
-                    else if (operate == OperateType.Modify && state == StateType.Add)
+                    else if (operate == OperateType.Cancel && state == StateType.Add)
                     {
                         sourceData.DatumPoint.Remove(this);
                         dc.DeleteShape(this.ShapeID, 0);
@@ -463,8 +460,8 @@ namespace SyleNo.PlotMap.MapModel
             // visibility.
             var cloneData = (BasePointInfo)this.MemberwiseClone();
             this.Copy(cloneData);
-            cloneData.LabelLayer = this.LabelLayer?.Clone();
-            cloneData.PositionLayer = this.PositionLayer?.Clone();
+            cloneData.LabelLayer = this.LabelLayer?.Clone<BaseLayer>();
+            cloneData.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
             return cloneData;
         }
         #endregion
@@ -517,6 +514,69 @@ namespace SyleNo.PlotMap.MapModel
         }
         #endregion
 
+
+        /// <summary>
+        /// 基准点列表
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public virtual BaseResultEnt GetDataList<T>(IBaseDal param)
+        {
+            BaseResultEnt result = new BaseResultEnt() { ResultFlg = false };
+            if (param is MapParamsDal mapParam && mapParam.MapData is BaseMapData mapData)
+            {
+                result.ResultFlg = true;
+                result.ResultList = mapData.DatumPoint;
+            }
+            return result;
+        }
+
+        public virtual BaseResultEnt GetData<T>(string key)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// 批量保存
+        /// </summary>
+        /// <param name="list"></param>
+        /// <returns></returns>
+        public virtual BaseResultEnt SaveList<T>(IEnumerable<T> list)
+        {
+            return BatchSaveData(list?.OfType<BasePointInfo>());
+        }
+
+        /// <summary>
+        /// 删除
+        /// </summary>
+        /// <param name="obj"></param>
+        /// <returns></returns>
+        public virtual BaseResultEnt DeleteData(IBaseDal obj)
+        {
+            BaseResultEnt result = new BaseResultEnt();
+            try
+            {
+                var attrs = obj.GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
+                if (attrs.Length > 0)
+                {
+                    var attr = attrs[0] as ApiNameAttribute;
+                    String js = "{\"" + attr.PrimaryKey + "\":" + obj.Key + "}";
+                    string Msg;
+                    result.ResultFlg = SyleNo.Common.Http.HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), js, out Msg);
+                    result.ResultMsg = Msg;
+                }
+                else
+                {
+                    result.ResultMsg = "没有设置主键!";
+                }
+            }
+            catch (Exception ex)
+            {
+                result.ResultFlg = false;
+                result.ResultMsg = ex.Message;
+            }
+            return result;
+        }
 
         /// <summary>
         /// 批量删除

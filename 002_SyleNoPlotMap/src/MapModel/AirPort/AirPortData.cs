@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using SyleNo.Common;
-using SyleNo.Common.AopMethod.AdvancedMethod;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Common.Helper;
 using SyleNo.Common.Http;
@@ -513,7 +512,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 sendJson.userId = 1;
                 sendJson.airportName = null;
                 sendJson.airportId = airportId;
-                var api = Common.SystemConfig.Instance.SystemServerInfo.ServerApi.ReadAirportGroundMultiple;
+                var api = SyleNo.Common.SystemConfig.Instance.SystemServerInfo.ServerApi.ReadAirportGroundMultiple;
                 result = HttpResponse<AirPortData>.GetModel(api, sendJson);
             }
             catch (Exception ex)

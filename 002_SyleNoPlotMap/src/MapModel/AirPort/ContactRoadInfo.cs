@@ -142,7 +142,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         [Description("修改状态")]
         [JsonProperty("state")]
-        public override StateType State { get; set; } = StateType.None;
+        public override StateType State { get; set; } = StateType.Normal;
         /// <summary>
         /// Replaces the referenced road and points with the matching live instances from the given
         /// collections, matched by id and skipping deleted entries. A reference with no live match
@@ -240,7 +240,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 AirportId=runway.AirportId,
                 RunwayId=runway.RunwayId,
-                State=StateType.Insert
+                State=StateType.Add
             };
 
         }
@@ -253,11 +253,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         public virtual Object Clone()
         {
             var copy = (ContactRoadInfo)this.MemberwiseClone();
-            copy.RoadInfo = this.RoadInfo?.Clone();
-            copy.RightPointInfo = this.RightPointInfo?.Clone();
-            copy.ExitStartPointInfo = this.ExitStartPointInfo?.Clone();
-            copy.ExitWaitPointInfo = this.ExitWaitPointInfo?.Clone();
-            copy.WaitPointInfo = this.WaitPointInfo?.Clone();
+            copy.RoadInfo = this.RoadInfo?.Clone<RoadInfo>();
+            copy.RightPointInfo = this.RightPointInfo?.Clone<PointInfo>();
+            copy.ExitStartPointInfo = this.ExitStartPointInfo?.Clone<PointInfo>();
+            copy.ExitWaitPointInfo = this.ExitWaitPointInfo?.Clone<PointInfo>();
+            copy.WaitPointInfo = this.WaitPointInfo?.Clone<PointInfo>();
             return copy;
         }
 

@@ -15,7 +15,6 @@ using SyleNo.Common.Model;
 using SyleNo.Model.Light;
 using SyleNo.PlotMap.Common;
 using SyleNo.PlotMap.Common.Enum;
-using SyleNo.PlotMap.MapModel.DataManager;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 using LightType = SyleNo.PlotMap.Common.Enum.LightType;
 
@@ -414,7 +413,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 var editedData = source as AirPortData;
                 var lampInfo = editedData.LampInfos.Where(w => w.Key == Key).FirstOrDefault();
-                if (operate == OperateType.Insert)
+                if (operate == OperateType.Add)
                 {
                     // The lamp is added even if an entry with the same Key already exists, so
                     // duplicates are possible.
@@ -432,9 +431,9 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     if (PlotMapSingleton.Instance.CurrentMapData is AirPortData)
                         dc.DeleteShape(ShapeID);
                 }
-                else if (operate == OperateType.Update)
+                else if (operate == OperateType.Modify)
                 {
-                    // An Update operation changes the list only when the state is Delete. In that
+                    // A Modify operation changes the list only when the state is Delete. In that
                     // case it behaves like a Delete operation.
                     if (state == StateType.Delete)
                     {
@@ -466,9 +465,9 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // Assigning the layers also runs their setters, which refresh the clone's display.
             var clone = this.MemberwiseClone() as LampInfo;
             this.Copy(clone);
-            clone.PointInfo = this.PointInfo?.Clone();
-            clone.LabelLayer = this.LabelLayer?.Clone();
-            clone.PositionLayer = this.PositionLayer?.Clone();
+            clone.PointInfo = this.PointInfo?.Clone<PointInfo>();
+            clone.LabelLayer = this.LabelLayer?.Clone<BaseLayer>();
+            clone.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
             if (this.LampAttributeInfos != null)
             {
                 List<LampAttributeInfo> clones = new List<LampAttributeInfo>();

@@ -2,7 +2,6 @@ using MapCore;
 using Newtonsoft.Json;
 using System;
 using System.ComponentModel;
-using System.DrawingCore;
 using SyleNo.Common;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Common.Helper;
@@ -30,7 +29,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
     /// 修改状态
     /// </summary>
     [Description("修改状态"), JsonProperty(PropertyName = "state")]
-    public StateType State { get; set; } = StateType.NORMAL;
+    public StateType State { get; set; } = StateType.Normal;
 
     public RoadAuxiliary()
     {
@@ -243,7 +242,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
     {
       return new RoadAuxiliary
       {
-        State = StateType.NEW
+        State = StateType.Add
       };
     }
 

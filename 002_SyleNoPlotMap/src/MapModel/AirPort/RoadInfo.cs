@@ -127,7 +127,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 		/// </summary>
 		[DescriptionAttribute("文字颜色")]
 		[Newtonsoft.Json.JsonProperty("nameColor")]
-		[FieldCheck(InputType = TextInputType.COLOR)]
+		[FieldCheck(InputType = TextInputType.Color)]
 		public string NameColor
 		{
 			get { return ColorHelper.IntToStringColor(this.ShapeNameColor); }
@@ -154,7 +154,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 		/// </summary>
 		[DescriptionAttribute("位置颜色")]
 		[Newtonsoft.Json.JsonProperty("lineColor")]
-		[FieldCheck(InputType = TextInputType.COLOR)]
+		[FieldCheck(InputType = TextInputType.Color)]
 		public string LineColor
 		{
 			get { return ColorHelper.IntToStringColor(this.ShapeColor); }
@@ -284,7 +284,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 		/// </summary>
 		[DescriptionAttribute("修改状态")]
 		[Newtonsoft.Json.JsonIgnore]
-		public StateType State { get; set; } = StateType.None;
+		public StateType State { get; set; } = StateType.Normal;
 
 		/// <summary>
 		/// 路点信息
@@ -555,8 +555,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 				Copy(b);
 				// Assigning through the setters also pushes the layer ids onto the copy's child
 				// shapes.
-				b.PositionLayer = this.PositionLayer?.Clone();
-				b.LabelLayer = this.LabelLayer?.Clone();
+				b.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
+				b.LabelLayer = this.LabelLayer?.Clone<BaseLayer>();
 				
 				var cloneRoadPoints = new List<RoadPoint>();
 				if (this.RoadPoints?.Count > 0)
@@ -564,7 +564,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 					this.RoadPoints.ForEach((f) =>
 					{
 						// A null waypoint stays null in the copy.
-						cloneRoadPoints.Add(f?.Clone());
+						cloneRoadPoints.Add(f?.Clone<RoadPoint>());
 					});
 				}
 				b.RoadPoints = cloneRoadPoints;
@@ -587,6 +587,16 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 				return roadInfo;
 			}
 			return null;
+		}
+
+		public BaseResultEnt GetData<T>(string key)
+		{
+			throw new NotSupportedException();
+		}
+
+		public BaseResultEnt SaveList<T>(IEnumerable<T> list)
+		{
+			throw new NotSupportedException();
 		}
 
 		/// <summary>
@@ -717,7 +727,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 						this.UpdateShapeSelect(true);
 					}
 				}
-				else if (operate == OperateType.Save)
+				else if (operate == OperateType.Modify)
 				{
 					// The old shape is removed first, then the segments are rebuilt from the
 					// current points and the road is appended again, so the map shows edited

@@ -13,11 +13,8 @@ using SyleNo.Common.Common.Helper;
 using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
-using SyleNo.Common.Model.Interface.Map;
 using SyleNo.PlotMap.Common.Enum;
-using SyleNo.PlotMap.MapCopy.RdMapCopy;
 using SyleNo.PlotMap.MapModel.LayerInfo;
-using SyleNo.PlotMap.MapModel.Point;
 
 namespace SyleNo.PlotMap.MapModel.AirPort
 {
@@ -36,7 +33,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         [JsonIgnore]
         [Description("修改状态")]
-        public StateType State { get; set; } = StateType.Browse;
+        public StateType State { get; set; } = StateType.Normal;
 
         public VehicleParkInfo()
         {
@@ -355,6 +352,43 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             return HttpSaveDataHelper.SaveData<VehicleParkInfo>(this);
         }
 
+        public BaseResultEnt GetData<T>(string key)
+        {
+            throw new NotSupportedException();
+        }
+
+        public BaseResultEnt SaveList<T>(IEnumerable<T> list)
+        {
+            throw new NotSupportedException();
+        }
+
+        public BaseResultEnt DeleteData(IBaseDal obj)
+        {
+            BaseResultEnt rent = new BaseResultEnt();
+            try
+            {
+                var ss = obj.GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
+                if (ss.Length > 0)
+                {
+                    var attr = ss[0] as ApiNameAttribute;
+                    string json = $"{{\"{attr.PrimaryKey}\":{obj.Key}}}";
+                    bool flag = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out string msg);
+                    rent.ResultFlg = flag;
+                    rent.ResultMsg = msg;
+                }
+                else
+                {
+                    rent.ResultMsg = "没有设置主键!";
+                }
+            }
+            catch (Exception ex)
+            {
+                rent.ResultFlg = false;
+                rent.ResultMsg = ex.Message;
+            }
+            return rent;
+        }
+
         public BaseResultEnt DeleteList(List<IBaseDal> objs)
         {
             BaseResultEnt rent = new BaseResultEnt();
@@ -479,7 +513,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     airport.VehicleParkInfos.Remove(this);
                     dc.DeleteShape(ShapeID);
                 }
-                else if (operate == OperateType.UnDelete)
+                else if (operate == OperateType.Cancel)
                 {
                     // Undoing a delete of a spot that was only ever added locally removes it
                     // outright; model is the spot with the same Key, which must exist here or the

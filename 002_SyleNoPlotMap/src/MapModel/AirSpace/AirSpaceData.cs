@@ -14,7 +14,6 @@ using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.PlotMap.MapModel.LayerInfo;
-using SyleNo.PlotMap.MapModel.SampleInfo;
 
 namespace SyleNo.PlotMap.MapModel.AirSpace
 {
@@ -182,7 +181,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         public override List<LayerInfo.LayerInfo> GetLayerInfos(int airportId)
         {
             var info = new AirspaceLayerInfo();
-            var ent = info.GetLayerList();
+            var ent = info.GetLayerList(null, airportId, null, null);
 
             // Returns null when the request fails or the result list is missing. Entries that are
             // not LayerInfo are filtered out by OfType.
@@ -253,7 +252,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         // rather than skipping the layer.
                         foreach (DataRow record in item.Records?.Rows)
                         {
-                            if (!Convert.IsDBNull(record[2]))
+                            if (!System.Convert.IsDBNull(record[2]))
                             {
                                 ShpMultiPolyLine shpMultiPolyLine = (ShpMultiPolyLine)record[2];
                                 if (shpMultiPolyLine.Count > 0)
@@ -274,7 +273,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                                             multiLine.nameLayer = new MapCore.LayerInfo() { LayerID = -999, LayerName = item.Name };
                                             multiLine.ShapeColor = ColorHelper.ColorToInt(System.Drawing.Color.Orange);
 
-                                            foreach (DotSpatial.Topology.ShpPointD pp in shpPolyLine.Points)
+                                            foreach (ShpPointD pp in shpPolyLine.Points)
                                             {
                                                 temppp.Add(new BasePoint(pp.X, pp.Y));
                                             }
@@ -290,7 +289,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     {
                         foreach (DataRow record in item.Records?.Rows)
                         {
-                            if (!Convert.IsDBNull(record[2]))
+                            if (!System.Convert.IsDBNull(record[2]))
                             {
                                 ShpMultiPolygon shpMultiGon = (ShpMultiPolygon)record[2];
 
@@ -319,7 +318,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                                             shape.listShapes = new List<BaseShape>();
                                             MapCore.MultiLine multiLine = new MapCore.MultiLine();
                                             List<BasePoint> temppp = new List<BasePoint>();
-                                            foreach (DotSpatial.Topology.ShpPointD pp in shpPolyGon.Points)
+                                            foreach (ShpPointD pp in shpPolyGon.Points)
                                             {
                                                 temppp.Add(new BasePoint(pp.X, pp.Y));
                                             }
@@ -344,7 +343,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     {
                         foreach (DataRow record in item.Records?.Rows)
                         {
-                            if (!Convert.IsDBNull(record[2]))
+                            if (!System.Convert.IsDBNull(record[2]))
                             {
                                 ShpPointD pt = (ShpPointD)record[2];
                                 if (pt != null)
@@ -372,7 +371,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             {
                 foreach (var item in _airspaceLines)
                 {
-                    if (item.State != StateType.Deleted)
+                    if (item.State != StateType.Delete)
                     {
                         // Lines are built from _pointInfos, so they resolve against the same point
                         // list that is drawn further down.
@@ -388,7 +387,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             {
                 foreach (var item in PlaneMapInfos)
                 {
-                    if (item.State != StateType.Deleted)
+                    if (item.State != StateType.Delete)
                     {
                         // Unlike the line loop above, ListShapes is read without a null check, so
                         // a plan view whose InitPoint leaves it null throws here.
@@ -405,7 +404,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             {
                 foreach (var item in _extendedLineInfos)
                 {
-                    if (item.State != StateType.Deleted)
+                    if (item.State != StateType.Delete)
                     {
                         // The shape color is passed for both the shape and its name, so extended
                         // line labels share the line color.
@@ -421,7 +420,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             {
                 // Point visibility is set from the switched-on layers before the points are added.
                 // Deleted points are neither updated nor drawn.
-                _pointInfos.Where(w => w.State != StateType.Deleted)?.ToList().ForEach(f =>
+                _pointInfos.Where(w => w.State != StateType.Delete)?.ToList().ForEach(f =>
                 {
                     f.UpdateLocationShow(IsContainLayer(f.locationLayer));
                     f.UpdateNameShow(IsContainLayer(f.nameLayer));
@@ -429,7 +428,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
 
                 // Points are added after the base map, lines, plan views and extended lines, so
                 // they come last in ListShapes.
-                mapDefine.ListShapes.AddRange(_pointInfos.Where(w => w.State != StateType.Deleted)?.ToList());
+                mapDefine.ListShapes.AddRange(_pointInfos.Where(w => w.State != StateType.Delete)?.ToList());
             }
 
 

@@ -13,7 +13,6 @@ using SyleNo.PlotMap.Common.Enum;
 using SyleNo.PlotMap.MapModel.AirPort;
 using System.Collections.Generic;
 using System.Linq;
-using SyleNo.PlotMap.MapModel.Navigation;
 using static SyleNo.PlotMap.Common.Constants;
 
 namespace SyleNo.PlotMap.MapModel.AirSpace
@@ -26,7 +25,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// 修改状态
         /// </summary>
         [Description("修改状态"), JsonProperty("state")]
-        public StateType State { get; set; } = StateType.Nothing;
+        public StateType State { get; set; } = StateType.Normal;
 
         [JsonIgnore]
         public string Key => this.ExtendedLineId?.ToString();
@@ -189,14 +188,14 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             Copy(clone);
             // Throws when Runway or BasePoint is null, because neither is null-checked before
             // Clone is called.
-            clone.Runway = Runway.Clone();
-            clone.BasePoint = BasePoint.Clone();
+            clone.Runway = Runway.Clone<RunwayConfig>();
+            clone.BasePoint = BasePoint.Clone<BasePointInfo>();
             if (FiveSideLines?.Count > 0)
             {
                 var clones = new List<FiveSideLine>();
                 FiveSideLines.ForEach(f =>
                 {
-                    clones.Add(f.Clone());
+                    clones.Add(f.Clone<FiveSideLine>());
                 });
                 clone.FiveSideLines = clones;
             }
@@ -554,17 +553,17 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             {
                 var airpSpaceData = source as AirSpaceData;
                 var node = airpSpaceData.ExtendedLineInfos.Where(w => w.Key == this.Key).FirstOrDefault();
-                if (operate == OperateType.ADD)
+                if (operate == OperateType.Add)
                 {
                     airpSpaceData.ExtendedLineInfos.Add(this);
                     dc.AppendShape(new List<BaseShape>() { this });
                 }
-                else if (operate == OperateType.DELETE)
+                else if (operate == OperateType.Delete)
                 {
                     airpSpaceData.ExtendedLineInfos.Remove(this);
                     dc.DeleteShape(this.ShapeID, 0);
                 }
-                else if (operate == OperateType.EDIT)
+                else if (operate == OperateType.Cancel)
                 {
                     if (state == StateType.Add)
                     {
@@ -572,7 +571,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         airpSpaceData.ExtendedLineInfos.Remove(this);
                     }
                 }
-                else if (operate == OperateType.COPY)
+                else if (operate == OperateType.Modify)
                 {
                     // The old canvas shape is removed before the rebuild, so the shapes rebuilt
                     // under the same ShapeID do not appear twice.

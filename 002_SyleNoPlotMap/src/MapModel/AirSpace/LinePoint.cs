@@ -110,7 +110,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // PointInfo is deep-copied. The remaining members are shallow, which is enough because
             // they are value types or strings.
             LinePoint baseShape = (LinePoint)this.MemberwiseClone();
-            baseShape.PointInfo = PointInfo?.Clone();
+            baseShape.PointInfo = PointInfo?.Clone<AirSpacePointInfo>();
             return baseShape;
         }
 
@@ -125,7 +125,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             return new LinePoint
             {
                 ClockwiseFlag = RotationType.Clockwise,
-                State = StateType.New,
+                State = StateType.Add,
             };
         }
 
@@ -141,7 +141,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 SeqNo = seqNo,
                 AirspaceLineId = airspaceLineId,
                 ClockwiseFlag = RotationType.Clockwise,
-                State = StateType.New,
+                State = StateType.Add,
             };
         }
 
@@ -159,7 +159,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 SeqNo = GetMaxSeqNo(list),
                 AirspaceLineId = airspaceLineId,
                 ClockwiseFlag = RotationType.Clockwise,
-                State = StateType.New,
+                State = StateType.Add,
             };
         }
 

@@ -14,7 +14,7 @@ namespace SyleNo.PlotMap.MapModel.Block
     [Description("障碍物")]
     public class OverLay : ShapeImage, IBaseDal, IShape, ICloneable
     {
-        public virtual StateType State { get; set; } = StateType.Created;
+        public virtual StateType State { get; set; } = StateType.Add;
         /// <summary>
         /// InitShapeId runs before the base shape is fully configured here. bOrder 100 sets the
         /// drawing order for all overlays.
@@ -268,8 +268,8 @@ namespace SyleNo.PlotMap.MapModel.Block
             // The ShapeID is copied as is, so the clone keeps the original's id until it is reset
             // to 0.
             var res = (OverLay)base.MemberwiseClone();
-            res.DescriptionData = this.DescriptionData?.Clone();
-            res.Notice = Notice?.Clone();
+            res.DescriptionData = this.DescriptionData?.Clone<Description>();
+            res.Notice = Notice?.Clone<Notices>();
             res.Message = Message?.Clone();
             return res;
         }
