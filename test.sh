@@ -22,10 +22,6 @@ out=tests/SyleNo.Tests/bin/Release/net48
 
 # The stand-in for the map data server (stubs/MapServer), on 5180 or the next free port; the
 # tests' SystemConfig.json is pointed at it.
-if ! dotnet build stubs/MapServer/MapServer.csproj -c Release -nologo -v q; then
-    echo "0 passed, 1 failed"
-    exit 1
-fi
 port=5180
 while (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null; do port=$((port + 1)); done
 sed -i "s#http://127.0.0.1:[0-9]*/#http://127.0.0.1:$port/#" "$out/SystemConfig.json"
