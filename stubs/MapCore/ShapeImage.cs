@@ -8,12 +8,11 @@ namespace MapCore
     /// </summary>
     public class ShapeImage : BaseShape
     {
-        private BasePoint _position;
-
         public ShapeImage(string path, double x, double y, double rotate)
         {
             ImagePath = path;
-            _position = new BasePoint(x, y);
+            X = x;
+            Y = y;
             RotateAngle = rotate;
         }
 
@@ -25,20 +24,12 @@ namespace MapCore
         /// <summary>
         /// X 坐标
         /// </summary>
-        public double X
-        {
-            get { return _position.X; }
-            set { _position.X = value; }
-        }
+        public double X { get; set; }
 
         /// <summary>
         /// Y 坐标
         /// </summary>
-        public double Y
-        {
-            get { return _position.Y; }
-            set { _position.Y = value; }
-        }
+        public double Y { get; set; }
 
         /// <summary>
         /// 旋转角度
@@ -82,7 +73,19 @@ namespace MapCore
 
         internal override IEnumerable<BasePoint> OwnPoints()
         {
-            yield return _position;
+            yield return new BasePoint(X, Y);
+        }
+
+        /// <summary>
+        /// 移动:位置是图片自身的值(复制出的图片各有其位置),移动后写回
+        /// </summary>
+        public override void Move(double distance, double direction, double scale)
+        {
+            var position = new BasePoint(X, Y);
+            position.Move(distance, direction, scale);
+            X = position.X;
+            Y = position.Y;
+            OnLocationChange();
         }
 
         /// <summary>

@@ -88,7 +88,7 @@ namespace SyleNo.PlotMap.MapModel.Block
                 // it throws into the catch below.
                 return new FlightDescript(new BasePoint(vl.X, vl.Y), ColorHelper.ColorToInt(munualColor),
                  ColorHelper.ColorToInt(glintStartColor), ColorHelper.ColorToInt(glintEndColor), list.Cast<ColorString>().ToList(),
-                 rowsCount, columnCount, ColorHelper.ColorToInt(bordColor))
+                 rowsCount, columnCount, ColorHelper.ColorToInt(bordColor), blink)
                 { belongOver = OverLayType.轻小型障碍物 };
             }
             catch (Exception ex)
@@ -197,7 +197,7 @@ namespace SyleNo.PlotMap.MapModel.Block
                 }
                 // A null motion type draws a circle.
                 overlayer.BarrierStyle = entity.OtherMotionType?.ToEnumByValue<BarrierType>() ?? BarrierType.Circle;
-                overlayer.ShapeID = this.GetHashCode();
+                overlayer.ShapeID = overlayer.GetHashCode();
                 overlayer.name = entity.OtherMotionPlanName;
                 overlayer.UpdateOverName(overlayer.name);
                 // Created hidden and without a border, so the caller must show it.

@@ -360,7 +360,7 @@ namespace SyleNo.PlotMap.MapModel.Block
             // MemberwiseClone shares the pad list with the original, so a fresh list is built
             // below.
             var item = (Description)this.MemberwiseClone();
-            item.Copy(item as BaseShape);
+            this.Copy(item);
             //clone 引用 属性
             List<DescriptionResolving> cloneDescriptionResolvings = new List<DescriptionResolving>();
             if(DescriptionResolv?.Count>0)

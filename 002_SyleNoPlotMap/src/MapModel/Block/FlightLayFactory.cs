@@ -45,7 +45,7 @@ namespace SyleNo.PlotMap.MapModel.Block
                     bordColor = DescriptionResolving.DefaulBordColor;
                 //生成对象
                 FlightDescript ob = new FlightDescript(new BasePoint(vl.X, vl.Y),
-                    munualColor.ColorToInt(), glintStartColor.ColorToInt(), glintEndColor.ColorToInt(), desc.Cast<ColorString>().ToList(), rowsCount, columnCount, bordColor.ColorToInt(), blink: false)
+                    munualColor.ColorToInt(), glintStartColor.ColorToInt(), glintEndColor.ColorToInt(), desc.Cast<ColorString>().ToList(), rowsCount, columnCount, bordColor.ColorToInt(), blink)
                 {
                     belongOver = vl.ImageType
                 };

@@ -120,9 +120,8 @@ namespace SyleNo.PlotMap.MapModel.Block
         public object Clone()
         {
             var item = (Notices)this.MemberwiseClone();
-            // Only Over gets its own copy, while the Notice list and other references stay shared
-            // with the original.
-            item.Over = this.Over?.Clone<OverLay>();
+            // The Notice list and other references, Over included, stay shared with the original:
+            // OverLay.Clone clones its notice, so cloning Over here would never end.
             return item;
         }
     }

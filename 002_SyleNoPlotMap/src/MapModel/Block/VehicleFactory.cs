@@ -46,7 +46,7 @@ namespace SyleNo.PlotMap.MapModel.Block
                 return new FlightDescript(new BasePoint(vl.X, vl.Y), munualColor.ColorToInt(),
                     glintStartColor.ColorToInt(),
                     glintEndColor.ColorToInt(),
-                    descriptionList.Cast<ColorString>().ToList(), rowsCount, columnCount, bordColor.ColorToInt())
+                    descriptionList.Cast<ColorString>().ToList(), rowsCount, columnCount, bordColor.ColorToInt(), blink)
                 {
                     belongOver = OverLayType.Vehicle
                 };
