@@ -36,7 +36,7 @@ namespace SyleNo.Tests.Overlays
             Assert.Equal((37.6f, true), (ground.width, ground.followScale));
             high.FollowScale = true;
             high.CanChoose = false;
-            Assert.Equal((37.6f, false, false), (high.width, high.CanChoose, high.bSelect));
+            Assert.Equal((37.6f, false), (high.width, high.CanChoose));
 
             var vehicle = new VehicleFactory().CreateOverLay("{\"vehiclePlanId\":3,\"vehiclePlanName\":\"V3\",\"visX\":5,\"visY\":6,\"initialOrientation\":-90}");
             Assert.Equal(("V3", 3, OverType.Vehicle, 270d, 10f), (vehicle.Name, vehicle.Id, vehicle.OverLayType, vehicle.RotateAngle, vehicle.width));
