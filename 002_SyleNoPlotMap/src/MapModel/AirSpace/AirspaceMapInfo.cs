@@ -288,7 +288,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         private int GetMaxId(AirSpaceData airPortData)
         {
             var result = 1;
-            if (airPortData?.AirwayInfos?.Count > 0)
+            if (airPortData?.PlaneMapInfos?.Count > 0)
             {
                 var maps = airPortData.PlaneMapInfos.Where(w => w.MapId is not null);
                 var topName = 0;

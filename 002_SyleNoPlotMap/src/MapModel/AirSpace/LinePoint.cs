@@ -152,8 +152,6 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// <returns></returns>
         public LinePoint Add(List<LinePoint> list, int? airspaceLineId = null)
         {
-            // This reuses the current maximum SeqNo rather than max + 1, so the new point shares
-            // the last sequence number.
             return new LinePoint
             {
                 SeqNo = GetMaxSeqNo(list),
@@ -165,8 +163,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
 
         private int GetMaxSeqNo(List<LinePoint> list)
         {
-            // The result is 1 when the list is null or no point has a SeqNo. Max throws on an
-            // empty, non-null list.
+            // The result is 1 when the list is null or empty, or no point has a SeqNo.
             int? max = list?.Max(t => t.SeqNo);
             if (max == null)
             {
@@ -174,7 +171,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             }
             else
             {
-                return max.GetValueOrDefault();
+                return max.GetValueOrDefault() + 1;
             }
         }
     }
