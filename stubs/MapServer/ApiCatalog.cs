@@ -19,6 +19,11 @@ namespace SyleNo.MapServer
         {
             public string Table;
             public string PrimaryKey;
+
+            /// <summary>
+            /// 每个用户一条记录的表：不带主键的保存替换这些字段相同的记录
+            /// </summary>
+            public string[] OwnerKeys;
         }
 
         private readonly TableStore _store;
@@ -56,6 +61,7 @@ namespace SyleNo.MapServer
             Add("LayerInfo", "layerId", "BatchLayerInfo");
             Add("AirspaceLayerInfo", "layerId");
             Add("SwichLayersInfo", "id");
+            _entities["SwichLayersInfo"].OwnerKeys = new[] { "userType", "userId" };
             Add("MenuLayerBehavior", "id");
 
             // 空域
@@ -163,6 +169,12 @@ namespace SyleNo.MapServer
             foreach (JProperty state in record.DescendantsAndSelf().OfType<JProperty>().Where(IsState).ToList())
             {
                 state.Value = int.Parse(StateNormal);
+            }
+            if (entity.OwnerKeys != null && TableStore.Text(record[entity.PrimaryKey]) == null
+                && entity.OwnerKeys.All(a => TableStore.Text(record[a]) != null))
+            {
+                var owner = new JObject(entity.OwnerKeys.Select(s => new JProperty(s, record[s])));
+                record[entity.PrimaryKey] = _store.Find(entity.Table, owner).FirstOrDefault()?[entity.PrimaryKey];
             }
             return _store.Save(entity.Table, entity.PrimaryKey, record);
         }

@@ -11,7 +11,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
     /// 宏命令数据管理,用于设施故障指令
     /// </summary>
     [Serializable]
-    [ApiName(DefaultApiName = "MacrocmdManager", SaveApiName = "MacrocmdManager", DeleteApiName = "MacrocmdManager", PrimaryKey = "macrocmdId")]
+    [ApiName(DefaultApiName = "MacrocmdManager", SaveApiName = "MacrocmdManager", DeleteApiName = "MacrocmdManager", PrimaryKey = "macroCommandId")]
     [JsonObject(MemberSerialization.OptIn)]
     public class MacrocmdManager : BaseDal, ICloneable
     {

@@ -287,10 +287,10 @@ namespace SyleNo.PlotMap.MapModel.LayerInfo
                             {
                             };
 
-                            // Each airspace whose CountryId equals the country's becomes a child
-                            // of that country. Deeper levels are attached through
-                            // AirspaceParentId.
-                            AirSpaces?.Where(t => t.CountryId == country.CountryId)?.ToList()?.ForEach(ff =>
+                            // Each top-level airspace (no AirspaceParentId) whose CountryId equals
+                            // the country's becomes a child of that country. Deeper levels are
+                            // attached through AirspaceParentId.
+                            AirSpaces?.Where(t => t.CountryId == country.CountryId && t.AirspaceParentId == null)?.ToList()?.ForEach(ff =>
                             {
                                 var dc = new TreeNodeDal()
                                 {
@@ -301,6 +301,7 @@ namespace SyleNo.PlotMap.MapModel.LayerInfo
                                 _childNodes.Add(dc);
 
                                 //空域 下面的 机场
+                                CreateAirportNodes(Airports, dc, ff.AirspaceId);
                                 // 递归节点
                                 CreateAirspaceNodes(AirSpaces, Airports, dc);
                             });
