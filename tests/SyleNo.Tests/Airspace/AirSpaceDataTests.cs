@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
 using MapCore;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.InterfaceDal;
@@ -54,6 +57,41 @@ namespace SyleNo.Tests.Airspace
             Assert.Equal(2, extended.ListShapes.OfType<FiveSideLine>().Count());
             Assert.Equal(map.PointInfos.Count, shapes.OfType<AirSpacePointInfo>().Count());
             Assert.True(shapes.OfType<AirSpacePointInfo>().All(a => a.bShow));
+        }
+
+        [Fact]
+        public void BaseMapShapefileComesFirstAsLockedLines()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory + "Resources\\Map";
+            Directory.CreateDirectory(folder);
+            try
+            {
+                using (var writer = new BinaryWriter(File.Create(Path.Combine(folder, "border.shp"))))
+                {
+                    double[] box = { 103.9, 29.9, 104.1, 30.1 };
+                    writer.Write(IPAddress.HostToNetworkOrder(9994));
+                    writer.Write(new byte[20]);
+                    writer.Write(IPAddress.HostToNetworkOrder(94));
+                    writer.Write(1000);
+                    writer.Write(3);
+                    box.Concat(new double[4]).ToList().ForEach(writer.Write);
+                    writer.Write(IPAddress.HostToNetworkOrder(1));
+                    writer.Write(IPAddress.HostToNetworkOrder(40));
+                    writer.Write(3);
+                    box.ToList().ForEach(writer.Write);
+                    new[] { 1, 2, 0 }.ToList().ForEach(writer.Write);
+                    box.ToList().ForEach(writer.Write);
+                }
+
+                var baseMap = Assert.IsType<UnionShape>(Load().GetMapDefine().ListShapes[0]);
+                Assert.True(baseMap.bLock);
+                var border = Assert.IsType<MultiLine>(Assert.Single(baseMap.ListShapes));
+                Assert.Equal(-999, border.locationLayer.LayerID);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
@@ -162,6 +200,40 @@ namespace SyleNo.Tests.Airspace
             Assert.Equal(map.PlaneMapInfos.Count, reloaded.PlaneMapInfos.Count);
             Assert.Equal(map.PointInfos.Count, reloaded.PointInfos.Count);
             Assert.Single(extended.GetList(1).ResultList);
+            Assert.Equal("没有需要删除的数据!", area.DeleteList(new List<IBaseDal>()).ResultMsg);
+            Assert.StartsWith("产生的数据类型出现问题", point.SaveList(new[] { point }).ResultMsg);
+        }
+
+        [Fact]
+        public void DeletedOrIncompleteElementsAndSwitchedOffLayersStayOffTheMap()
+        {
+            AirSpaceData map = Load();
+            map.AirspaceLines.Single(s => s.AirspaceLineId == 2).LineTypeClosureInfo = null;
+            map.AirspaceLines.Single(s => s.AirspaceLineId == 3).LineTypeClosureInfo.CentralAngle = 360;
+            map.AirspaceLines.Single(s => s.AirspaceLineId == 4).State = StateType.Delete;
+            map.PointInfos[0].State = StateType.Delete;
+            map.LayerInfos.Single(s => s.LayerId == 11).IsDispaly = false;
+
+            List<BaseShape> shapes = map.GetMapDefine().ListShapes;
+            Assert.Equal(new int?[] { 1, 5 }, shapes.OfType<AirSpaceLineInfo>().Select(s => s.AirspaceLineId));
+            Assert.Equal(map.PointInfos.Count - 1, shapes.OfType<AirSpacePointInfo>().Count());
+            Assert.DoesNotContain(shapes.OfType<AirSpacePointInfo>(), a => a.bShow);
+        }
+
+        [Fact]
+        public void VerifyRejectsUnnamedAreasOversizedSectorsAndRunways()
+        {
+            var area = new AirspaceMapInfo { MapName = " " };
+            Assert.False(area.Verify(out string msg));
+            Assert.Equal("面名称必填!", msg);
+            area.MapName = "A";
+            area.MapType = MapType.Sector;
+            area.MapBoundarySector = new AirspaceMapBoundarySector { Radius = 1000000 };
+            Assert.False(area.Verify(out msg));
+            area.MapBoundarySector.Radius = 999999;
+            Assert.True(area.Verify(out msg));
+            Assert.False(new ExtendedLineInfo { Length = 1e8 }.Verify(out msg));
+            Assert.True(new ExtendedLineInfo().Verify(out msg));
         }
     }
 }

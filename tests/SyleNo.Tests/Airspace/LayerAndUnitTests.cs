@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using SyleNo.Common;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Model;
 using SyleNo.PlotMap.MapModel.AirSpace;
@@ -27,6 +30,10 @@ namespace SyleNo.Tests.Airspace
             map.LayerInfos.ForEach(f => f.IsDispaly = true);
             Assert.True(map.SaveLayersSwitch().ResultFlg);
             Assert.Equal("11,12,13,14", ((SwichLayersInfo)new SwichLayersInfo().GetData(2, 1).ResultData).Layers);
+
+            var menu = new SwichLayersInfo { UserType = 3, UserId = 7, Layers = "11" };
+            Assert.True(menu.SaveTreeUserInfo(new List<SwichLayersInfo> { menu }).ResultFlg);
+            Assert.Single(menu.GetTreeUserInfo().ResultList.Cast<SwichLayersInfo>(), s => s.UserId == 7 && s.Layers == "11");
         }
 
         [Fact]
@@ -83,6 +90,48 @@ namespace SyleNo.Tests.Airspace
             Assert.Equal("告警", ((AlertMode)alert.GetData<AlertMode>(saved.Key).ResultData).AlarmName);
             Assert.True(alert.DeleteData(saved).ResultFlg);
             Assert.Null(alert.GetData<AlertMode>(saved.Key).ResultData);
+        }
+
+        [Fact]
+        public void ReadsFailSoftlyWhenTheServerIsDownOrAnApiIsNotConfigured()
+        {
+            SystemServerInfo info = SystemConfig.Instance.SystemServerInfo;
+            string read = info.ServerApi.ReadAirportAirspaceMultiple;
+            Assert.IsType<AirSpaceData>(new AirSpaceData().GetMapData(new { airspaceId = 1 }, read, out bool flag, out string msg));
+            Assert.Null(new AirSpaceData().GetMapData(null, read, out flag, out msg));
+
+            string url = info.ServerUrl;
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            info.ServerUrl = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
+            listener.Stop();
+            try
+            {
+                Assert.Null(new AirSpaceData().GetMapData(new { airspaceId = 1 }, read, out flag, out msg));
+                Assert.False(new AirSpaceData().GetDataList<AirSpaceData>(new AbstractBaseDal { Name = "1" }).ResultFlg);
+                Assert.Null(new AirSpaceData().GetLayerInfos(1));
+                Assert.Empty(AirspaceLayerInfo.GetTreeNodeDal(true));
+                Assert.Empty(new BusinessInfo().GetList(1));
+                Assert.False(new SwichLayersInfo().GetTreeUserInfo().ResultFlg);
+            }
+            finally
+            {
+                info.ServerUrl = url;
+            }
+
+            info.ApiNames.Remove("SwichLayersInfo");
+            info.ApiNames.Remove("MenuLayerBehavior");
+            try
+            {
+                Assert.Equal("没有配置读取图层开关信息!", new SwichLayersInfo().GetData(2, 1).ResultMsg);
+                Assert.Equal("请求接口没有配置", new SwichLayersInfo().SaveTreeUserInfo(new List<SwichLayersInfo>()).ResultMsg);
+                Assert.False(AirSpaceDataTests.Load().SaveLayersSwitch().ResultFlg);
+            }
+            finally
+            {
+                info.ApiNames.Add("SwichLayersInfo");
+                info.ApiNames.Add("MenuLayerBehavior");
+            }
         }
     }
 }
