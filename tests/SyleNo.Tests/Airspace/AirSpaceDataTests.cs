@@ -163,7 +163,13 @@ namespace SyleNo.Tests.Airspace
             extended.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
             Assert.Single(dc.ListShapes, w => w == extended);
             var centre = (BaseLine)extended.ListShapes[0];
-            Assert.Equal(4000, System.Math.Abs(centre.Start.Y - centre.End.Y), 3);
+            Assert.Equal(4000, Math.Abs(centre.Start.Y - centre.End.Y), 3);
+            ExtendedLineInfo added = new ExtendedLineInfo().Add();
+            added.ModifyToSource(map, StateType.Add, OperateType.Add, dc);
+            Assert.Contains(added, dc.ListShapes);
+            added.ModifyToSource(map, StateType.Add, OperateType.Delete, dc);
+            Assert.DoesNotContain(added, map.ExtendedLineInfos);
+            Assert.DoesNotContain(added, dc.ListShapes);
         }
 
         [Fact]
