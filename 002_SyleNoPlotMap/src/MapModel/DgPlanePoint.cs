@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 
 using SyleNo.Common;
 using SyleNo.Common.Common.Enums;
+using SyleNo.Common.Model;
 
 using MapCore;
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using SyleNo.Common;
 using SyleNo.Common.Common.Enums;
+using SyleNo.Common.Model;
 using System.ComponentModel;
 using System.Linq;
 using SyleNo.Common.Common.Helper;

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using SyleNo.Common.Common.Helper;
+using SyleNo.Common.Model;
 using SyleNo.PlotMap.MapModel.Block.BaseOver;
 
 namespace SyleNo.PlotMap.MapModel.Block
