@@ -18,7 +18,7 @@ namespace SyleNo.PlotMap.MapModel
         /// <summary>
         /// 手工图形
         /// </summary>
-        public static readonly string baseFile = AppDomain.CurrentDomain.BaseDirectory + "Resources\\Map";
+        public static readonly string baseFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources\\Map");
 
         /// <summary>
         /// 加载手工图形 

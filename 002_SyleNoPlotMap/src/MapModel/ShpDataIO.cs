@@ -15,10 +15,9 @@ namespace SyleNo.PlotMap.MapModel
         public static Layer ReadShp(string fileName)
         {
             Layer layer = null;
-            // The name is the text after the last backslash with the last four characters dropped,
-            // so the path must use backslashes and end in a four-character extension such as
-            // ".shp".
-            int index = fileName.LastIndexOf("\\");
+            // The name is the text after the last path separator with the last four characters
+            // dropped, so the path must end in a four-character extension such as ".shp".
+            int index = fileName.LastIndexOfAny(new[] { '\\', '/' });
             string name = fileName.Substring(index + 1, fileName.Length - index - 1 - 4);
             FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
             BinaryReader br = new BinaryReader(fs);

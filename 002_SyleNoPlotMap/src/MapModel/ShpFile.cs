@@ -19,8 +19,31 @@ namespace SyleNo.PlotMap.MapModel
     {
         [DllImport("kernel32")]
         static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
-        [DllImport("kernel32")]
-        static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
+        /// <summary>
+        /// 读取INI文件中Section下Key的值（找不到时为def），返回值的字符数
+        /// </summary>
+        static int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath)
+        {
+            string value = def;
+            string current = null;
+            foreach (string line in System.IO.File.ReadAllLines(filePath))
+            {
+                string text = line.Trim();
+                int eq = text.IndexOf('=');
+                if (text.StartsWith("[") && text.EndsWith("]"))
+                {
+                    current = text.Substring(1, text.Length - 2).Trim();
+                }
+                else if (eq > 0 && string.Equals(current, section, StringComparison.OrdinalIgnoreCase)
+                    && string.Equals(text.Substring(0, eq).Trim(), key, StringComparison.OrdinalIgnoreCase))
+                {
+                    value = text.Substring(eq + 1).Trim();
+                    break;
+                }
+            }
+            retVal.Append(value);
+            return retVal.Length;
+        }
 
         public List<IFileData> FileData { get; set; }
 

@@ -337,7 +337,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// <summary>
         /// 机场基本数据文件目录
         /// </summary>
-        private readonly string BaseShpMapStr = AppDomain.CurrentDomain.BaseDirectory + "Resources\\AirportMap\\";
+        private readonly string BaseShpMapStr = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources\\AirportMap\\");
 
         public ShpFile FileData { get; set; } = new ShpFile();
 
