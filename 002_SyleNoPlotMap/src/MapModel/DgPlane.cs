@@ -507,6 +507,7 @@ namespace SyleNo.PlotMap.MapModel
                                 var groupList = LinePoints.GroupBy(g => g.SeqNo).Where(w => w.Count() > 1);
                                 if (groupList != null && groupList.Count() > 0)
                                 {
+                                    bResult = false;
                                     msg = string.Format(@"存在[{0}]序号一致的数据", groupList.FirstOrDefault().Key);
                                 }
                             }
@@ -530,7 +531,7 @@ namespace SyleNo.PlotMap.MapModel
             if (source != null && source is AirPortData airportdata)
             {
                 DgMapData dgmapdata = airportdata.DgMapDataInfo;
-                if (dgmapdata == null) dgmapdata = new DgMapData();
+                if (dgmapdata == null) airportdata.DgMapDataInfo = dgmapdata = new DgMapData();
                 if (dgmapdata.DgPlanes == null) dgmapdata.DgPlanes = new List<DgPlane>();
                 var item = dgmapdata.DgPlanes.Where(w => w.Key == Key).FirstOrDefault();
                 if (operate == OperateType.Add)

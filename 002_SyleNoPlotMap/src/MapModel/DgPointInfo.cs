@@ -185,7 +185,7 @@ namespace SyleNo.PlotMap.MapModel
                 var dgMapDataInfo = (source as AirPortData).DgMapDataInfo;
                 if (dgMapDataInfo == null)
                 {
-                    dgMapDataInfo = new DgMapData();
+                    (source as AirPortData).DgMapDataInfo = dgMapDataInfo = new DgMapData();
                 }
                 if (dgMapDataInfo.DgPointInfos == null)
                 {

@@ -160,17 +160,17 @@ namespace SyleNo.PlotMap.MapModel
                             break;
                         }
                         // The end point lies on the circle at Angle. The start point is
-                        // CentralAngle further round: added when anticlockwise, subtracted when
-                        // clockwise. For example, Angle 30, CentralAngle 90 and anticlockwise
-                        // gives a start at 120.
+                        // CentralAngle further round: added when clockwise, subtracted when
+                        // anticlockwise, as in DgPlane. For example, Angle 30, CentralAngle 90 and
+                        // clockwise gives a start at 120.
                         var _orgEndPortP = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle, radiu);
                         Coordinate _orgStartPortP = null;
                         BaseArc curve = null;
-                        if (flag == RotationType.anticlockwise)
+                        if (flag == RotationType.Clockwise)
                         {
                             _orgStartPortP = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle + centrAngle, radiu);
-                            // Anticlockwise passes the points in the order (end, start) and
-                            // clockwise in the order (start, end). This keeps the two cases
+                            // Clockwise passes the points in the order (end, start) and
+                            // anticlockwise in the order (start, end). This keeps the two cases
                             // sweeping in opposite directions.
                             curve = new BaseArc(new BasePoint(_orgEndPortP.X, _orgEndPortP.Y), new BasePoint(_orgStartPortP.X, _orgStartPortP.Y), radiu);
                         }
@@ -215,9 +215,9 @@ namespace SyleNo.PlotMap.MapModel
                         }
                         var height = this.LineClosure.Width ?? 0;
                         var flag = this.LineClosure.ClockwiseFlag ?? RotationType.anticlockwise;
-                        if (flag == RotationType.Clockwise)
+                        if (flag == RotationType.anticlockwise)
                         {
-                            // Clockwise flips the sign of the height so the rectangle is drawn on
+                            // Anticlockwise flips the sign of the height so the rectangle is drawn on
                             // the other side of the centre line.
                             height = -height;
                         }
@@ -322,9 +322,9 @@ namespace SyleNo.PlotMap.MapModel
                                 var p2 = new Coordinate(_orgEndPointInfo.X, _orgEndPointInfo.Y);
                                 var radiu = CoordinateHelper.CalRadius(p1, p2, tempRountPoints[i].Radian ?? 0);
                                 _arc = new MapCore.BaseArc(tempRountPoints[i].PointInfo, _orgEndPointInfo, radiu);
-                                // ClockWise is 1 for anticlockwise and 2 otherwise, including when
+                                // ClockWise is 1 for clockwise and 2 otherwise, including when
                                 // no flag is set.
-                                if (tempRountPoints[i].ClockwiseFlag == RotationType.anticlockwise)
+                                if (tempRountPoints[i].ClockwiseFlag == RotationType.Clockwise)
                                 {
                                     _arc.ClockWise = 1;
                                 }

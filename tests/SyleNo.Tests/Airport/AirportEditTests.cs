@@ -25,7 +25,7 @@ namespace SyleNo.Tests.Airport
         private static DrawCore Canvas(AirPortData map)
         {
             var dc = new DrawCore();
-            dc.AppendShape(map.GetMapDefine().ListShapes);
+            dc.AppendShape(AirportMapTests.Shapes(map));
             return dc;
         }
 

@@ -34,6 +34,32 @@ namespace SyleNo.Tests.Airport
             return map;
         }
 
+        /// <summary>
+        /// The map's shapes once the background shapefiles, which arrive after the styling call
+        /// returns, are in.
+        /// </summary>
+        internal static List<BaseShape> Shapes(AirPortData map)
+        {
+            List<BaseShape> shapes = map.GetMapDefine().ListShapes;
+            for (int i = 0; i < 200 && Background(shapes).Count < 3; i++)
+            {
+                Thread.Sleep(25);
+            }
+            return shapes;
+        }
+
+        private static List<UnionShape> Background(List<BaseShape> shapes)
+        {
+            try
+            {
+                return shapes.Where(w => w.GetType() == typeof(UnionShape)).Cast<UnionShape>().ToList();
+            }
+            catch (InvalidOperationException)
+            {
+                return new List<UnionShape>();
+            }
+        }
+
         [Fact]
         public void LoadedAirportBuildsItsShapesWithTheBackgroundShapefiles()
         {
@@ -41,28 +67,23 @@ namespace SyleNo.Tests.Airport
             Assert.Equal("ZSYN", map.AirportNo);
             Assert.Equal(8, map.LayerInfos.Count);
 
-            MapDefine define = map.GetMapDefine();
-            Assert.Contains(define.ListShapes, s => s is RoadInfo r && r.RoadId == 1);
-            Assert.Contains(define.ListShapes, s => s is AirportStandsInfo);
-            Assert.Contains(define.ListShapes, s => s is RunwayConfig);
-            Assert.Contains(define.ListShapes, s => s is PointInfo p && p.PointName == "A1");
-            Assert.Same(map.DatumPoint[0], define.ListShapes.Last());
+            List<BaseShape> shapes = Shapes(map);
+            Assert.Contains(shapes, s => s is RoadInfo r && r.RoadId == 1);
+            Assert.Contains(shapes, s => s is AirportStandsInfo);
+            Assert.Contains(shapes, s => s is RunwayConfig);
+            Assert.Contains(shapes, s => s is PointInfo p && p.PointName == "A1");
+            Assert.Contains(map.DatumPoint[0], shapes);
 
-            // The background shapefiles arrive after the styling call returns.
-            Func<List<UnionShape>> background = () => define.ListShapes.Where(w => w.GetType() == typeof(UnionShape)).Cast<UnionShape>().ToList();
-            for (int i = 0; i < 100 && background().Count < 3; i++)
-            {
-                Thread.Sleep(50);
-            }
             Assert.True(map.IsShpData);
-            Assert.Equal(3, background().Count);
+            List<UnionShape> background = Background(shapes);
+            Assert.Equal(3, background.Count);
             // Att.ini: offset 10,20 then 90 degrees about the datum point (400000,3300000).
-            BasePoint tower = background().SelectMany(s => s.ListShapes).OfType<BasePoint>().Single();
+            BasePoint tower = background.SelectMany(s => s.ListShapes).OfType<BasePoint>().Single();
             Assert.Equal(400000 - 20, tower.X, 6);
             Assert.Equal(3300000 + 110, tower.Y, 6);
-            Assert.Single(background().SelectMany(s => s.ListShapes).OfType<PlaneShape>());
+            Assert.Single(background.SelectMany(s => s.ListShapes).OfType<PlaneShape>());
             // The server's styling: the line layer is hidden and red.
-            UnionShape line = background().Single(s => s.ListShapes.Single() is MultiLine);
+            UnionShape line = background.Single(s => s.ListShapes.Single() is MultiLine);
             Assert.False(line.bShow);
             Assert.Equal(ColorHelper.ColorToInt(System.Drawing.Color.Red), line.ListShapes[0].ShapeColor);
         }

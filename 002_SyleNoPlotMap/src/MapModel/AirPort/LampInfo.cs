@@ -199,7 +199,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// 开关。映射数据库的“开关”
         /// </summary>
         [Description("开关"), JsonProperty("closeFlag")]
-        public int? CloseFlag { get => bOpen == true ? 0 : 1; set => bOpen = value.GetValueOrDefault() == 1 ? true : false; }
+        public int? CloseFlag { get => bOpen == true ? 0 : 1; set => bOpen = value.GetValueOrDefault() == 1 ? false : true; }
 
         /// <summary>
         /// 闪烁标识。映射数据库的“闪烁标识”
@@ -398,7 +398,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// 单位：毫秒。
         /// </summary>
         [JsonProperty("flickerFrequency")]
-        public int? FlashFrequency { get => Frequency; set => Frequency = value / 1000 ?? 0; }
+        public int? FlashFrequency { get => Frequency; set => Frequency = value ?? 0; }
         #endregion
         /// <summary>
         /// 将Picker数据修改到数据源。

@@ -45,7 +45,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         }
 
         [JsonIgnore]
-        public string Key => string.Empty;
+        public string Key => LampGroupId?.ToString();
 
         [JsonIgnore]
         public string Value => string.Empty;
@@ -67,21 +67,24 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             bOpen = true;
             bBlink = false;
 
-            if (_lampInfos?.Count > 0)
+            // The group's lamps are taken from the given lamps by LampId, so they are the map's own
+            // lamps and a lamp that is not among them (deleted) drops out of the sequence.
+            var lamps = _lampInfos?.Select(s => lampInfos?.FirstOrDefault(f => f == s || f.LampId != null && f.LampId == s.LampId)).Where(w => w != null).ToList();
+            if (lamps?.Count > 0)
             {
                 if (orderLights == null)
                     orderLights = new List<BaseLight>();
 
                 // Each lamp's location and name labels are shown only when the map data contains
                 // their layers, so a lamp whose layer is absent keeps its label hidden.
-                _lampInfos?.ForEach(f =>
+                lamps.ForEach(f =>
                 {
                     f.bOpen = true;
                     f.bShow = true;
                     f.UpdateLocationShow(baseMapData.IsContainLayer(f.locationLayer));
                     f.UpdateNameShow(baseMapData.IsContainLayer(f.nameLayer));
                 });
-                orderLights.AddRange(_lampInfos);
+                orderLights.AddRange(lamps);
             }
         }
 
@@ -212,8 +215,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             if (source != null && source is AirPortData)
             {
                 var mapData = source as AirPortData;
-                // Key always returns an empty string, so this lookup matches the first group in
-                // the list whose Key is empty, not necessarily this instance.
+                // Key is the group id, so an unsaved group matches the first group that has no id
+                // yet.
                 var selfLamp = mapData.OrderLampInfos?.Where(w => w.Key == Key).FirstOrDefault();
                 switch (operate)
                 {

@@ -215,7 +215,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
           // 转弯半径不空并且转弯半径大于0
           bool turningRadiolValid = TurningRadius.HasValue && TurningRadius > 0 && TurnSpeed.HasValue && TurnSpeed.Value > 0;
-          // Speed must also be positive, otherwise the division above would be by zero.
+          // Speed must also be positive, otherwise the turn has no rate.
           if (turningRadiolValid)
           {
             // Arc length of the turn, 2πR·θ/360; R = 50 and θ = 90 gives about 78.5 m.
@@ -224,7 +224,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             double? turnSpeedMetersPerSecond = TurnSpeed * 0.2777777777777778;
             // Degrees per metre of arc times metres per second gives degrees per second: 90 / 78.5
             // × 10 ≈ 11.5.
-            TurnRate = intersectionAngle / turnArcLength / turnSpeedMetersPerSecond;
+            TurnRate = intersectionAngle / turnArcLength * turnSpeedMetersPerSecond;
           }
           else
           {
