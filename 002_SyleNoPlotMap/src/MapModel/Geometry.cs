@@ -85,14 +85,15 @@ namespace SyleNo.PlotMap.MapModel
         }
 
         /// <summary>
-        /// Converts only the two stored corners and keeps the first as min and the second as max.
+        /// Converts only the two stored corners, from coordinateSystem when given, and keeps the
+        /// first as min and the second as max.
         /// </summary>
-        public RectangleD ConvertToPrj()
+        public RectangleD ConvertToPrj(CoordinateSystem coordinateSystem = null)
         {
-            var minPoint = GadlHelper.GetPoint(this.MinX, this.MinY);
-            var maxPoint = GadlHelper.GetPoint(this.MaxX, this.MaxY);
+            var minPoint = (ShpPointD)new ShpPointD(this.MinX, this.MinY) { CoordinateSystem = coordinateSystem }.ConvertToPrj();
+            var maxPoint = (ShpPointD)new ShpPointD(this.MaxX, this.MaxY) { CoordinateSystem = coordinateSystem }.ConvertToPrj();
 
-            return new RectangleD(minPoint[0], maxPoint[0], minPoint[1], maxPoint[1]);
+            return new RectangleD(minPoint.X, maxPoint.X, minPoint.Y, maxPoint.Y);
         }
 
 
@@ -365,10 +366,10 @@ namespace SyleNo.PlotMap.MapModel
                 e.CoordinateSystem = this.CoordinateSystem;
                 // Only the converted points are kept. They are rewrapped with the polygon's own
                 // box converted corner by corner.
-                polygons.Add(new ShpPolygon(((ShpPolygon) e.ConvertToPrj()).Points, e.MBR.ConvertToPrj()));
+                polygons.Add(new ShpPolygon(((ShpPolygon) e.ConvertToPrj()).Points, e.MBR.ConvertToPrj(CoordinateSystem)));
             }
 
-            return new ShpMultiPolygon(polygons, MBR.ConvertToPrj(), true);
+            return new ShpMultiPolygon(polygons, MBR.ConvertToPrj(CoordinateSystem), true);
         }
 
         /// <summary>
@@ -469,20 +470,20 @@ namespace SyleNo.PlotMap.MapModel
         public override ShpGeometry ConvertToPrj()
         {
             double[] pointdest;
-            // With a CoordinateSystem set, the point is first transformed into GadlHelper.geoCs.
-            // The result is written back into this point's X and Y, so the source changes and a
-            // second call starts from the new values.
+            double x = X, y = Y;
+            // With a CoordinateSystem set, the point is first transformed into GadlHelper.geoCs;
+            // the source point keeps its own X and Y.
             if (CoordinateSystem != null)
             {
                 List<double> ds;
                 GadlHelper.PtsToPts(CoordinateSystem, GadlHelper.geoCs, new[] { X, Y }, out ds);
-                X = ds[0];
-                Y = ds[1];
+                x = ds[0];
+                y = ds[1];
             }
 
             // GetPoint is applied in every case. Without a CoordinateSystem the stored X and Y go
             // in unchanged.
-            pointdest = GadlHelper.GetPoint(X, Y);
+            pointdest = GadlHelper.GetPoint(x, y);
             ShpPointD shape = new ShpPointD(pointdest[0], pointdest[1]);
             return shape;
         }
@@ -822,7 +823,7 @@ namespace SyleNo.PlotMap.MapModel
                 polyLines.Add((ShpPolyLine)e.ConvertToPrj());
             }
 
-            return new ShpMultiPolyLine(polyLines, MBR.ConvertToPrj());
+            return new ShpMultiPolyLine(polyLines, MBR.ConvertToPrj(CoordinateSystem));
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace SyleNo.PlotMap.MapModel
             layer.MBR = new RectangleD(minX, maxX, minY, maxY);
             // The projected extent depends on the coordinate system that ReadPrj stored, so
             // ReadPrj has to run before this line.
-            layer.PRJMBR = layer.MBR.ConvertToPrj();
+            layer.PRJMBR = layer.MBR.ConvertToPrj(layer._CoordinateSystem);
 
             // The streams are disposed by hand rather than with using, so any exception in the
             // record readers leaves the .shp file open.

@@ -94,17 +94,23 @@ namespace SyleNo.Tests.Airport
             List<Layer> layers = BaseMapProduct.LoadBaseMap();
             Assert.Equal(new[] { "line", "point", "polygon" }, layers.Select(s => s.Name).OrderBy(o => o));
 
+            // The point layer is drawn in the map grid (UTM 48N .prj): its source and projected
+            // geometry and extent are the file's own values.
             Layer point = layers.Single(s => s.Name == "point");
             Assert.Equal(typeof(ShpPointD), point.GeoType);
             DataRow row = Assert.Single(point.Records.Rows.Cast<DataRow>());
             Assert.Equal("塔台", row["NAME"]);
-            double[] grid = GadlHelper.GetPoint(103.965, 29.757);
-            var projected = (ShpPointD)row[2];
-            Assert.Equal(grid[0], projected.X, 3);
-            Assert.Equal(grid[1], projected.Y, 3);
-            Assert.NotNull(point._CoordinateSystem);
-            Assert.Equal(grid[0], point.PRJMBR.MinX, 3);
+            Assert.Equal(400100, ((ShpPointD)row[1]).X, 6);
+            Assert.Equal(400100, ((ShpPointD)row[2]).X, 3);
+            Assert.Equal(3300000, ((ShpPointD)row[2]).Y, 3);
+            Assert.Equal(400100, point.PRJMBR.MinX, 3);
 
+            // The line layer is in longitude and latitude (WGS 84 .prj).
+            Layer line = layers.Single(s => s.Name == "line");
+            double[] grid = GadlHelper.GetPoint(103.960, 29.750);
+            Assert.Equal(grid[0], line.PRJMBR.MinX, 3);
+            Assert.Equal(grid[1], line.PRJMBR.MinY, 3);
+            Assert.Equal(grid[0], ((ShpMultiPolyLine)line.Records.Rows[0][2]).PolyLines[0].Points[0].X, 3);
             Assert.Equal("滑行道", layers.Single(s => s.Name == "line").Records.Rows[0]["NAME"]);
             Assert.Equal("停机坪", layers.Single(s => s.Name == "polygon").Records.Rows[0]["NAME"]);
         }
