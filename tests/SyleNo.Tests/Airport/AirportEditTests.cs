@@ -11,6 +11,7 @@ using SyleNo.Common.Model;
 using SyleNo.Model.Light;
 using SyleNo.PlotMap.MapModel;
 using SyleNo.PlotMap.MapModel.AirPort;
+using SyleNo.PlotMap.MapModel.Common;
 using SyleNo.PlotMap.MapModel.LayerInfo;
 using Xunit;
 
@@ -113,6 +114,71 @@ namespace SyleNo.Tests.Airport
             Assert.True(stored.DeleteList(pair).ResultFlg);
             map = AirportMapTests.Load();
             Assert.DoesNotContain(map.PointInfos, p => p.PointId == stored.PointId || p.PointName.StartsWith("Batch"));
+        }
+
+        [Fact]
+        public void EditorListsPointTypesAndNavigation()
+        {
+            AirPortData map = AirportMapTests.Load();
+            AirportMapTests.Shapes(map);
+            Assert.Equal(2, new LampInfo().GetList(1).ResultList.Count());
+            Assert.Single(new VehicleParkInfo().GetVehicleParkList("1").ResultList);
+            Assert.Single(new RunwayConfig().GetList().ResultList);
+            var collection = (PointCollectionModel)new PointCollectionModel().GetData(1).ResultData;
+            Assert.Contains(collection.PointInfos, p => p.PointName == "A1");
+            Assert.Single(LightHelper.GetLightType(1));
+            Assert.Equal(8, LightHelper.GetLayerInfo(1).Count);
+            var roads = new RoadInfo().GetDataList<RoadInfo>(new MapParamsDal { MapData = map, TreeNode = new AbstractBaseDal { Name = "RoadInfo" } });
+            Assert.Equal(3, roads.ResultList.Count());
+
+            // A point type applied to a new point gives it the type's colours and layers.
+            var type = (PointTypeInfo)Assert.Single(new PointTypeInfo().GetPointType(2, null).ResultList);
+            PointInfo point = new PointInfo().Add(map);
+            point.InitPointType(type, map);
+            Assert.Equal(1, point.PointTypeId);
+            Assert.Equal(2, point.LabelLayer.LayerId);
+
+            // Centre of the runway road and the nearest point on it.
+            RoadInfo runway = map.RoadInfos.Single(s => s.RoadId == 1);
+            BasePoint centre = runway.GetCenter();
+            Assert.Equal(3300000, centre.Y, 6);
+            BasePoint near = runway.GetApproach(new BasePoint(400010, 3300500));
+            Assert.Equal(400000, near.X, 6);
+            Assert.Equal(3300500, near.Y, 6);
+
+            // A lighting-module record for a lamp on the map updates it; a new one is handed on.
+            var added = new List<IBaseDal>();
+            LightHelper.AddLightInfoToMapData(new LightModel { AirportId = 1, LampId = 1, LampName = "L1b", FlashFlag = 0 }, map, (l, st, op) => added.Add(l));
+            LightHelper.AddLightInfoToMapData(new LightModel { AirportId = 1, LampName = "L3", FlashFlag = 0 }, map, (l, st, op) => added.Add(l));
+            Assert.Equal("L1b", map.LampInfos.Single(s => s.LampId == 1).LampName);
+            Assert.Equal("L3", ((LampInfo)added.Single()).LampName);
+        }
+
+        [Fact]
+        public void TurnAuxiliaryIsAddedModifiedAndCancelledOnTheCanvas()
+        {
+            AirPortData map = AirportMapTests.Load();
+            DrawCore dc = Canvas(map);
+            Dictionary<string, PointInfo> points = map.PointInfos.ToDictionary(k => k.PointName);
+            AuxiliaryInfo guide = new AuxiliaryInfo().Add(map);
+            guide.IntersectionPointInfo = points["A2"];
+            var turn = new RoadAuxiliary().Add(guide);
+            turn.AuxiliaryPointInfo1 = points["A1"];
+            turn.AuxiliaryPointInfo2 = points["S101"];
+            turn.TurningRadius = 50;
+            guide.RoadAuxiliarys = new List<RoadAuxiliary> { turn };
+            guide.ModifyToSource(map, StateType.Add, OperateType.Add, dc);
+            Assert.Contains(guide, map.AuxiliaryInfos);
+            Assert.Contains(guide, dc.ListShapes);
+            Assert.Equal(50, turn.Radius);
+
+            turn.TurningRadius = 30;
+            guide.ModifyToSource(map, StateType.Add, OperateType.Modify, dc);
+            Assert.Equal(30, turn.Radius);
+            Assert.Single(dc.ListShapes, s => s == guide);
+            guide.ModifyToSource(map, StateType.Add, OperateType.Cancel, dc);
+            Assert.DoesNotContain(guide, map.AuxiliaryInfos);
+            Assert.DoesNotContain(guide, dc.ListShapes);
         }
     }
 }
