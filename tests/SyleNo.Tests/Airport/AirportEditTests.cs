@@ -117,6 +117,31 @@ namespace SyleNo.Tests.Airport
         }
 
         [Fact]
+        public void SavedRoadWithItsPointsShowsInTheNextLoadAndDeletes()
+        {
+            AirPortData map = AirportMapTests.Load();
+            RoadInfo road = new RoadInfo().Add(map);
+            road.RoadName = "滑行道B";
+            foreach (string name in new[] { "A1", "A3" })
+            {
+                RoadPoint roadPoint = new RoadPoint().Add(road);
+                roadPoint.Point = map.PointInfos.Single(s => s.PointName == name);
+                road.RoadPoints.Add(roadPoint);
+            }
+            BaseResultEnt saved = road.SaveData(road);
+            Assert.True(saved.ResultFlg, saved.ResultMsg);
+            var stored = (RoadInfo)saved.ResultData;
+
+            map = AirportMapTests.Load();
+            RoadInfo back = map.RoadInfos.Single(s => s.RoadId == stored.RoadId);
+            Assert.Equal(new[] { "A1", "A3" }, back.RoadPoints.OrderBy(o => o.SeqNo).Select(s => s.Point.PointName));
+            Assert.Contains(back, AirportMapTests.Shapes(map));
+
+            Assert.True(back.DeleteData(back).ResultFlg);
+            Assert.DoesNotContain(AirportMapTests.Load().RoadInfos, r => r.RoadId == stored.RoadId);
+        }
+
+        [Fact]
         public void EditorListsPointTypesAndNavigation()
         {
             AirPortData map = AirportMapTests.Load();

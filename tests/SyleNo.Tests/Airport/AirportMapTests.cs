@@ -71,8 +71,11 @@ namespace SyleNo.Tests.Airport
             Assert.Contains(shapes, s => s is RoadInfo r && r.RoadId == 1);
             Assert.Contains(shapes, s => s is AirportStandsInfo);
             Assert.Contains(shapes, s => s is RunwayConfig);
-            Assert.Contains(shapes, s => s is PointInfo p && p.PointName == "A1");
-            Assert.Contains(map.DatumPoint[0], shapes);
+            PointInfo a1 = map.PointInfos.Single(s => s.PointName == "A1");
+            // Points come after the roads built on them, the datum point after the points.
+            Assert.True(shapes.FindIndex(f => f is RoadInfo) < shapes.IndexOf(a1));
+            Assert.True(shapes.IndexOf(a1) < shapes.IndexOf(map.DatumPoint[0]));
+            Assert.True(a1.bShow);
 
             Assert.True(map.IsShpData);
             List<UnionShape> background = Background(shapes);
@@ -86,6 +89,12 @@ namespace SyleNo.Tests.Airport
             UnionShape line = background.Single(s => s.ListShapes.Single() is MultiLine);
             Assert.False(line.bShow);
             Assert.Equal(ColorHelper.ColorToInt(System.Drawing.Color.Red), line.ListShapes[0].ShapeColor);
+
+            // A layer switched off hides what stands on it at the next build.
+            map.LayerInfos.Single(s => s.LayerId == 3).IsDispaly = false;
+            Shapes(map);
+            Assert.False(a1.bShow);
+            Assert.True(a1.bShowName);
         }
 
         [Fact]
