@@ -142,6 +142,41 @@ namespace SyleNo.Tests.Airport
         }
 
         [Fact]
+        public void SavedTowerStandAndParkShowInTheNextLoad()
+        {
+            AirPortData map = AirportMapTests.Load();
+            RoadInfo lead = map.RoadInfos.Single(s => s.RoadId == 3);
+            TowerInfo tower = new TowerInfo().Add(map);
+            tower.Point = map.PointInfos.Single(s => s.PointName == "A3");
+            AirportStandsInfo stand = new AirportStandsInfo().Add(map);
+            stand.AirportStandsName = "102";
+            stand.CiteRoad = lead;
+            VehicleParkInfo park = new VehicleParkInfo().Add(map);
+            park.VehicleParkName = "P2";
+            park.CiteRoad = lead;
+            var towerSaved = (TowerInfo)tower.SaveData(tower).ResultData;
+            var standSaved = (AirportStandsInfo)stand.SaveData(stand).ResultData;
+            var parkSaved = (VehicleParkInfo)park.SaveData(park).ResultData;
+
+            map = AirportMapTests.Load();
+            List<BaseShape> shapes = AirportMapTests.Shapes(map);
+            Assert.Equal("A3", map.TowerInfos.Single(s => s.TowerId == towerSaved.TowerId).Point.PointName);
+            AirportStandsInfo standBack = map.AirportStandsInfos.Single(s => s.AirportStandsId == standSaved.AirportStandsId);
+            Assert.Equal(3, standBack.CiteRoad.RoadId);
+            Assert.NotEmpty(standBack.ListShapes);
+            VehicleParkInfo parkBack = map.VehicleParkInfos.Single(s => s.VehicleParkId == parkSaved.VehicleParkId);
+            Assert.Contains(parkBack, shapes);
+
+            Assert.True(towerSaved.DeleteData(towerSaved).ResultFlg);
+            Assert.True(standBack.DeleteList(new List<IBaseDal> { standBack }).ResultFlg);
+            Assert.True(parkBack.DeleteData(parkBack).ResultFlg);
+            map = AirportMapTests.Load();
+            Assert.DoesNotContain(map.TowerInfos ?? new List<TowerInfo>(), t => t.TowerId == towerSaved.TowerId);
+            Assert.Single(map.AirportStandsInfos);
+            Assert.Single(map.VehicleParkInfos);
+        }
+
+        [Fact]
         public void EditorListsPointTypesAndNavigation()
         {
             AirPortData map = AirportMapTests.Load();
