@@ -8,6 +8,7 @@ using SyleNo.Common.Model;
 using SyleNo.Model.Light;
 using SyleNo.PlotMap.MapModel;
 using SyleNo.PlotMap.MapModel.AirPort;
+using SyleNo.PlotMap.Model;
 using Xunit;
 
 namespace SyleNo.Tests.Airport
@@ -44,6 +45,20 @@ namespace SyleNo.Tests.Airport
             Assert.Equal(1500, back.FlashFrequency);
             Assert.Equal(500, back.LampAttributeInfos.Single().FlashFrequency);
             Assert.True(back.DeleteList(new List<IBaseDal> { back }).ResultFlg);
+
+            // A lamp line record: its arc flags are numbers and keep their rotation sense.
+            Dictionary<string, PointInfo> points = map.PointInfos.ToDictionary(k => k.PointName);
+            var lineModel = new LightLineModel
+            {
+                LampLineName = "引导线", AirportId = 1,
+                LinePoint = new List<LightLinePointModel>
+                {
+                    new LightLinePointModel { PointInfo = points["A1"], PointId = 3, SeqNo = 1, ClockwiseFlag = 1, Radian = 90 },
+                    new LightLinePointModel { PointInfo = points["A2"], PointId = 4, SeqNo = 2, ClockwiseFlag = 0 },
+                },
+            };
+            LampLineInfo line = new LampLineInfo().Add(lineModel, map);
+            Assert.Equal(new RotationType?[] { RotationType.Clockwise, RotationType.anticlockwise }, line.LampLinePoints.Select(s => s.ClockwiseFlag));
         }
 
         [Fact]
