@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Threading;
+using MapCore;
+using SyleNo.Common.Common.Helper;
+using SyleNo.Common.Model;
+using SyleNo.PlotMap.Common;
+using SyleNo.PlotMap.MapModel;
+using SyleNo.PlotMap.MapModel.AirPort;
+using Xunit;
+
+namespace SyleNo.Tests.Airport
+{
+    /// <summary>
+    /// The airport map jobs as the editor runs them, against the stand-in map data server.
+    /// </summary>
+    [Collection("MapServer")]
+    public class AirportMapTests
+    {
+        /// <summary>
+        /// Loads airport 1 the way the editor does: factory, ground map, layers, shared state.
+        /// </summary>
+        internal static AirPortData Load(int airportId = 1)
+        {
+            var map = (AirPortData)new AirPortMapDataFactory().CreateMapData();
+            BaseResultEnt result = map.GetDataList<AirPortData>(new AbstractBaseDal { Name = airportId.ToString() });
+            Assert.True(result.ResultFlg, result.ResultMsg);
+            map = (AirPortData)result.ResultData;
+            map.SetAirport(airportId);
+            map.LayerInfos = map.GetLayerInfos(airportId);
+            PlotMapSingleton.Instance.SetAirportMapData(map);
+            return map;
+        }
+
+        /// <summary>
+        /// The map's shapes once the background shapefiles, which arrive after the styling call
+        /// returns, are in.
+        /// </summary>
+        internal static List<BaseShape> Shapes(AirPortData map)
+        {
+            List<BaseShape> shapes = map.GetMapDefine().ListShapes;
+            for (int i = 0; i < 200 && Background(shapes).Count < 3; i++)
+            {
+                Thread.Sleep(25);
+            }
+            return shapes;
+        }
+
+        private static List<UnionShape> Background(List<BaseShape> shapes)
+        {
+            try
+            {
+                return shapes.Where(w => w.GetType() == typeof(UnionShape)).Cast<UnionShape>().ToList();
+            }
+            catch (InvalidOperationException)
+            {
+                return new List<UnionShape>();
+            }
+        }
+
+        [Fact]
+        public void LoadedAirportBuildsItsShapesWithTheBackgroundShapefiles()
+        {
+            AirPortData map = Load();
+            Assert.Equal("ZSYN", map.AirportNo);
+            Assert.Equal(8, map.LayerInfos.Count);
+
+            List<BaseShape> shapes = Shapes(map);
+            Assert.Contains(shapes, s => s is RoadInfo r && r.RoadId == 1);
+            Assert.Contains(shapes, s => s is AirportStandsInfo);
+            Assert.Contains(shapes, s => s is RunwayConfig);
+            PointInfo a1 = map.PointInfos.Single(s => s.PointName == "A1");
+            // Points come after the roads built on them, the datum point after the points.
+            Assert.True(shapes.FindIndex(f => f is RoadInfo) < shapes.IndexOf(a1));
+            Assert.True(shapes.IndexOf(a1) < shapes.IndexOf(map.DatumPoint[0]));
+            Assert.True(a1.bShow);
+
+            Assert.True(map.IsShpData);
+            List<UnionShape> background = Background(shapes);
+            Assert.Equal(3, background.Count);
+            // Att.ini: offset 10,20 then 90 degrees about the datum point (400000,3300000).
+            BasePoint tower = background.SelectMany(s => s.ListShapes).OfType<BasePoint>().Single();
+            Assert.Equal(400000 - 20, tower.X, 6);
+            Assert.Equal(3300000 + 110, tower.Y, 6);
+            Assert.Single(background.SelectMany(s => s.ListShapes).OfType<PlaneShape>());
+            // The server's styling: the line layer is hidden and red.
+            UnionShape line = background.Single(s => s.ListShapes.Single() is MultiLine);
+            Assert.False(line.bShow);
+            Assert.Equal(ColorHelper.ColorToInt(System.Drawing.Color.Red), line.ListShapes[0].ShapeColor);
+
+            // A layer switched off hides what stands on it at the next build.
+            map.LayerInfos.Single(s => s.LayerId == 3).IsDispaly = false;
+            Shapes(map);
+            Assert.False(a1.bShow);
+            Assert.True(a1.bShowName);
+        }
+
+        [Fact]
+        public void BaseMapShapefilesLoadWithGbkAttributesAndProjection()
+        {
+            List<Layer> layers = BaseMapProduct.LoadBaseMap();
+            Assert.Equal(new[] { "line", "point", "polygon" }, layers.Select(s => s.Name).OrderBy(o => o));
+
+            // The point layer is drawn in the map grid (UTM 48N .prj): its source and projected
+            // geometry and extent are the file's own values.
+            Layer point = layers.Single(s => s.Name == "point");
+            Assert.Equal(typeof(ShpPointD), point.GeoType);
+            DataRow row = Assert.Single(point.Records.Rows.Cast<DataRow>());
+            Assert.Equal("塔台", row["NAME"]);
+            Assert.Equal(400100, ((ShpPointD)row[1]).X, 6);
+            Assert.Equal(400100, ((ShpPointD)row[2]).X, 3);
+            Assert.Equal(3300000, ((ShpPointD)row[2]).Y, 3);
+            Assert.Equal(400100, point.PRJMBR.MinX, 3);
+
+            // The line layer is in longitude and latitude (WGS 84 .prj).
+            Layer line = layers.Single(s => s.Name == "line");
+            double[] grid = GadlHelper.GetPoint(103.960, 29.750);
+            Assert.Equal(grid[0], line.PRJMBR.MinX, 3);
+            Assert.Equal(grid[1], line.PRJMBR.MinY, 3);
+            Assert.Equal(grid[0], ((ShpMultiPolyLine)line.Records.Rows[0][2]).PolyLines[0].Points[0].X, 3);
+            Assert.Equal("滑行道", layers.Single(s => s.Name == "line").Records.Rows[0]["NAME"]);
+            Assert.Equal("停机坪", layers.Single(s => s.Name == "polygon").Records.Rows[0]["NAME"]);
+        }
+    }
+}
