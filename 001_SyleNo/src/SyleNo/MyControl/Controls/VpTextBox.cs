@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace SyleNo.MyControl.Controls
+{
+    /// <summary>
+    /// 文本框
+    /// </summary>
+    public class VpTextBox : TextBox
+    {
+    }
+}
