@@ -39,7 +39,7 @@ namespace SyleNo.MyControl.Common.Helper
                     if (strValue.IndexOf("-") >= 0)
                         return false;
                     break;
-                case TextInputType.Decimal:
+                case TextInputType.Floating:
                     if (string.IsNullOrEmpty(strValue))
                     {
                         return result >= decMinValue && result <= decMaxValue;
@@ -95,7 +95,7 @@ namespace SyleNo.MyControl.Common.Helper
             {
                 // DecimalE has no case in the switch and reaches here directly. Example: "1.234"
                 // with intLength 2 leaves ".234", length 4 > 3, so it fails.
-                if (inputType == TextInputType.Decimal || inputType == TextInputType.NonNegativeDecimal || inputType == TextInputType.DecimalE)
+                if (inputType == TextInputType.Floating || inputType == TextInputType.NonNegativeDecimal || inputType == TextInputType.DecimalE)
                 {
                     if (strValue.IndexOf(".") >= 0)
                         if (strValue.Substring(strValue.IndexOf(".")).Length > intLength + 1)

@@ -1,4 +1,3 @@
-using PlotMap;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,7 +12,6 @@ using SyleNo.Common.Common.Helper;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.MyControl.Controls;
-using SyleNo.MyControl.Winform.Airspace;
 using ComboBoxItem = SyleNo.MyControl.Controls.ComboBoxItem;
 
 namespace SyleNo.MyControl.Common.Helper

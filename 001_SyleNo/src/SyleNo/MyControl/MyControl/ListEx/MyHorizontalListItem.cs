@@ -15,7 +15,7 @@ namespace SyleNo.MyControl.MyControl.ListEx
     /// an open-bottomed border and, if allowed, the delete button.
     /// </summary>
     [ToolboxItem(false)]
-    public class MyHorizontalListItem : UserControl
+    public partial class MyHorizontalListItem : UserControl
     {
         #region 字段
         private bool isBord = true;

@@ -9,7 +9,6 @@ using SyleNo.Common.Common.Helper;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.MyControl.Common.Helper;
 using SyleNo.MyControl.Controls;
-using VSyleNo.Common.Common.Helper;
 
 namespace SyleNo.MyControl.MyControl.UControl
 {
