@@ -590,15 +590,15 @@ namespace SyleNo.MyControl.Controls
         /// <param name="newValues">被选中的节点</param>
         protected virtual void WhenTreeNodeChanged(List<TreeNode> newValues)
         {
-            // A change is judged by count only. Swapping one tick for another with the same total
-            // raises nothing and commits nothing.
+            // A change is judged by the set of ticked nodes: the same nodes again raise nothing and
+            // commit nothing.
             if (this.selectedNodes == null && newValues == null)
             {
                 return;
             }
             if (this.selectedNodes != null && newValues != null)
             {
-                if (this.selectedNodes.Count == newValues.Count)
+                if (this.selectedNodes.Count == newValues.Count && !newValues.Except(this.selectedNodes).Any())
                 {
                     return;
                 }
@@ -616,9 +616,8 @@ namespace SyleNo.MyControl.Controls
                 }
 
             }
-            // Must be stored before UpdateTreeView. That call re-enters this method with an
-            // equal-count list and stops at the count check; storing later would recurse without
-            // end.
+            // Must be stored before UpdateTreeView. That call re-enters this method with the same
+            // nodes and stops at the check above; storing later would recurse without end.
             this.selectedNodes = newValues;
             UpdateTreeView(GetTreeNodeDatas(newValues));
             UpdateComboBox(GetTreeNodeDatas(newValues));
@@ -680,6 +679,9 @@ namespace SyleNo.MyControl.Controls
         /// <param name="e">事件参数</param>
         protected virtual void OnDropDownClosed(object sender, ToolStripDropDownClosedEventArgs e)
         {
+            // Stays open only when a click on the combo itself closed the popup; that click's
+            // toggle then just clears the flag.
+            dropDownOpen = e.CloseReason == ToolStripDropDownCloseReason.AppClicked && ClientRectangle.Contains(PointToClient(MousePosition));
             if (treeView.CheckBoxes)
             {
                 //选择和获取到所有被选中的子节点
@@ -695,6 +697,10 @@ namespace SyleNo.MyControl.Controls
 
         private void GetSelectedData(TreeNode treeNode, ref List<T> nodes)
         {
+            if (treeNode.Nodes.Count == 0 && treeNode.Checked)
+            {
+                nodes.Add(GetTreeNodeData(treeNode));
+            }
             foreach (TreeNode item in treeNode.Nodes)
             {
                 if (item.Nodes.Count > 0)
@@ -703,13 +709,17 @@ namespace SyleNo.MyControl.Controls
                 }
                 else if (item.Checked)
                 {
-                    nodes.Add((T)item.Tag);
+                    nodes.Add(GetTreeNodeData(item));
                 }
             }
         }
         //获取选择的节点
         private void GetSelectedChildNode(TreeNode treeNode, ref List<TreeNode> nodes)
         {
+            if (treeNode.Nodes.Count == 0 && treeNode.Checked)
+            {
+                nodes.Add(treeNode);
+            }
             foreach (TreeNode item in treeNode.Nodes)
             {
                 if (item.Nodes.Count > 0)

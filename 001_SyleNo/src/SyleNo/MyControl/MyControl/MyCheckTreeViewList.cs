@@ -196,9 +196,12 @@ namespace SyleNo.MyControl.MyControl
                 // then block it.
                 if (count == e.Node.Nodes.Count)//子节点不可编辑
                 {
-                    e.Node.ForeColor = Color.Gray;
+                    if (e.Node.ForeColor != Color.Gray)
+                    {
+                        e.Node.ForeColor = Color.Gray;
+                    }
                 }
-                else
+                else if (e.Node.ForeColor != SystemColors.Control)
                 {
                     e.Node.ForeColor = SystemColors.Control;
                 }
@@ -400,9 +403,9 @@ namespace SyleNo.MyControl.MyControl
         }
 
         /// <summary>
-        /// Sets the node and all its descendants to flg. For each node with a Tag, the list is
-        /// toggled by Key, whatever flg is: a key already present is removed, otherwise it is
-        /// added.
+        /// Sets the node and all its descendants to flg. For each node with a Tag, the list follows
+        /// the node's tick by Key: a ticked node is added once, an unticked one removed. A disabled
+        /// node keeps its tick, because BeforeCheck cancels the change.
         /// </summary>
         private void SetNodeChecked(bool flg, TreeNode node, ref List<IBaseDal> list)
         {
@@ -414,11 +417,11 @@ namespace SyleNo.MyControl.MyControl
                 {
                     // Entries are matched by Key, not by reference. Tag must be an IBaseDal.
                     var cc = list?.FindIndex(t => t.Key == (node.Tag as IBaseDal).Key) ?? -1;
-                    if (cc > -1)
+                    if (cc > -1 && !node.Checked)
                     {
                         list.RemoveAt(cc);
                     }
-                    else
+                    else if (cc == -1 && node.Checked)
                     {
                         list.Add(node.Tag as IBaseDal);
                     }

@@ -157,7 +157,7 @@ namespace SyleNo.MyControl.Common.Helper
         {
             foreach (var pair in EnumHelper.EnumListDic<TModel>("", "").ToList())
             {
-                ComboBoxItem box = new ComboBoxItem(pair.Key, pair.Value.ToString(), pair);
+                ComboBoxItem box = new ComboBoxItem(pair.Value.ToString(), pair.Key, pair);
                 comboBox.Items.Add(box);
             }
             if (isDefautValue)

@@ -67,9 +67,8 @@ namespace SyleNo.MyControl.MyControl.ListEx
             {
                 if (!Object.Equals(fontColor, value))
                 {
-                    // Only the stored colour gets alpha 100, and SetSelect later applies it to the
-                    // label. For example, White becomes ARGB(100, 255, 255, 255), so the label is
-                    // full White only until the next SetSelect.
+                    // The stored colour gets alpha 100. SetSelect shows it faded on an unselected
+                    // item and at full alpha on the selected one.
                     fontColor = Color.FromArgb(100, value);
                     lblTitle.ForeColor = value;
                     Invalidate(false);
@@ -273,7 +272,7 @@ namespace SyleNo.MyControl.MyControl.ListEx
         {
             if (bln)
             {
-                this.lblTitle.ForeColor = fontColor;
+                this.lblTitle.ForeColor = Color.FromArgb(255, fontColor);
                 this.mySplitLine_H1.Visible = true;
                 this.mySplitLine_H1.BringToFront();
                 this.lblTitle.Padding = new Padding(0, 0, 0, 15);

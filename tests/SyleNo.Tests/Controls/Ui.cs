@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SyleNo.Tests.Controls
+{
+    /// <summary>
+    /// WinForms tests run one at a time: Mono's WinForms driver is not shared safely between threads.
+    /// </summary>
+    [CollectionDefinition("WinForms", DisableParallelization = true)]
+    public class WinFormsCollection
+    {
+    }
+
+    /// <summary>
+    /// What a user's click or key would reach: protected handlers, private parts of a control.
+    /// </summary>
+    internal static class Ui
+    {
+        public static object Call(object target, string name, params object[] args)
+        {
+            Type[] types = args.Select(a => a.GetType()).ToArray();
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, types, null);
+                if (m != null)
+                {
+                    return m.Invoke(target, args);
+                }
+            }
+            throw new MissingMethodException(target.GetType().Name, name);
+        }
+
+        public static T Child<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Clicks a control as the mouse would.</summary>
+        public static void Click(Control control)
+        {
+            Call(control, "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>Shows the control on a form and lets it paint.</summary>
+        public static Form Host(Control control)
+        {
+            Form form = new Form { Width = 640, Height = 480 };
+            form.Controls.Add(control);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>Pumps messages until the condition holds or two seconds pass.</summary>
+        public static bool Until(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(2);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return condition();
+        }
+    }
+}
