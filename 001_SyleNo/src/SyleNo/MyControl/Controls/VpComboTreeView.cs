@@ -169,8 +169,8 @@ namespace SyleNo.MyControl.Controls
         }
 
         /// <summary>
-        /// Paints only in checkbox mode. The text is the ticked leaves joined by commas, e.g.
-        /// leaves "A" and "B" give "A,B".
+        /// In checkbox mode the text is the ticked leaves joined by commas, e.g. leaves "A" and
+        /// "B" give "A,B". In single mode the picked item's text is drawn.
         /// </summary>
         private void VpComboTreeView_DrawItem(object sender, DrawItemEventArgs e)
         {
@@ -202,6 +202,14 @@ namespace SyleNo.MyControl.Controls
                         // end of the last node's own text.
                         e.Graphics.DrawString(text.TrimEnd(','), this.Font, brush, rec);
                     }
+                }
+            }
+            else if (e.Index >= 0)
+            {
+                e.DrawBackground();
+                using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                {
+                    e.Graphics.DrawString(this.GetItemText(this.Items[e.Index]), this.Font, brush, e.Bounds);
                 }
             }
         }

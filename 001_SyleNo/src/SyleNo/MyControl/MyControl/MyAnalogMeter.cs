@@ -341,7 +341,7 @@ namespace SyleNo.MyControl.MyControl
             // Angle per smallest tick, in radians. For example, 180°, 11 divisions and 4
             // subdivisions give 180 / (10 * 5) = 3.6°. Needs scaleDivisions >= 2 for the divisor
             // to be non-zero.
-            fStep = (float)((360f - startAngle + endAngle) / ((scaleDivisions - 1) * (scaleSubDivisions + 1)) * Math.PI / 180);
+            fStep = (float)((Math.Abs(360f - startAngle + endAngle) % 360) / ((scaleDivisions - 1) * (scaleSubDivisions + 1)) * Math.PI / 180);
             fAngle = (float)(startAngle * Math.PI / 180);
             // Ticks start at 45% of the rect width, so a width of 198 gives 89.1.
             iTickRadius = (float)(iRadius / 2 - (iRadius * 0.05));
