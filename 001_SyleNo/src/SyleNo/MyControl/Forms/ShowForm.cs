@@ -23,7 +23,7 @@ namespace SyleNo.MyControl.Forms
         /// <summary>
         /// 数据状态
         /// </summary>
-        protected VpDataState ControlDataState;
+        protected VpDataState ControlDataState = new VpDataState();
 
         protected IBaseDal _OriginData;
         /// <summary>

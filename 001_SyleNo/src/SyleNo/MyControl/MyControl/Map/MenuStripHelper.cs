@@ -95,11 +95,11 @@ namespace SyleNo.MyControl.MyControl.Map
         /// </summary>
         public void InitMenu()
         {
-            // A context menu strip is required. Items are always cleared first, so calling this
-            // again rebuilds the menu instead of duplicating it.
-            _contextMenuStrip.Items.Clear();
+            // Items are cleared first, so calling this again rebuilds the menu instead of
+            // duplicating it.
             if (_map != null && _contextMenuStrip != null)
             {
+                _contextMenuStrip.Items.Clear();
                 //添加默认菜单
                 if (IsDefault && DefaultMenu != null && DefaultMenu.Count > 0)
                 {
@@ -212,7 +212,7 @@ namespace SyleNo.MyControl.MyControl.Map
                 if (menu.IsGroup)
                 {
                     ToolStripSeparator separator = new ToolStripSeparator();
-                    this._contextMenuStrip.Items.Add(separator);
+                    parent.DropDownItems.Add(separator);
                 }
             }
         }
@@ -223,8 +223,8 @@ namespace SyleNo.MyControl.MyControl.Map
         /// <param name="custom"></param>
         public void AddCustomMenu(MenuStripDetail custom)
         {
-            // The entry is not stored in CustomMenu, so the next InitMenu, which clears the strip,
-            // drops it.
+            // The entry is kept in CustomMenu, so the next InitMenu builds it again.
+            CustomMenu.Add(custom);
             AddContextMenu(custom);
         }
 

@@ -345,6 +345,28 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
 
         }
 
+        /// <summary>
+        /// 把编辑后的显示文字换回对应项的ValueMember值；没有匹配项时保留文字
+        /// </summary>
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            IList list = DataSource as IList;
+            if (formattedValue != null && list != null && list.Count > 0)
+            {
+                Type type = list[0].GetType();
+                PropertyInfo pv = type.GetProperty(ValueMember);
+                PropertyInfo pd = type.GetProperty(DisplayMember);
+                foreach (var item in list)
+                {
+                    if (pv != null && pd != null && pd.GetValue(item)?.ToString() == formattedValue.ToString())
+                    {
+                        return pv.GetValue(item);
+                    }
+                }
+            }
+            return formattedValue;
+        }
+
         [ComVisible(false)]
         protected override Size GetPreferredSize(Graphics graphics, DataGridViewCellStyle cellStyle, int rowIndex, Size constraintSize)
         {
@@ -367,8 +389,11 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
         {
             // Base runs first so the grid has created and styled the editing control before it is
             // bound. Members are applied only when there is a DataSource. A non-string initial
-            // value clears the text.
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // value clears the text. The combo-box base only sets up a ComboBox editor.
+            if (!(DataGridView.EditingControl is UCComboboxList))
+            {
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            }
             UCComboboxList ctl = DataGridView.EditingControl as UCComboboxList;
             if (ctl != null)
             {
@@ -525,7 +550,16 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
         [ComVisible(false)]
         public override void PositionEditingControl(bool setLocation, bool setSize, Rectangle cellBounds, Rectangle cellClip, DataGridViewCellStyle cellStyle, bool singleVerticalBorderAdded, bool singleHorizontalBorderAdded, bool isFirstDisplayedColumn, bool isFirstDisplayedRow)
         {
-            Rectangle editingControlBounds = PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow);
+            Rectangle editingControlBounds;
+            try
+            {
+                editingControlBounds = PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow);
+            }
+            catch (NotImplementedException)
+            {
+                // Mono's grid has no editing panel; the editing control sits on the cell itself.
+                editingControlBounds = cellBounds;
+            }
             editingControlBounds = GetAdjustedEditingControlBounds(editingControlBounds, cellStyle);
             DataGridView.EditingControl.Location = new Point(editingControlBounds.X, editingControlBounds.Y);
             DataGridView.EditingControl.Size = new Size(editingControlBounds.Width, editingControlBounds.Height);

@@ -83,7 +83,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
             switch (key)
             {
                 case Keys.Down:
-                    if (this.DataSource != null && this.SelectedIndex > 0)
+                    if (this.DataSource != null && this.SelectedIndex < this.DropList.Items.Count - 1)
                     {
                         this.SelectedIndex++;
                         return true;
@@ -91,7 +91,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                     break;
 
                 case Keys.Up:
-                    if (this.DataSource != null && this.SelectedIndex < this.DropList.Items.Count)
+                    if (this.DataSource != null && this.SelectedIndex > 0)
                     {
                         this.SelectedIndex--;
                         this.NotifyDataGridViewOfValueChange();
