@@ -1,25 +1,17 @@
 using System.Collections.Generic;
-using System.Linq;
 
 namespace SyleNo.MyControl.Controls
 {
     /// <summary>
-    /// 控件数据状态：记录各字段的初始值与修改值
+    /// 控件数据状态：记录各字段的初始值与修改值，判断数据是否被修改
     /// </summary>
     public class VpDataState
     {
-        /// <summary>
-        /// 初始值
-        /// </summary>
         private readonly Dictionary<string, string> _initValues = new Dictionary<string, string>();
-
-        /// <summary>
-        /// 修改值
-        /// </summary>
         private readonly Dictionary<string, string> _modifyValues = new Dictionary<string, string>();
 
         /// <summary>
-        /// 添加初始值
+        /// 记录字段初始值
         /// </summary>
         public void AddInitValue(string name, string value)
         {
@@ -28,7 +20,7 @@ namespace SyleNo.MyControl.Controls
         }
 
         /// <summary>
-        /// 添加修改值
+        /// 记录字段修改后的值
         /// </summary>
         public void AddModifyValue(string name, string value)
         {
@@ -36,18 +28,22 @@ namespace SyleNo.MyControl.Controls
         }
 
         /// <summary>
-        /// 是否有字段的值与其初始值不同
+        /// 是否有字段与初始值不同
         /// </summary>
         public bool VpState
         {
             get
             {
-                return _modifyValues.Any(o =>
+                foreach (var pair in _modifyValues)
                 {
                     string init;
-                    _initValues.TryGetValue(o.Key, out init);
-                    return (init ?? "") != (o.Value ?? "");
-                });
+                    _initValues.TryGetValue(pair.Key, out init);
+                    if ((init ?? "") != (pair.Value ?? ""))
+                    {
+                        return true;
+                    }
+                }
+                return false;
             }
         }
     }
