@@ -180,37 +180,49 @@ namespace SyleNo.Tests.Dialogs
             }
         }
 
+        private static UCMap ShownMap(Form host)
+        {
+            var map = new UCMap { Dock = DockStyle.Fill };
+            host.Controls.Add(map);
+            host.Show();
+            return map;
+        }
+
+        private static void ClickTool(UCMap map, string name)
+        {
+            ((ToolStripMenuItem)map.ContextMenuStrip.Items["Tools"]).DropDownItems[name].PerformClick();
+        }
+
         [Fact]
         public void MapColorForm_ShowsAndSetsMapBackColor()
         {
             using (var host = new Form())
             {
-                var map = new UCMap { Dock = DockStyle.Fill };
-                host.Controls.Add(map);
-                host.Show();
+                var map = ShownMap(host);
                 map.SetBackColor(Color.Red);
-                using (var form = new FrmMapColorManage(map))
-                {
-                    var txt = Field<TextBox>(form, "txtColor");
-                    Assert.Equal(Color.Red.ToArgb(), txt.BackColor.ToArgb());
-                    Assert.Equal(map.GetBackColor().ToString(), txt.Text);
+                ClickTool(map, "BackColor");
+                var form = map.Controls.OfType<FrmMapColorManage>().Single();
+                var txt = Field<TextBox>(form, "txtColor");
+                Assert.Equal(Color.Red.ToArgb(), txt.BackColor.ToArgb());
+                Assert.Equal(map.GetBackColor().ToString(), txt.Text);
 
-                    Field<ColorDialog>(form, "cdSel").Color = Color.Blue;
-                    AnswerNextDialog(host, DialogResult.OK);
-                    Raise(txt, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
-                    Assert.Equal(Color.Blue.ToArgb(), map.BackColor.ToArgb());
-                    Assert.Equal(map.GetBackColor().ToString(), txt.Text);
-                }
+                Field<ColorDialog>(form, "cdSel").Color = Color.Blue;
+                AnswerNextDialog(host, DialogResult.OK);
+                Raise(txt, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                Assert.Equal(Color.Blue.ToArgb(), map.BackColor.ToArgb());
+                Assert.Equal(map.GetBackColor().ToString(), txt.Text);
             }
         }
 
         [Fact]
         public void RotationForm_RotatesBySliderAndTypedAngle()
         {
-            using (var map = new UCMap())
+            using (var host = new Form())
             {
-                map.SetRatition(30);
-                using (var form = new FrmRotation(map, map.GetRatition()))
+                var map = ShownMap(host);
+                map.SetRatition(390);
+                ClickTool(map, "Rotate");
+                using (var form = host.OwnedForms.OfType<FrmRotation>().Single())
                 {
                     var bar = Field<TrackBar>(form, "tbAngle");
                     var txt = Field<TextBox>(form, "txtAngel");

@@ -51,7 +51,11 @@ namespace SyleNo.MyControl.MyControl.UControl
             _cmbType.SelectedIndex = 0;
             _txtValue = new TextBox { Dock = DockStyle.Fill };
             _txtValue.TextChanged += (s, e) => TextValueChangedEvent?.Invoke(this, e, this);
-            _cmbType.SelectedIndexChanged += (s, e) => SelectValueChangedEvent?.Invoke(_cmbType, e, this);
+            _cmbType.SelectedIndexChanged += (s, e) =>
+            {
+                UCType = _cmbType.ToString();
+                SelectValueChangedEvent?.Invoke(_cmbType, e, this);
+            };
             Controls.Add(_txtValue);
             Controls.Add(_cmbType);
             Height = _txtValue.Height;
