@@ -3,9 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using SyleNo.Common.Common.Authority;
-using SyleNo.Common.Common.DataConvert;
-using SyleNo.Common.Common.Entitys;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Common.Helper;
 using SyleNo.Common.InterfaceDal;
@@ -23,7 +20,7 @@ namespace SyleNo.MyControl.Forms
         /// <summary>
         /// 数据状态
         /// </summary>
-        protected VpDataState ControlDataState;
+        protected VpDataState ControlDataState = new VpDataState();
 
         protected IBaseDal _OriginData;
         /// <summary>

@@ -49,7 +49,7 @@ namespace SyleNo.MyControl.MyControl.Map
             this.txtAngel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
             this.txtAngel.DecLength = 2;
-            this.txtAngel.InputType = SyleNo.Common.Common.Enums.TextInputType.PositiveInteger;
+            this.txtAngel.InputType = SyleNo.Common.Common.Enums.TextInputType.UnsignedInt;
             this.txtAngel.Location = new System.Drawing.Point(20, 60);
             this.txtAngel.MaxValue = new decimal(new int[] {
             360,
