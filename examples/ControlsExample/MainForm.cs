@@ -12,6 +12,7 @@ using SyleNo.MyControl.Controls;
 using SyleNo.MyControl.MyControl;
 using SyleNo.MyControl.MyControl.LayoutPanel;
 using SyleNo.MyControl.MyControl.ListEx;
+using SyleNo.MyControl.MyControl.Map;
 using SyleNo.MyControl.MyControl.MyGridView;
 using SyleNo.MyControl.MyControl.PanelEx;
 using SyleNo.MyControl.MyControl.Split;
@@ -33,6 +34,7 @@ namespace ControlsExample
             AddButtonsPage();
             AddListsPage();
             AddPanelsPage();
+            AddMapPage();
         }
 
         /// <summary>
@@ -75,6 +77,10 @@ namespace ControlsExample
             flow.Controls.Add(new VpTextBox { Text = "VpTextBox", Width = 150 });
             flow.Controls.Add(new UCTextBox { PromptText = "正整数", InputType = TextInputType.UnsignedInt, Width = 150 });
             flow.Controls.Add(new UCTextBox { PromptText = "两位小数", InputType = TextInputType.Floating, DecLength = 2, Width = 150 });
+
+            var edit = new VpButton { Text = "数据录入…", Size = new Size(100, 32) };
+            edit.Click += (s, e) => new StandForm().ShowDialog(this);
+            flow.Controls.Add(edit);
         }
 
         /// <summary>
@@ -146,6 +152,17 @@ namespace ControlsExample
             layout.AddControl(new Button { Text = "二行", Size = new Size(100, 40) }, 1);
             flow.Controls.Add(layout);
             flow.Controls.Add(new MySplitLine_H { Width = 300 });
+        }
+
+        /// <summary>
+        /// 地图：右键打开工具菜单（背景颜色、地图旋转、清除选中）
+        /// </summary>
+        private void AddMapPage()
+        {
+            var page = new TabPage("地图");
+            page.Controls.Add(new UCMap { Dock = DockStyle.Fill, BackColor = Color.FromArgb(16, 32, 48) });
+            page.Controls.Add(new Label { Dock = DockStyle.Top, Text = "右键单击地图打开工具菜单" });
+            _tabs.TabPages.Add(page);
         }
 
         /// <summary>
