@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using MapCore;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
@@ -21,7 +22,10 @@ namespace MapExample
         {
             Console.WriteLine("== Airport 1");
             AirPortData airport = LoadAirport(1);
-            Print(airport.GetMapDefine());
+            MapDefine airportMap = airport.GetMapDefine();
+            // 背景 shp 图形在读取其服务端样式后异步加入
+            Thread.Sleep(1000);
+            Print(airportMap);
 
             PointInfo point = airport.PointInfos.First();
             Console.WriteLine("Point {0} at ({1}, {2}); moving it 25 m east", point.PointName, point.PointX, point.PointY);
@@ -70,11 +74,12 @@ namespace MapExample
         /// </summary>
         private static string Describe(BaseShape shape)
         {
-            string name = (shape as IBaseDal)?.Value ?? shape.name;
+            string name = new[] { (shape as IBaseDal)?.Value, shape.name, shape.nameLayer?.LayerName }.FirstOrDefault(f => !string.IsNullOrEmpty(f));
             if (!(shape is UnionShape union) || union.ListShapes.Count == 0)
             {
                 return name;
             }
+            name = name ?? union.ListShapes[0].nameLayer?.LayerName;
             return name + " (" + string.Join(" ", union.ListShapes.GroupBy(g => g.GetType().Name).Select(s => s.Key + " x" + s.Count())) + ")";
         }
 
