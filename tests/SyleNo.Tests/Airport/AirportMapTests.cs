@@ -71,8 +71,11 @@ namespace SyleNo.Tests.Airport
             Assert.Contains(shapes, s => s is RoadInfo r && r.RoadId == 1);
             Assert.Contains(shapes, s => s is AirportStandsInfo);
             Assert.Contains(shapes, s => s is RunwayConfig);
-            Assert.Contains(shapes, s => s is PointInfo p && p.PointName == "A1");
-            Assert.Contains(map.DatumPoint[0], shapes);
+            PointInfo a1 = map.PointInfos.Single(s => s.PointName == "A1");
+            // Points come after the roads built on them, the datum point after the points.
+            Assert.True(shapes.FindIndex(f => f is RoadInfo) < shapes.IndexOf(a1));
+            Assert.True(shapes.IndexOf(a1) < shapes.IndexOf(map.DatumPoint[0]));
+            Assert.True(a1.bShow);
 
             Assert.True(map.IsShpData);
             List<UnionShape> background = Background(shapes);
@@ -86,6 +89,12 @@ namespace SyleNo.Tests.Airport
             UnionShape line = background.Single(s => s.ListShapes.Single() is MultiLine);
             Assert.False(line.bShow);
             Assert.Equal(ColorHelper.ColorToInt(System.Drawing.Color.Red), line.ListShapes[0].ShapeColor);
+
+            // A layer switched off hides what stands on it at the next build.
+            map.LayerInfos.Single(s => s.LayerId == 3).IsDispaly = false;
+            Shapes(map);
+            Assert.False(a1.bShow);
+            Assert.True(a1.bShowName);
         }
 
         [Fact]
@@ -94,17 +103,23 @@ namespace SyleNo.Tests.Airport
             List<Layer> layers = BaseMapProduct.LoadBaseMap();
             Assert.Equal(new[] { "line", "point", "polygon" }, layers.Select(s => s.Name).OrderBy(o => o));
 
+            // The point layer is drawn in the map grid (UTM 48N .prj): its source and projected
+            // geometry and extent are the file's own values.
             Layer point = layers.Single(s => s.Name == "point");
             Assert.Equal(typeof(ShpPointD), point.GeoType);
             DataRow row = Assert.Single(point.Records.Rows.Cast<DataRow>());
             Assert.Equal("塔台", row["NAME"]);
-            double[] grid = GadlHelper.GetPoint(103.965, 29.757);
-            var projected = (ShpPointD)row[2];
-            Assert.Equal(grid[0], projected.X, 3);
-            Assert.Equal(grid[1], projected.Y, 3);
-            Assert.NotNull(point._CoordinateSystem);
-            Assert.Equal(grid[0], point.PRJMBR.MinX, 3);
+            Assert.Equal(400100, ((ShpPointD)row[1]).X, 6);
+            Assert.Equal(400100, ((ShpPointD)row[2]).X, 3);
+            Assert.Equal(3300000, ((ShpPointD)row[2]).Y, 3);
+            Assert.Equal(400100, point.PRJMBR.MinX, 3);
 
+            // The line layer is in longitude and latitude (WGS 84 .prj).
+            Layer line = layers.Single(s => s.Name == "line");
+            double[] grid = GadlHelper.GetPoint(103.960, 29.750);
+            Assert.Equal(grid[0], line.PRJMBR.MinX, 3);
+            Assert.Equal(grid[1], line.PRJMBR.MinY, 3);
+            Assert.Equal(grid[0], ((ShpMultiPolyLine)line.Records.Rows[0][2]).PolyLines[0].Points[0].X, 3);
             Assert.Equal("滑行道", layers.Single(s => s.Name == "line").Records.Rows[0]["NAME"]);
             Assert.Equal("停机坪", layers.Single(s => s.Name == "polygon").Records.Rows[0]["NAME"]);
         }
