@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SyleNo.Common.Common;
-using SyleNo.Common.Common.Exceptions;
 using SyleNo.Common.Common.Helper;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.MyControl.Common.Helper;
