@@ -16,6 +16,7 @@ using SyleNo.MyControl.MyControl.Map;
 using SyleNo.MyControl.MyControl.MyGridView;
 using SyleNo.MyControl.MyControl.PanelEx;
 using SyleNo.MyControl.MyControl.Split;
+using SyleNo.MyControl.MyControl.UControl;
 
 namespace ControlsExample
 {
@@ -127,6 +128,11 @@ namespace ControlsExample
                 rows.Controls.Add(row);
             }
             flow.Controls.Add(rows);
+
+            var shuttle = new UCShuttleControl { Size = new Size(520, 260) };
+            List<IBaseDal> stands = Stands();
+            shuttle.InitData(stands.Take(1).ToList(), stands);
+            flow.Controls.Add(shuttle);
         }
 
         /// <summary>
