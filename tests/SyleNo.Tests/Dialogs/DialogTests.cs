@@ -67,18 +67,23 @@ namespace SyleNo.Tests.Dialogs
         }
 
         /// <summary>
-        /// Answers the next modal dialog (message box or colour dialog) once it is open.
+        /// Answers the next modal dialog (message box or colour dialog) once it is open, and again
+        /// on each tick until it has closed.
         /// </summary>
         private static void AnswerNextDialog(Form except, DialogResult answer)
         {
             var timer = new Timer { Interval = 100 };
+            Form dialog = null;
             timer.Tick += (s, e) =>
             {
-                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != except && f.Modal);
-                if (dialog != null)
+                dialog = dialog ?? Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != except && f.Modal);
+                if (dialog != null && dialog.Visible)
+                {
+                    dialog.DialogResult = answer;
+                }
+                else if (dialog != null)
                 {
                     timer.Stop();
-                    dialog.DialogResult = answer;
                 }
             };
             timer.Start();
