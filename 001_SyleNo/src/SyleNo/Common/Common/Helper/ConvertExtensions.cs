@@ -31,11 +31,7 @@ namespace SyleNo.Common.Common.Helper
         /// </summary>
         public static string ConvertToString(this object obj)
         {
-            if (obj == null || obj is DBNull)
-            {
-                return string.Empty;
-            }
-            if (obj is string || obj is IConvertible)
+            if (obj == null || obj is IConvertible)
             {
                 return Convert.ToString(obj);
             }
