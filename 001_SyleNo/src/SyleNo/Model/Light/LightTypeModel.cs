@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using SyleNo.Common;
 using SyleNo.Common.Common.Helper;
-using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 
@@ -39,7 +38,7 @@ namespace SyleNo.Model.Light
         /// </summary>
         public override BaseResultEnt GetDataList<T>(IBaseDal param = null)
         {
-            return HttpResponse<LightTypeModel>.GetList(ApiNameHelper.GetReadApiName("LightType"), JsonConvert.SerializeObject(new { airportId = Param }));
+            return HttpGetListHelper.GetDataListByWhere<LightTypeModel>("LightType", JsonConvert.SerializeObject(new { airportId = Param }));
         }
     }
 }
