@@ -42,5 +42,14 @@ namespace SyleNo.Common
         /// 主键字段名称
         /// </summary>
         public string PrimaryKey { get; set; }
+
+        /// <summary>
+        /// 类型上的 [ApiName]（含继承的），没有时为 null
+        /// </summary>
+        internal static ApiNameAttribute GetApiName(Type type)
+        {
+            var attrs = type.GetCustomAttributes(typeof(ApiNameAttribute), true);
+            return attrs.Length > 0 ? attrs[0] as ApiNameAttribute : null;
+        }
     }
 }

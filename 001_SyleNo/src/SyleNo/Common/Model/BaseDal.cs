@@ -123,7 +123,7 @@ namespace SyleNo.Common.Model
         /// </summary>
         private ApiNameAttribute GetApiName()
         {
-            return HttpSaveDataHelper.GetApiName(GetType());
+            return ApiNameAttribute.GetApiName(GetType());
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace SyleNo.Common.Common.Helper
                 result.ResultMsg = "没有需要删除的数据!";
                 return result;
             }
-            var attr = HttpSaveDataHelper.GetApiName(objs[0].GetType());
+            var attr = ApiNameAttribute.GetApiName(objs[0].GetType());
             if (attr == null)
             {
                 result.ResultMsg = "没有设置主键!";

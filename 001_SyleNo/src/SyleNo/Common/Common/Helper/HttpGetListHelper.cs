@@ -29,7 +29,7 @@ namespace SyleNo.Common.Common.Helper
         /// </summary>
         public static BaseResultEnt GetDataListByWhere<T>(string where)
         {
-            var attr = HttpSaveDataHelper.GetApiName(typeof(T));
+            var attr = ApiNameAttribute.GetApiName(typeof(T));
             return GetDataListByWhere<T>(attr?.GetListApiName ?? attr?.ReadApiName ?? attr?.DefaultApiName, where);
         }
     }

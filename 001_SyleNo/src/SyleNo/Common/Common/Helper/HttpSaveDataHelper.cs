@@ -15,7 +15,7 @@ namespace SyleNo.Common.Common.Helper
         {
             if (apiName == null)
             {
-                var attr = GetApiName(data?.GetType() ?? typeof(T));
+                var attr = ApiNameAttribute.GetApiName(data?.GetType() ?? typeof(T));
                 apiName = attr?.SaveApiName ?? attr?.DefaultApiName;
             }
             return HttpResponse<T>.Update(ApiNameHelper.GetSaveApiName(apiName), data);
@@ -27,15 +27,6 @@ namespace SyleNo.Common.Common.Helper
         public static BaseResultEnt RestoreData<T>(string apiName, string json)
         {
             return HttpResponse<T>.UpdateList(ApiNameHelper.GetSaveApiName(apiName), json);
-        }
-
-        /// <summary>
-        /// 类型上的 [ApiName]（含继承的），没有时为 null
-        /// </summary>
-        internal static ApiNameAttribute GetApiName(System.Type type)
-        {
-            var attrs = type.GetCustomAttributes(typeof(ApiNameAttribute), true);
-            return attrs.Length > 0 ? attrs[0] as ApiNameAttribute : null;
         }
     }
 }
