@@ -95,10 +95,6 @@ namespace SyleNo.Common
                 }
                 return ToDouble(s) != 0;
             }
-            if (value is Enum)
-            {
-                return System.Convert.ToInt64(value, CultureInfo.InvariantCulture) != 0;
-            }
             return ToDouble(value) != 0;
         }
     }
