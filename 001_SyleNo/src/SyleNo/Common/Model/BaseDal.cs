@@ -13,8 +13,6 @@ namespace SyleNo.Common.Model
     /// </summary>
     public abstract class BaseDal : IBaseDal
     {
-        private string _entityName;
-
         /// <summary>
         /// 主键
         /// </summary>
@@ -39,13 +37,12 @@ namespace SyleNo.Common.Model
         public virtual StateType State { get; set; }
 
         /// <summary>
-        /// 实体名称，未设置时为类名
+        /// 实体名称（类名）
         /// </summary>
         [JsonIgnore]
         public string EntityName
         {
-            get { return _entityName ?? GetType().Name; }
-            set { _entityName = value; }
+            get { return GetType().Name; }
         }
 
         /// <summary>
