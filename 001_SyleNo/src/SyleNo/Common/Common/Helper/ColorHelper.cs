@@ -78,7 +78,7 @@ namespace SyleNo.Common.Common.Helper
                 case 3:
                     return Color.FromArgb(((value >> 8) & 0xF) * 17, ((value >> 4) & 0xF) * 17, (value & 0xF) * 17);
                 case 6:
-                    return Color.FromArgb(255, Color.FromArgb(value));
+                    return IntToColor(value);
                 case 8:
                     return Color.FromArgb(value);
                 default:
