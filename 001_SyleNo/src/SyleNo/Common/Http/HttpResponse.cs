@@ -50,7 +50,7 @@ namespace SyleNo.Common.Http
         /// </summary>
         public static BaseResultEnt GetList(string url, string json)
         {
-            return GetListByPost(url, HttpMedthod.Post, json);
+            return GetList(typeof(T), url, json);
         }
 
         /// <summary>
