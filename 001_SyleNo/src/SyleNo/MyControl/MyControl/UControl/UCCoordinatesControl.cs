@@ -78,8 +78,8 @@ namespace SyleNo.MyControl.MyControl.UControl
             {
                 double current = TextValue;
                 _ucType = value == DfmType ? DfmType : DegreeType;
-                _cmbType.SelectedIndex = _ucType == DfmType ? 1 : 0;
                 TextValue = current;
+                _cmbType.SelectedIndex = _ucType == DfmType ? 1 : 0;
             }
         }
 
