@@ -560,10 +560,7 @@ namespace SyleNo.PlotMap.MapModel
                 if (attrs.Length > 0)
                 {
                     var attr = attrs[0] as ApiNameAttribute;
-                    String js = "{\"" + attr.PrimaryKey + "\":" + obj.Key + "}";
-                    string Msg;
-                    result.ResultFlg = SyleNo.Common.Http.HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), js, out Msg);
-                    result.ResultMsg = Msg;
+                    result = HttpDeleteHelper.DeleteData("{\"" + attr.PrimaryKey + "\":" + obj.Key + "}", attr.DeleteApiName);
                 }
                 else
                 {

@@ -371,10 +371,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 if (ss.Length > 0)
                 {
                     var attr = ss[0] as ApiNameAttribute;
-                    string json = $"{{\"{attr.PrimaryKey}\":{obj.Key}}}";
-                    bool flag = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out string msg);
-                    rent.ResultFlg = flag;
-                    rent.ResultMsg = msg;
+                    rent = HttpDeleteHelper.DeleteData($"{{\"{attr.PrimaryKey}\":{obj.Key}}}", attr.DeleteApiName);
                 }
                 else
                 {
