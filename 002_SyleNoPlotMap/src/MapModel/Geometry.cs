@@ -746,7 +746,7 @@ namespace SyleNo.PlotMap.MapModel
     /// <summary>
     /// 多折线
     /// </summary>
-    public class ShpMultiPolyLine : ShpGeometry, ICloneable
+    public class ShpMultiPolyLine : ShpGeometry
     {
         private List<ShpPolyLine> _PolyLines;
         private RectangleD _MBR;
@@ -757,7 +757,6 @@ namespace SyleNo.PlotMap.MapModel
         public List<ShpPolyLine> PolyLines
         {
             get { return _PolyLines; }
-            set { _PolyLines = value; }
         }
 
         /// <summary>
@@ -783,30 +782,10 @@ namespace SyleNo.PlotMap.MapModel
         #endregion
 
         #region 构造函数
-        public ShpMultiPolyLine(List<ShpPolyLine> polyLines, RectangleD MBR = null)
+        public ShpMultiPolyLine(List<ShpPolyLine> polyLines, RectangleD MBR)
         {
             _PolyLines = polyLines;
-            if (MBR != null)
-            {
-                _MBR = MBR;
-            }
-            else
-            {
-                double minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
-                foreach (ShpPolyLine p in polyLines)
-                {
-                    var PMBR = p.MBR;
-                    if (PMBR.MinX < minX)
-                        minX = PMBR.MinX;
-                    if (PMBR.MinY < minY)
-                        minY = PMBR.MinY;
-                    if (PMBR.MaxX > maxX)
-                        maxX = PMBR.MaxX;
-                    if (PMBR.MaxY > maxY)
-                        maxY = PMBR.MaxY;
-                }
-                _MBR = new RectangleD(minX, maxX, minY, maxY);
-            }
+            _MBR = MBR;
         }
         #endregion
 
@@ -824,21 +803,6 @@ namespace SyleNo.PlotMap.MapModel
             }
 
             return new ShpMultiPolyLine(polyLines, MBR.ConvertToPrj(CoordinateSystem));
-        }
-
-        /// <summary>
-        /// 克隆数据（深复制）
-        /// </summary>
-        /// <returns></returns>
-        public object Clone()
-        {
-            List<ShpPolyLine> polyLines = new List<ShpPolyLine>();
-            foreach (var p in _PolyLines)
-            {
-                polyLines.Add((ShpPolyLine)p.Clone());
-            }
-
-            return new ShpMultiPolyLine(polyLines, _MBR.Clone());
         }
     }
 
