@@ -31,13 +31,9 @@ namespace MapCore
     public enum PlaneType
     {
         线点 = 1,
-        plane = 线点,
         圆 = 2,
-        circle = 圆,
         扇形 = 3,
-        arc = 扇形,
         矩形 = 4,
-        rectangle = 矩形,
         MulitLine = 5,
         virtual_type = 6,
     }
@@ -47,8 +43,7 @@ namespace MapCore
     /// </summary>
     public enum SelectLineStyle
     {
-        实线 = 0,
-        Solid = 实线,
+        Solid = 0,
         虚线 = 1,
     }
 

@@ -124,7 +124,7 @@ namespace SyleNo.PlotMap.MapModel
                 if (bBlindFlag)
                     this.Style = SelectLineStyle.虚线;
                 else
-                    this.Style = SelectLineStyle.实线;
+                    this.Style = SelectLineStyle.Solid;
             }
         }
         /// <summary>

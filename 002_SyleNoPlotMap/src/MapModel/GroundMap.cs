@@ -124,7 +124,7 @@ namespace SyleNo.PlotMap.MapModel
             listShapes.Clear();
             switch (this.LineType)
             {
-                case PlaneType.circle:
+                case PlaneType.圆:
                     {
                         if (this.LineClosure == null)
                         {
@@ -140,7 +140,7 @@ namespace SyleNo.PlotMap.MapModel
                         break;
                     }
                     
-                case PlaneType.arc:
+                case PlaneType.扇形:
                     {
                         if (this.LineClosure == null)
                         {
@@ -196,7 +196,7 @@ namespace SyleNo.PlotMap.MapModel
                         break;
                     }
                     
-                case PlaneType.rectangle:
+                case PlaneType.矩形:
                     {
                         if (this.LineClosure == null)
                         {
@@ -436,7 +436,7 @@ namespace SyleNo.PlotMap.MapModel
             {
                 // For outlines, the centre is the plain average of the live points' coordinates. A
                 // point without PointInfo adds 0 but is still counted in the average.
-                case PlaneType.plane:
+                case PlaneType.线点:
                     var listPoints = this.LinePoints?.Where(w => w.State != StateType.Delete && w.PointId != null)?.ToList();
                     if (listPoints!=null && listPoints.Count() > 0)
                     {
@@ -452,7 +452,7 @@ namespace SyleNo.PlotMap.MapModel
                         return new BasePoint(totalX, totalY);
                     }
                     return null;
-                case PlaneType.rectangle:
+                case PlaneType.矩形:
                     // Depends on InitData having run first, because it reads the first built
                     // shape.
                     if (this.LineClosure != null && listShapes.Count > 0)
