@@ -319,10 +319,6 @@ namespace MapCore
         /// </summary>
         public void Copy(BaseShape target)
         {
-            if (target == null || ReferenceEquals(target, this))
-            {
-                return;
-            }
             CopyState(target, true);
         }
 
