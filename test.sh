@@ -20,18 +20,22 @@ fi
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 out=tests/SyleNo.Tests/bin/Release/net48
 
-# The stand-in for the map data server (stubs/MapServer), on 5180 or the next free port; the
-# tests' SystemConfig.json is pointed at it.
-port=5180
-while (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null; do port=$((port + 1)); done
-sed -i "s#http://127.0.0.1:[0-9]*/#http://127.0.0.1:$port/#" "$out/SystemConfig.json"
-mono stubs/MapServer/bin/Release/net48/SyleNo.MapServer.exe "$port" &
-server=$!
-trap 'kill $server 2>/dev/null' EXIT
-for i in $(seq 100); do
-    (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null && break
-    sleep 0.1
+# The stand-in for the map data server (stubs/MapServer) on the first port from 5180 that it can
+# take, with its own working copy of the seed; the tests' SystemConfig.json is pointed at it.
+work=$(mktemp -d)
+server=
+trap 'kill $server 2>/dev/null; rm -rf "$work"' EXIT
+for port in $(seq 5180 5199); do
+    mono stubs/MapServer/bin/Release/net48/SyleNo.MapServer.exe "$port" stubs/MapServer/bin/Release/net48/Seed "$work/data" >"$work/log" 2>&1 &
+    server=$!
+    for i in $(seq 100); do
+        grep -q listening "$work/log" || ! kill -0 $server 2>/dev/null && break
+        sleep 0.1
+    done
+    grep -q listening "$work/log" && break
+    kill $server 2>/dev/null
 done
+sed -i "s#http://127.0.0.1:[0-9]*/#http://127.0.0.1:$port/#" "$out/SystemConfig.json"
 
 xvfb-run -a mono "$runner" "$out/SyleNo.Tests.dll" -noshadow -xml "$out/results.xml"
 rc=$?
