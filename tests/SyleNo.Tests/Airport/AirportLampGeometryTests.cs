@@ -9,6 +9,7 @@ using SyleNo.Model.Light;
 using SyleNo.PlotMap.MapModel;
 using SyleNo.PlotMap.MapModel.AirPort;
 using SyleNo.PlotMap.Model;
+using SyleNo.Tests.Controls;
 using Xunit;
 
 namespace SyleNo.Tests.Airport
@@ -69,7 +70,7 @@ namespace SyleNo.Tests.Airport
             var dc = new DrawCore();
             dc.AppendShape(AirportMapTests.Shapes(map));
             OrderLampInfo group = map.OrderLampInfos.Single();
-            var lights = (List<BaseLight>)typeof(OrderLight).GetField("orderLights", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(group);
+            var lights = Ui.Field<List<BaseLight>>(group, "orderLights");
             Assert.Same(map.LampInfos.Single(s => s.LampId == 1), lights.Single());
 
             var model = new LightSequenceFlashGroupModel { LampGroupRelations = new List<LampGroupRelationModel> { new LampGroupRelationModel { LampId = 1, LampInfo = new LightModel() } } };

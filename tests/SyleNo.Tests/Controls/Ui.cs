@@ -33,6 +33,19 @@ namespace SyleNo.Tests.Controls
             throw new MissingMethodException(target.GetType().Name, name);
         }
 
+        public static T Field<T>(object target, string name)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null)
+                {
+                    return (T)f.GetValue(target);
+                }
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
         public static T Child<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true).Single();

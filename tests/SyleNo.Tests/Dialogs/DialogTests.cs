@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
@@ -11,10 +10,12 @@ using SyleNo.MyControl.Controls;
 using SyleNo.MyControl.Forms;
 using SyleNo.MyControl.MyControl.GridViewEx.Custom;
 using SyleNo.MyControl.MyControl.Map;
+using SyleNo.Tests.Controls;
 using Xunit;
 
 namespace SyleNo.Tests.Dialogs
 {
+    [Collection("WinForms")]
     public class DialogTests
     {
         public class Rec : BaseDal
@@ -54,16 +55,6 @@ namespace SyleNo.Tests.Dialogs
             {
                 Saves++;
             }
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
-        private static void Raise(Control c, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
         }
 
         /// <summary>
@@ -135,7 +126,7 @@ namespace SyleNo.Tests.Dialogs
                 var input = editor.Controls.OfType<TextBox>().Single();
                 input.Text = "广";
                 Assert.Equal(new object[] { "广州" }, editor.DropList.Items.Cast<object>().ToArray());
-                Raise(input, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Ui.Call(input, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                 Assert.True(grid.EndEdit());
                 Assert.Equal("3", grid.Rows[0].Cells[0].Value);
                 Assert.Equal("广州", grid.Rows[0].Cells[0].FormattedValue);
@@ -207,13 +198,13 @@ namespace SyleNo.Tests.Dialogs
                 map.SetBackColor(Color.Red);
                 ClickTool(map, "BackColor");
                 var form = map.Controls.OfType<FrmMapColorManage>().Single();
-                var txt = Field<TextBox>(form, "txtColor");
+                var txt = Ui.Field<TextBox>(form, "txtColor");
                 Assert.Equal(Color.Red.ToArgb(), txt.BackColor.ToArgb());
                 Assert.Equal(map.GetBackColor().ToString(), txt.Text);
 
-                Field<ColorDialog>(form, "cdSel").Color = Color.Blue;
+                Ui.Field<ColorDialog>(form, "cdSel").Color = Color.Blue;
                 AnswerNextDialog(host, DialogResult.OK);
-                Raise(txt, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                Ui.Call(txt, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
                 Assert.Equal(Color.Blue.ToArgb(), map.BackColor.ToArgb());
                 Assert.Equal(map.GetBackColor().ToString(), txt.Text);
             }
@@ -229,20 +220,20 @@ namespace SyleNo.Tests.Dialogs
                 ClickTool(map, "Rotate");
                 using (var form = host.OwnedForms.OfType<FrmRotation>().Single())
                 {
-                    var bar = Field<TrackBar>(form, "tbAngle");
-                    var txt = Field<TextBox>(form, "txtAngel");
+                    var bar = Ui.Field<TrackBar>(form, "tbAngle");
+                    var txt = Ui.Field<TextBox>(form, "txtAngel");
                     Assert.Equal(30, bar.Value);
                     bar.Value = 90;
                     Assert.Equal(90, map.GetRatition());
                     Assert.Equal("90", txt.Text);
 
                     txt.Text = "45";
-                    Raise(txt, "OnKeyPress", new KeyPressEventArgs((char)Keys.Enter));
+                    Ui.Call(txt, "OnKeyPress", new KeyPressEventArgs((char)Keys.Enter));
                     Assert.Equal(45, map.GetRatition());
                     Assert.Equal(45, bar.Value);
 
                     txt.Text = "400";
-                    Raise(txt, "OnKeyPress", new KeyPressEventArgs((char)Keys.Enter));
+                    Ui.Call(txt, "OnKeyPress", new KeyPressEventArgs((char)Keys.Enter));
                     Assert.Equal(40, map.GetRatition());
                     Assert.Equal(40, bar.Value);
                 }
