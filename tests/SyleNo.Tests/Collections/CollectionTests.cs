@@ -29,6 +29,9 @@ namespace SyleNo.Tests.Collections
         {
             private readonly System.Collections.Generic.Queue<object> _items = new System.Collections.Generic.Queue<object>();
 
+            /// <summary>Set under the lock just before a Remove waits, so a pulse after it is not missed.</summary>
+            public readonly ManualResetEventSlim Waiting = new ManualResetEventSlim();
+
             public override void Add(object _object)
             {
                 lock (monitor) { _items.Enqueue(_object); count++; Monitor.PulseAll(monitor); }
@@ -47,7 +50,11 @@ namespace SyleNo.Tests.Collections
             {
                 lock (monitor)
                 {
-                    if (count == 0 && isOpen) Monitor.Wait(monitor, _millisecondsTimeout);
+                    if (count == 0 && isOpen)
+                    {
+                        Waiting.Set();
+                        Monitor.Wait(monitor, _millisecondsTimeout);
+                    }
                     if (count == 0) return null;
                     count--;
                     return _items.Dequeue();
@@ -132,7 +139,7 @@ namespace SyleNo.Tests.Collections
             object taken = "not yet";
             var waiter = new Thread(() => taken = queue.Remove());
             waiter.Start();
-            Thread.Sleep(100);
+            Assert.True(queue.Waiting.Wait(5000));
             queue.ReleaseWaitingThreads();
             Assert.True(waiter.Join(5000));
             Assert.Null(taken);
