@@ -10,6 +10,7 @@ using SyleNo.PlotMap.MapModel;
 using SyleNo.PlotMap.MapModel.AirPort;
 using SyleNo.PlotMap.Model;
 using SyleNo.Tests.Controls;
+using SyleNo.Tests.Http;
 using Xunit;
 
 namespace SyleNo.Tests.Airport
@@ -153,33 +154,20 @@ namespace SyleNo.Tests.Airport
         public void FailedLoadUnconfiguredApiAndMissingShapefileFolder()
         {
             AirPortData map = AirportMapTests.Load();
-            SystemServerInfo info = SystemConfig.Instance.SystemServerInfo;
-
-            info.ApiNames.Remove("MapOperate");
-            try
+            StandIn.WithoutApis(() =>
             {
                 BaseResultEnt result = map.OperateMap(10f, 0, 0);
                 Assert.False(result.ResultFlg);
                 Assert.Equal("没有配置保存接口!", result.ResultMsg);
-            }
-            finally
-            {
-                info.ApiNames.Add("MapOperate");
-            }
+            }, "MapOperate");
 
-            string url = info.ServerUrl;
-            info.ServerUrl = "http://127.0.0.1:1/";
-            try
+            StandIn.Down(() =>
             {
                 BaseResultEnt result = new AirPortData().GetDataList<AirPortData>(new AbstractBaseDal { Name = "1" });
                 Assert.False(result.ResultFlg);
-                Assert.Null(map.GetMapData(new { airportId = 1 }, info.ServerApi.ReadAirportGroundMultiple, out bool flag, out string msg));
+                Assert.Null(map.GetMapData(new { airportId = 1 }, SystemConfig.Instance.SystemServerInfo.ServerApi.ReadAirportGroundMultiple, out bool flag, out string msg));
                 Assert.Null(map.GetLayerInfos(1));
-            }
-            finally
-            {
-                info.ServerUrl = url;
-            }
+            });
 
             map.AirportNo = "NONE";
             MapDefine define = map.GetMapDefine();

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using SyleNo.Common;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.Model;
 using SyleNo.PlotMap.MapModel.AirSpace;
 using SyleNo.PlotMap.MapModel.LayerInfo;
+using SyleNo.Tests.Http;
 using Xunit;
 
 namespace SyleNo.Tests.Airspace
@@ -95,17 +94,11 @@ namespace SyleNo.Tests.Airspace
         [Fact]
         public void ReadsFailSoftlyWhenTheServerIsDownOrAnApiIsNotConfigured()
         {
-            SystemServerInfo info = SystemConfig.Instance.SystemServerInfo;
-            string read = info.ServerApi.ReadAirportAirspaceMultiple;
+            string read = SystemConfig.Instance.SystemServerInfo.ServerApi.ReadAirportAirspaceMultiple;
             Assert.IsType<AirSpaceData>(new AirSpaceData().GetMapData(new { airspaceId = 1 }, read, out bool flag, out string msg));
             Assert.Null(new AirSpaceData().GetMapData(null, read, out flag, out msg));
 
-            string url = info.ServerUrl;
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            info.ServerUrl = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
-            listener.Stop();
-            try
+            StandIn.Down(() =>
             {
                 Assert.Null(new AirSpaceData().GetMapData(new { airspaceId = 1 }, read, out flag, out msg));
                 Assert.False(new AirSpaceData().GetDataList<AirSpaceData>(new AbstractBaseDal { Name = "1" }).ResultFlg);
@@ -113,25 +106,14 @@ namespace SyleNo.Tests.Airspace
                 Assert.Empty(AirspaceLayerInfo.GetTreeNodeDal(true));
                 Assert.Empty(new BusinessInfo().GetList(1));
                 Assert.False(new SwichLayersInfo().GetTreeUserInfo().ResultFlg);
-            }
-            finally
-            {
-                info.ServerUrl = url;
-            }
+            });
 
-            info.ApiNames.Remove("SwichLayersInfo");
-            info.ApiNames.Remove("MenuLayerBehavior");
-            try
+            StandIn.WithoutApis(() =>
             {
                 Assert.Equal("没有配置读取图层开关信息!", new SwichLayersInfo().GetData(2, 1).ResultMsg);
                 Assert.Equal("请求接口没有配置", new SwichLayersInfo().SaveTreeUserInfo(new List<SwichLayersInfo>()).ResultMsg);
                 Assert.False(AirSpaceDataTests.Load().SaveLayersSwitch().ResultFlg);
-            }
-            finally
-            {
-                info.ApiNames.Add("SwichLayersInfo");
-                info.ApiNames.Add("MenuLayerBehavior");
-            }
+            }, "SwichLayersInfo", "MenuLayerBehavior");
         }
     }
 }

@@ -1,7 +1,6 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Newtonsoft.Json;
 using SyleNo.Common;
 using SyleNo.Common.Common.Helper;
@@ -19,6 +18,43 @@ namespace SyleNo.Tests.Http
     [CollectionDefinition("MapServer", DisableParallelization = true)]
     public class MapServerCollection
     {
+    }
+
+    /// <summary>
+    /// The client's settings turned for a test and restored after it.
+    /// </summary>
+    internal static class StandIn
+    {
+        /// <summary>Runs the calls with the client pointed at a loopback port where nothing listens.</summary>
+        public static void Down(Action calls)
+        {
+            SystemServerInfo info = SystemConfig.Instance.SystemServerInfo;
+            string url = info.ServerUrl;
+            info.ServerUrl = "http://127.0.0.1:1/";
+            try
+            {
+                calls();
+            }
+            finally
+            {
+                info.ServerUrl = url;
+            }
+        }
+
+        /// <summary>Runs the calls with the named APIs missing from the settings.</summary>
+        public static void WithoutApis(Action calls, params string[] names)
+        {
+            List<string> apiNames = SystemConfig.Instance.SystemServerInfo.ApiNames;
+            names.ToList().ForEach(n => apiNames.Remove(n));
+            try
+            {
+                calls();
+            }
+            finally
+            {
+                apiNames.AddRange(names);
+            }
+        }
     }
 
     [Collection("MapServer")]
@@ -103,15 +139,7 @@ namespace SyleNo.Tests.Http
         [Fact]
         public void StandInNotRunningGivesAFailedResultWithAMessage()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-
-            SystemServerInfo info = SystemConfig.Instance.SystemServerInfo;
-            string url = info.ServerUrl;
-            info.ServerUrl = "http://127.0.0.1:" + port + "/";
-            try
+            StandIn.Down(() =>
             {
                 BaseResultEnt result = new Point().GetDataList<Point>(new AbstractBaseDal { Name = "1" });
                 Assert.False(result.ResultFlg);
@@ -119,11 +147,7 @@ namespace SyleNo.Tests.Http
 
                 Assert.False(HttpResponse<Point>.Delete(ApiNameHelper.GetDeleteApiName("PointInfo"), "{\"pointId\":1}", out string msg));
                 Assert.False(string.IsNullOrEmpty(msg));
-            }
-            finally
-            {
-                info.ServerUrl = url;
-            }
+            });
         }
     }
 }
