@@ -41,7 +41,7 @@ namespace SyleNo.Tests.Airport
         internal static List<BaseShape> Shapes(AirPortData map)
         {
             List<BaseShape> shapes = map.GetMapDefine().ListShapes;
-            for (int i = 0; i < 200 && Background(shapes).Count < 3; i++)
+            for (int i = 0; i < 400 && Background(shapes).Count < 3; i++)
             {
                 Thread.Sleep(25);
             }

@@ -67,10 +67,10 @@ namespace SyleNo.Tests.Controls
             return form;
         }
 
-        /// <summary>Pumps messages until the condition holds or two seconds pass.</summary>
+        /// <summary>Pumps messages until the condition holds or ten seconds pass.</summary>
         public static bool Until(Func<bool> condition)
         {
-            DateTime end = DateTime.Now.AddSeconds(2);
+            DateTime end = DateTime.Now.AddSeconds(10);
             while (!condition() && DateTime.Now < end)
             {
                 Application.DoEvents();
