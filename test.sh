@@ -37,16 +37,16 @@ for port in $(seq 5180 5199); do
 done
 sed -i "s#http://127.0.0.1:[0-9]*/#http://127.0.0.1:$port/#" "$out/SystemConfig.json"
 
+rm -f "$out/results.xml"
 xvfb-run -a mono "$runner" "$out/SyleNo.Tests.dll" -noshadow -xml "$out/results.xml"
 rc=$?
-kill $server 2>/dev/null
 
-total=$(grep -o '<assembly [^>]*' "$out/results.xml" 2>/dev/null | grep -o ' total="[0-9]*"' | grep -o '[0-9]*')
-failed=$(grep -o '<assembly [^>]*' "$out/results.xml" 2>/dev/null | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*')
-errors=$(grep -o '<assembly [^>]*' "$out/results.xml" 2>/dev/null | grep -o ' errors="[0-9]*"' | grep -o '[0-9]*')
-skipped=$(grep -o '<assembly [^>]*' "$out/results.xml" 2>/dev/null | grep -o ' skipped="[0-9]*"' | grep -o '[0-9]*')
-total=${total:-0}; failed=$(( ${failed:-0} + ${errors:-0} )); skipped=${skipped:-0}
-passed=$(( total - ${failed} - skipped ))
+# The counts on the results' <assembly> element; no results, or a runner that failed with no test
+# failed, count as a failure.
+count() { grep -o '<assembly [^>]*' "$out/results.xml" 2>/dev/null | grep -o " $1=\"[0-9]*\"" | grep -o '[0-9]*' || echo 0; }
+total=$(count total)
+failed=$(( $(count failed) + $(count errors) ))
+passed=$(( total - failed - $(count skipped) ))
 [ "$total" -gt 0 ] || failed=$(( failed + 1 ))
 [ "$rc" -eq 0 ] || [ "$failed" -gt 0 ] || failed=1
 echo "$passed passed, $failed failed"
