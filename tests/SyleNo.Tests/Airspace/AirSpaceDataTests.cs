@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
 using MapCore;
 using SyleNo.Common.Common.Enums;
 using SyleNo.Common.InterfaceDal;
@@ -60,38 +58,12 @@ namespace SyleNo.Tests.Airspace
         }
 
         [Fact]
-        public void BaseMapShapefileComesFirstAsLockedLines()
+        public void BaseMapShapefilesComeFirstAsLockedShapes()
         {
-            string folder = AppDomain.CurrentDomain.BaseDirectory + "Resources\\Map";
-            Directory.CreateDirectory(folder);
-            try
-            {
-                using (var writer = new BinaryWriter(File.Create(Path.Combine(folder, "border.shp"))))
-                {
-                    double[] box = { 103.9, 29.9, 104.1, 30.1 };
-                    writer.Write(IPAddress.HostToNetworkOrder(9994));
-                    writer.Write(new byte[20]);
-                    writer.Write(IPAddress.HostToNetworkOrder(94));
-                    writer.Write(1000);
-                    writer.Write(3);
-                    box.Concat(new double[4]).ToList().ForEach(writer.Write);
-                    writer.Write(IPAddress.HostToNetworkOrder(1));
-                    writer.Write(IPAddress.HostToNetworkOrder(40));
-                    writer.Write(3);
-                    box.ToList().ForEach(writer.Write);
-                    new[] { 1, 2, 0 }.ToList().ForEach(writer.Write);
-                    box.ToList().ForEach(writer.Write);
-                }
-
-                var baseMap = Assert.IsType<UnionShape>(Load().GetMapDefine().ListShapes[0]);
-                Assert.True(baseMap.bLock);
-                var border = Assert.IsType<MultiLine>(Assert.Single(baseMap.ListShapes));
-                Assert.Equal(-999, border.locationLayer.LayerID);
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
-            }
+            List<UnionShape> baseMap = Load().GetMapDefine().ListShapes.Take(3).Cast<UnionShape>().ToList();
+            Assert.All(baseMap, b => Assert.True(b.bLock && b.locationLayer.LayerID == -999));
+            Assert.Equal(new[] { "line", "point", "polygon" }, baseMap.Select(s => s.locationLayer.LayerName).OrderBy(o => o));
+            Assert.IsType<MultiLine>(Assert.Single(baseMap.Single(s => s.locationLayer.LayerName == "line").ListShapes));
         }
 
         [Fact]
