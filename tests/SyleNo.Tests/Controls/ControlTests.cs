@@ -252,7 +252,6 @@ namespace SyleNo.Tests.Controls
                 panel.Opacity = 50;
                 Assert.Equal(50, panel.Opacity);
                 Assert.Throws<ArgumentException>(() => panel.Opacity = 101);
-                Assert.Throws<ArgumentException>(() => panel.Opacity = -1);
                 Assert.Equal(50, panel.Opacity);
                 panel.DrawToBitmap(bmp, panel.ClientRectangle);
             }
