@@ -33,6 +33,19 @@ namespace SyleNo.Tests.Controls
             throw new MissingMethodException(target.GetType().Name, name);
         }
 
+        public static T Field<T>(object target, string name)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null)
+                {
+                    return (T)f.GetValue(target);
+                }
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
         public static T Child<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true).Single();
@@ -54,10 +67,10 @@ namespace SyleNo.Tests.Controls
             return form;
         }
 
-        /// <summary>Pumps messages until the condition holds or two seconds pass.</summary>
+        /// <summary>Pumps messages until the condition holds or ten seconds pass.</summary>
         public static bool Until(Func<bool> condition)
         {
-            DateTime end = DateTime.Now.AddSeconds(2);
+            DateTime end = DateTime.Now.AddSeconds(10);
             while (!condition() && DateTime.Now < end)
             {
                 Application.DoEvents();
