@@ -130,6 +130,7 @@ namespace SyleNo.MapServer
 
         /// <summary>
         /// 条件中每个有值的简单字段都要与记录中同名字段（不分大小写）的文本相等，记录须有该字段；
+        /// 名为 xxxList 的数组条件要求记录的 xxx 字段等于其中一个值（空数组不作条件）；
         /// lenient 时记录没有的字段不作条件；requireOne 时至少要有一个条件起作用。
         /// </summary>
         public static bool Matches(JObject record, JObject where, bool lenient, bool requireOne)
@@ -137,12 +138,19 @@ namespace SyleNo.MapServer
             int used = 0;
             foreach (JProperty p in where.Properties())
             {
-                string value = Text(p.Value);
-                if (value == null || value.Length == 0)
+                string name = p.Name;
+                List<string> values = new List<string> { Text(p.Value) };
+                if (p.Value is JArray list && name.EndsWith("List", StringComparison.OrdinalIgnoreCase))
+                {
+                    name = name.Substring(0, name.Length - "List".Length);
+                    values = list.Select(Text).ToList();
+                }
+                values.RemoveAll(string.IsNullOrEmpty);
+                if (values.Count == 0)
                 {
                     continue;
                 }
-                JToken field = record.GetValue(p.Name, StringComparison.OrdinalIgnoreCase);
+                JToken field = record.GetValue(name, StringComparison.OrdinalIgnoreCase);
                 if (field == null)
                 {
                     if (!lenient)
@@ -151,7 +159,7 @@ namespace SyleNo.MapServer
                     }
                     continue;
                 }
-                if (Text(field) != value)
+                if (!values.Contains(Text(field)))
                 {
                     return false;
                 }

@@ -560,7 +560,7 @@ namespace SyleNo.PlotMap.MapModel
                 if (attrs.Length > 0)
                 {
                     var attr = attrs[0] as ApiNameAttribute;
-                    result = HttpDeleteHelper.DeleteData("{\"" + attr.PrimaryKey + "\":" + obj.Key + "}", attr.DeleteApiName);
+                    result = HttpDeleteHelper.DeleteData("{\"" + attr.PrimaryKey + "\":" + obj.Key + "}", attr.DeleteApiName ?? attr.DefaultApiName);
                 }
                 else
                 {

@@ -61,7 +61,7 @@ namespace SyleNo.PlotMap.MapModel
                 FileName = fileName,
                 Records = new DataTable(name)
             };
-            layer.Records.Columns.Add("ID", typeof(int));
+            layer.Records.Columns.Add("FID", typeof(int));
             layer.Records.Columns.Add("Geometry", typeof(object));
             layer.Records.Columns.Add("PrjGeometry", typeof(object));
             layer.Records.Columns.Add("Center", typeof(object));

@@ -357,9 +357,8 @@ namespace SyleNo.PlotMap.MapModel
                         {
                             byte[] nameBytes = reader.ReadBytes(11);
 
-                            // Field names are decoded as GBK, and the padding is removed with
-                            // Trim.
-                            string name = (Encoding.GetEncoding("GBK")).GetString(nameBytes).Trim();
+                            // Field names are decoded as GBK, and the NUL padding is removed.
+                            string name = (Encoding.GetEncoding("GBK")).GetString(nameBytes).Trim('\0', ' ');
                             byte type = reader.ReadByte();
 
                             reader.ReadBytes(4); //内存地址-跳过

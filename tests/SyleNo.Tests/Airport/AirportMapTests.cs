@@ -108,6 +108,8 @@ namespace SyleNo.Tests.Airport
             Layer point = layers.Single(s => s.Name == "point");
             Assert.Equal(typeof(ShpPointD), point.GeoType);
             DataRow row = Assert.Single(point.Records.Rows.Cast<DataRow>());
+            // The .dbf fields follow the four columns of the layer, named without their padding.
+            Assert.Equal(new[] { "ID", "NAME" }, point.Records.Columns.Cast<DataColumn>().Skip(4).Select(c => c.ColumnName), StringComparer.Ordinal);
             Assert.Equal("塔台", row["NAME"]);
             Assert.Equal(400100, ((ShpPointD)row[1]).X, 6);
             Assert.Equal(400100, ((ShpPointD)row[2]).X, 3);

@@ -171,7 +171,7 @@ namespace SyleNo.Tests.Airspace
 
             Assert.True(savedLine.DeleteList(new List<IBaseDal> { savedLine }).ResultFlg);
             Assert.True(area.DeleteList(new List<IBaseDal> { area }).ResultFlg);
-            Assert.True(savedPoint.DeleteList(new List<IBaseDal> { savedPoint }).ResultFlg);
+            Assert.True(savedPoint.DeleteData(savedPoint).ResultFlg);
             Assert.True(savedExtended.DeleteData(savedExtended).ResultFlg);
             reloaded = Load();
             Assert.Equal(map.AirspaceLines.Select(s => s.Key), reloaded.AirspaceLines.Select(s => s.Key));

@@ -46,6 +46,8 @@ namespace SyleNo.Tests.Airspace
 
             List<AirspaceLayerInfo> layers = new AirspaceLayerInfo().GetLayerList(null, 1, null, null).ResultList.Cast<AirspaceLayerInfo>().ToList();
             Assert.Equal(4, AirspaceLayerInfo.GetFilterData(layers, airspace.Name).Count);
+            var rules = new AirspaceLayerInfo().GetLayerList(null, 1, null, new List<LayerRelationTypeEnum> { LayerRelationTypeEnum.RuleLayer });
+            Assert.Equal(LayerRelationTypeEnum.RuleLayer, Assert.Single(rules.ResultList.Cast<AirspaceLayerInfo>()).LayerType);
             Assert.Empty(AirspaceLayerInfo.GetFilterData(layers, "-1|-1"));
             Assert.Same(layers, AirspaceLayerInfo.GetFilterData(layers, "-99|-99"));
             Assert.Equal("2|1", new AirspaceLayerInfo().Add("2|1", "示例机场", 1).KeyValue);
