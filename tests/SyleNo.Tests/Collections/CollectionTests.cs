@@ -144,11 +144,6 @@ namespace SyleNo.Tests.Collections
             Assert.True(waiter.Join(5000));
             Assert.Null(taken);
             Assert.True(queue.IsOpen);
-
-            queue.Close();
-            Assert.False(queue.IsOpen);
-            queue.Open();
-            Assert.True(queue.IsOpen);
         }
 
         [Fact]

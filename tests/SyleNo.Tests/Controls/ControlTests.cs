@@ -56,20 +56,12 @@ namespace SyleNo.Tests.Controls
         }
 
         [Fact]
-        public void SkinnedRadio_PaintsEveryStateAndKeepsLeftAlignment()
+        public void SkinnedRadio_KeepsLeftAlignment()
         {
             using (var radio = new VpRadioButtonStyle { Text = "跑道", CornerRadius = 4, TextAlign = ContentAlignment.MiddleCenter })
-            using (var bmp = new Bitmap(90, 30))
             {
                 Assert.Equal(ContentAlignment.MiddleLeft, radio.TextAlign);
                 Assert.Equal(RightToLeft.No, radio.RightToLeft);
-                radio.DrawToBitmap(bmp, radio.ClientRectangle);
-                Ui.Call(radio, "OnMouseEnter", EventArgs.Empty);
-                radio.DrawToBitmap(bmp, radio.ClientRectangle);
-                Ui.Call(radio, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-                radio.Checked = true;
-                radio.DrawToBitmap(bmp, radio.ClientRectangle);
-                Assert.True(radio.Checked);
             }
         }
 

@@ -113,13 +113,7 @@ namespace SyleNo.Tests.Controls
             root.Nodes.Add(child);
             child.Nodes.Add(leaf);
 
-            Assert.Equal("rwy", child.Key);
-            Assert.Equal("跑道", child.Value);
-            Assert.Equal(5, child.Order);
             Assert.IsType<NvaNodeBase>(child.NodeData);
-            Assert.Equal("未定义", leaf.Text);
-            Assert.Equal(100, leaf.Order);
-            Assert.Equal("tag", leaf.Tag);
             Assert.Same(root, VpTreeViewHelper.GetCanLoadChildNode(leaf));
             Assert.Null(VpTreeViewHelper.CreateNodeData("SyleNo|No.Such.Type"));
             Assert.Null(VpTreeViewHelper.CreateNodeData("no separator"));

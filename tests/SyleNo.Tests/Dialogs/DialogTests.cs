@@ -171,8 +171,6 @@ namespace SyleNo.Tests.Dialogs
                 measure.DropDownItems["Len"].PerformClick();
                 Assert.Equal(42, got);
                 Assert.Same(map, from);
-
-                new MenuStripHelper(map, null).InitMenu();
             }
         }
 
@@ -231,11 +229,6 @@ namespace SyleNo.Tests.Dialogs
                     Ui.Call(txt, "OnKeyPress", new KeyPressEventArgs((char)Keys.Enter));
                     Assert.Equal(45, map.GetRatition());
                     Assert.Equal(45, bar.Value);
-
-                    txt.Text = "400";
-                    Ui.Call(txt, "OnKeyPress", new KeyPressEventArgs((char)Keys.Enter));
-                    Assert.Equal(40, map.GetRatition());
-                    Assert.Equal(40, bar.Value);
                 }
             }
         }

@@ -69,7 +69,7 @@ namespace SyleNo.Common
         }
 
         /// <summary>
-        /// 转换为bool：true/1/是/Y为真，数值非0为真，其余为假
+        /// 转换为bool：true或数值非0为真，其余为假
         /// </summary>
         public static bool ToBool(object value)
         {
@@ -80,20 +80,6 @@ namespace SyleNo.Common
             if (value is bool b)
             {
                 return b;
-            }
-            if (value is string s)
-            {
-                s = s.Trim();
-                bool result;
-                if (bool.TryParse(s, out result))
-                {
-                    return result;
-                }
-                if (s == "是" || s.Equals("Y", StringComparison.OrdinalIgnoreCase) || s.Equals("Yes", StringComparison.OrdinalIgnoreCase))
-                {
-                    return true;
-                }
-                return ToDouble(s) != 0;
             }
             return ToDouble(value) != 0;
         }

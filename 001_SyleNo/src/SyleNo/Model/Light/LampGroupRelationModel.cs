@@ -7,9 +7,15 @@ namespace SyleNo.Model.Light
     /// </summary>
     public class LampGroupRelationModel
     {
+        /// <summary>
+        /// 灯ID
+        /// </summary>
         [JsonProperty("lampId")]
         public int? LampId { get; set; }
 
+        /// <summary>
+        /// 灯信息
+        /// </summary>
         [JsonProperty("lampInfo")]
         public LightModel LampInfo { get; set; }
     }

@@ -8,9 +8,15 @@ namespace SyleNo.Model.Light
     /// </summary>
     public class LightSequenceFlashGroupModel
     {
+        /// <summary>
+        /// 灯组ID
+        /// </summary>
         [JsonProperty("lampGroupId")]
         public int? LampGroupId { get; set; }
 
+        /// <summary>
+        /// 灯组中的灯
+        /// </summary>
         [JsonProperty("lampGroupRelations")]
         public List<LampGroupRelationModel> LampGroupRelations { get; set; }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
@@ -12,27 +13,27 @@ namespace SyleNo.MyControl.Controls
     {
         public virtual BaseResultEnt GetDataList<T>(IBaseDal param)
         {
-            return new BaseResultEnt();
+            throw new NotImplementedException();
         }
 
         public virtual BaseResultEnt GetData<T>(string key)
         {
-            return new BaseResultEnt();
+            throw new NotImplementedException();
         }
 
         public virtual BaseResultEnt SaveData<T>(T data)
         {
-            return new BaseResultEnt();
+            throw new NotImplementedException();
         }
 
         public virtual BaseResultEnt SaveList<T>(IEnumerable<T> list)
         {
-            return new BaseResultEnt();
+            throw new NotImplementedException();
         }
 
         public virtual BaseResultEnt DeleteList(List<IBaseDal> objs)
         {
-            return new BaseResultEnt();
+            throw new NotImplementedException();
         }
     }
 }

@@ -20,13 +20,8 @@ namespace SyleNo.Common.Common.Helper
                 case JsonToken.Null:
                 case JsonToken.Undefined:
                     return objectType == typeof(bool) ? (object)false : null;
-                case JsonToken.Boolean:
-                    return (bool)reader.Value;
                 case JsonToken.Integer:
-                case JsonToken.Float:
                     return System.Convert.ToDouble(reader.Value) != 0;
-                case JsonToken.String:
-                    return Convert.ToBool(reader.Value);
                 default:
                     throw new JsonSerializationException($"无法将{reader.TokenType}转换为bool");
             }

@@ -59,10 +59,9 @@ namespace SyleNo.MyControl.MyControl.Map
             if (e.KeyChar == (char)Keys.Enter)
             {
                 tbAngle.ValueChanged -= tbAngle_ValueChanged;
-                // Unparseable text yields 0, and an angle outside the track bar's 0..360 is taken
-                // modulo 360. The handler is off, so the map is set only once, by the call below.
+                // Unparseable text yields 0. The handler is off, so the map is set only once, by
+                // the call below.
                 int.TryParse(txtAngel.Text, out var result);
-                result = (result % 360 + 360) % 360;
                 tbAngle.Value = result;
                 tbAngle.ValueChanged += tbAngle_ValueChanged;
                 this.TriggerEvent(result);

@@ -95,11 +95,11 @@ namespace SyleNo.MyControl.MyControl.Map
         /// </summary>
         public void InitMenu()
         {
-            // Items are cleared first, so calling this again rebuilds the menu instead of
-            // duplicating it.
+            // A context menu strip is required. Items are always cleared first, so calling this
+            // again rebuilds the menu instead of duplicating it.
+            _contextMenuStrip.Items.Clear();
             if (_map != null && _contextMenuStrip != null)
             {
-                _contextMenuStrip.Items.Clear();
                 //添加默认菜单
                 if (IsDefault && DefaultMenu != null && DefaultMenu.Count > 0)
                 {
