@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -65,6 +66,24 @@ namespace SyleNo.Tests.Controls
             form.Show();
             Application.DoEvents();
             return form;
+        }
+
+        /// <summary>Counts the pixels in area of the control's own painting that match.</summary>
+        public static int Pixels(Control control, Rectangle area, Func<Color, bool> match)
+        {
+            using (var bmp = new Bitmap(control.Width, control.Height))
+            {
+                control.DrawToBitmap(bmp, new Rectangle(Point.Empty, control.Size));
+                int count = 0;
+                for (int x = area.Left; x < area.Right; x++)
+                {
+                    for (int y = area.Top; y < area.Bottom; y++)
+                    {
+                        count += match(bmp.GetPixel(x, y)) ? 1 : 0;
+                    }
+                }
+                return count;
+            }
         }
 
         /// <summary>Pumps messages until the condition holds or ten seconds pass.</summary>

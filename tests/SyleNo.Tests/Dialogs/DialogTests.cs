@@ -109,7 +109,7 @@ namespace SyleNo.Tests.Dialogs
         [Fact]
         public void SearchListCell_EditsKeyThroughFilteredList()
         {
-            var items = new List<Rec> { new Rec { Id = "1", Name = "北京" }, new Rec { Id = "2", Name = "上海" }, new Rec { Id = "3", Name = "广州" } };
+            var items = new List<Rec> { new Rec { Id = "1", Name = "北京首都" }, new Rec { Id = "2", Name = "上海浦东" }, new Rec { Id = "3", Name = "广州白云" }, new Rec { Id = "4", Name = "上海虹桥" } };
             using (var form = new Form())
             {
                 var grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false };
@@ -117,32 +117,38 @@ namespace SyleNo.Tests.Dialogs
                 form.Controls.Add(grid);
                 form.Show();
                 grid.Rows.Add("2");
-                Assert.Equal("上海", grid.Rows[0].Cells[0].FormattedValue);
+                Assert.Equal("上海浦东", grid.Rows[0].Cells[0].FormattedValue);
+                Rectangle text = grid.GetCellDisplayRectangle(0, 0, false);
+                text.Width -= 24;
+                Assert.NotEqual(0, Ui.Pixels(grid, text, p => p.R + p.G + p.B < 300));
 
                 grid.CurrentCell = grid.Rows[0].Cells[0];
                 Assert.True(grid.BeginEdit(true));
                 var editor = (DataGridViewSearchListCellEditingControl)grid.EditingControl;
-                Assert.Equal("上海", editor.Text);
+                Assert.Equal("上海浦东", editor.Text);
                 var input = editor.Controls.OfType<TextBox>().Single();
                 input.Text = "广";
-                Assert.Equal(new object[] { "广州" }, editor.DropList.Items.Cast<object>().ToArray());
+                Assert.Equal(new object[] { "广州白云" }, editor.DropList.Items.Cast<object>().ToArray());
                 Ui.Call(input, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                 Assert.True(grid.EndEdit());
                 Assert.Equal("3", grid.Rows[0].Cells[0].Value);
-                Assert.Equal("广州", grid.Rows[0].Cells[0].FormattedValue);
+                Assert.Equal("广州白云", grid.Rows[0].Cells[0].FormattedValue);
 
                 Assert.True(grid.BeginEdit(true));
                 editor = (DataGridViewSearchListCellEditingControl)grid.EditingControl;
-                Assert.True(editor.EditingControlWantsInputKey(Keys.Up, true));
+                input = editor.Controls.OfType<TextBox>().Single();
+                input.Text = "上海";
+                Ui.Call(input, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                 Assert.Equal(1, editor.SelectedIndex);
                 Assert.True(editor.EditingControlWantsInputKey(Keys.Down, true));
+                Assert.Equal("上海虹桥", editor.Text);
                 Assert.False(editor.EditingControlWantsInputKey(Keys.Down, true));
-                Assert.Equal(2, editor.SelectedIndex);
-                editor.SelectedIndex = 0;
+                Assert.True(editor.EditingControlWantsInputKey(Keys.Up, true));
                 Assert.False(editor.EditingControlWantsInputKey(Keys.Up, true));
-                Assert.Equal(0, editor.SelectedIndex);
-                grid.CancelEdit();
-                grid.EndEdit();
+                Assert.Equal(1, editor.SelectedIndex);
+                input.Text = "成都";
+                Assert.True(grid.EndEdit());
+                Assert.Equal("3", grid.Rows[0].Cells[0].Value);
             }
         }
 

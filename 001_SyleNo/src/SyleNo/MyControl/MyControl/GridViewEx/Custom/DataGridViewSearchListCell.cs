@@ -346,7 +346,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
         }
 
         /// <summary>
-        /// 把编辑后的显示文字换回对应项的ValueMember值；没有匹配项时保留文字
+        /// 把编辑后的显示文字换回对应项的ValueMember值；文字为空时清空，没有匹配项时保留原值
         /// </summary>
         public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
         {
@@ -364,7 +364,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                     }
                 }
             }
-            return formattedValue;
+            return string.IsNullOrEmpty(formattedValue as string) ? formattedValue : Value;
         }
 
         [ComVisible(false)]
@@ -526,6 +526,10 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                         {
                             // Paint the editing control on a bitmap and then draw the bitmap.
                             paintingComboboxList.DrawToBitmap(renderingBitmap, srcRect);
+                            foreach (Control child in paintingComboboxList.Controls)
+                            {
+                                child.DrawToBitmap(renderingBitmap, child.Bounds);
+                            }
                             graphics.DrawImage(renderingBitmap, new Rectangle(valBounds.Location, valBounds.Size), srcRect, GraphicsUnit.Pixel);
                         }
                     }

@@ -83,17 +83,17 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
             switch (key)
             {
                 case Keys.Down:
-                    if (this.DataSource != null && this.SelectedIndex < this.DropList.Items.Count - 1)
+                    if (this.DataSource != null && this.DropList.SelectedIndex < this.DropList.Items.Count - 1)
                     {
-                        this.SelectedIndex++;
+                        this.SelectedIndex = _dropIndexes[this.DropList.SelectedIndex + 1];
                         return true;
                     }
                     break;
 
                 case Keys.Up:
-                    if (this.DataSource != null && this.SelectedIndex > 0)
+                    if (this.DataSource != null && this.DropList.SelectedIndex > 0)
                     {
-                        this.SelectedIndex--;
+                        this.SelectedIndex = _dropIndexes[this.DropList.SelectedIndex - 1];
                         this.NotifyDataGridViewOfValueChange();
                         return true;
                     }
