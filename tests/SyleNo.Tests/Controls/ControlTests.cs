@@ -76,22 +76,26 @@ namespace SyleNo.Tests.Controls
         [Fact]
         public void LayoutPanel_RowsShareTheWidthByOriginalArea()
         {
-            using (var panel = new UCLayoutPanel { Size = new Size(600, 400) })
+            var listed = new Form();
+            using (new UCLayoutPanel(new List<ChildControl> { new ChildControl { OriginSize = new Size(100, 100), CtEntity = listed } }))
+            using (var panel = new UCLayoutPanel { Size = new Size(600, 400), Row = 3 })
             {
                 var a = new Panel { Size = new Size(300, 100) };
                 var b = new Panel { Size = new Size(100, 200) };
                 var c = new Panel { Size = new Size(50, 50) };
-                var d = new Panel { Size = new Size(100, 100) };
+                var d = new Form { FormBorderStyle = FormBorderStyle.None, Size = new Size(100, 100) };
                 panel.AddControl(a, 0);
                 panel.AddControl(b, 0);
+                Assert.Equal(new Rectangle(0, 0, 360, 133), a.Bounds);
+                Assert.Equal(new Rectangle(360, 0, 240, 133), b.Bounds);
                 panel.AddControl(c, 1);
                 panel.InsertControl(d, 1, 1);
 
-                Assert.Equal(new Rectangle(0, 0, 360, 200), a.Bounds);
-                Assert.Equal(new Rectangle(360, 0, 240, 200), b.Bounds);
-                Assert.Equal(new Point(0, 200), d.Location);
-                Assert.Equal(new Point(d.Width, 200), c.Location);
+                Assert.Equal(new Point(0, 133), d.Location);
+                Assert.Equal(new Point(d.Width, 133), c.Location);
                 Assert.True(d.Width > c.Width);
+                Assert.True(d.Visible);
+                Assert.True(listed.Visible);
             }
         }
 

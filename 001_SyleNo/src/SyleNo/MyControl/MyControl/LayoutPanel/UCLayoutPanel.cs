@@ -52,11 +52,11 @@ namespace SyleNo.MyControl.MyControl.LayoutPanel
                             form.TopMost = true;
                             form.ShowInTaskbar = false;
                             form.TopLevel = false;
-
+                            form.Visible = true;
                         }
                         // UpdateLayout divides by the child's current height, so it must be
                         // non-zero before layout.
-                        child.CtEntity.Height = Height / 2;
+                        child.CtEntity.Height = Height / Row;
                         this.Controls.Add(child.CtEntity);
                         if (this.ctsPairs.ContainsKey(g.Key))
                         {
@@ -126,7 +126,7 @@ namespace SyleNo.MyControl.MyControl.LayoutPanel
                     frm.Visible = true;
                    
                 }
-                ct.Height = Height / 2;
+                ct.Height = Height / Row;
                 Controls.Add(ct);
             }
             catch
@@ -182,12 +182,13 @@ namespace SyleNo.MyControl.MyControl.LayoutPanel
                     form.TopMost = true;
                     form.ShowInTaskbar = false;
                     form.TopLevel = false;
+                    form.Visible = true;
                     // Removing the handler first keeps a single subscription when the same form is
                     // inserted again.
                     form.FormClosed -= Frm_FormClosed;
                     form.FormClosed += Frm_FormClosed;
                 }
-                ct.Height = Height / 2;
+                ct.Height = Height / Row;
                 Controls.Add(ct);
             }
             catch
