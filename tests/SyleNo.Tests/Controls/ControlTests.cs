@@ -128,12 +128,13 @@ namespace SyleNo.Tests.Controls
         [Fact]
         public void HorizontalListItem_SelectedTitleIsFullColourAndUnselectedFaded()
         {
-            using (var item = new MyHorizontalListItem())
+            using (var item = new MyHorizontalListItem { Height = 30 })
             {
                 Label title = Ui.Child<Label>(item, "lblTitle");
                 item.FontColor = Color.Yellow;
                 item.SetSelect(true);
                 Assert.Equal(Color.Yellow.ToArgb(), title.ForeColor.ToArgb());
+                Assert.NotEqual(0, Ui.Pixels(title, title.ClientRectangle, p => p.R > 200 && p.G > 200 && p.B < 60));
                 item.SetSelect(false);
                 Assert.Equal(Color.FromArgb(100, Color.Yellow).ToArgb(), title.ForeColor.ToArgb());
             }

@@ -275,7 +275,7 @@ namespace SyleNo.MyControl.MyControl.ListEx
                 this.lblTitle.ForeColor = Color.FromArgb(255, fontColor);
                 this.mySplitLine_H1.Visible = true;
                 this.mySplitLine_H1.BringToFront();
-                this.lblTitle.Padding = new Padding(0, 0, 0, 15);
+                this.lblTitle.Padding = new Padding(0, 0, 0, Math.Min(15, Height - TextRenderer.MeasureText(lblTitle.Text, lblTitle.Font).Height));
 
             }
             else
