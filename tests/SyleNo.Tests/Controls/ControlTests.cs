@@ -175,6 +175,8 @@ namespace SyleNo.Tests.Controls
                 Assert.Equal("共有机位: 3 项,已选机位: 3 项", msg.Text);
                 Ui.Click(all);
                 Assert.Empty(list.SelectedList);
+                list.DataSource = new List<IBaseDal>();
+                Assert.Equal("共有机位: 0 项,已选机位: 0 项", msg.Text);
             }
         }
 

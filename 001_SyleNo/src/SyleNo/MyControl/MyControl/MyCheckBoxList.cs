@@ -217,10 +217,9 @@ namespace SyleNo.MyControl.MyControl {
             txt.HeaderText=_TypeName;
             txt.Visible=true;
             this.dgvMain.Columns.Add(txt);
-            // With a null or empty source only the two columns are built, and the message text is
-            // left as it was.
+            // With a null or empty source only the two columns are built.
+            var count=0;
             if(this._DataSource!=null&&this._DataSource.Count>0) {
-                var count=0;
                 foreach(IBaseDal item in this._DataSource) {
                     DataGridViewRow row=new DataGridViewRow();
 
@@ -245,8 +244,8 @@ namespace SyleNo.MyControl.MyControl {
                     cell.ReadOnly=true;
                     this.dgvMain.Rows.Add(row);
                 }
-                this.lbMsg.Text=$"共有{_TypeName}: {dgvMain.Rows?.Count??0} 项,已选{_TypeName}: {count} 项";
             }
+            this.lbMsg.Text=$"共有{_TypeName}: {dgvMain.Rows?.Count??0} 项,已选{_TypeName}: {count} 项";
         }
 
 
