@@ -68,22 +68,26 @@ namespace SyleNo.Tests.Controls
         [Fact]
         public void LayoutPanel_RowsShareTheWidthByOriginalArea()
         {
-            using (var panel = new UCLayoutPanel { Size = new Size(600, 400) })
+            var listed = new Form();
+            using (new UCLayoutPanel(new List<ChildControl> { new ChildControl { OriginSize = new Size(100, 100), CtEntity = listed } }))
+            using (var panel = new UCLayoutPanel { Size = new Size(600, 400), Row = 3 })
             {
                 var a = new Panel { Size = new Size(300, 100) };
                 var b = new Panel { Size = new Size(100, 200) };
                 var c = new Panel { Size = new Size(50, 50) };
-                var d = new Panel { Size = new Size(100, 100) };
+                var d = new Form { FormBorderStyle = FormBorderStyle.None, Size = new Size(100, 100) };
                 panel.AddControl(a, 0);
                 panel.AddControl(b, 0);
+                Assert.Equal(new Rectangle(0, 0, 360, 133), a.Bounds);
+                Assert.Equal(new Rectangle(360, 0, 240, 133), b.Bounds);
                 panel.AddControl(c, 1);
                 panel.InsertControl(d, 1, 1);
 
-                Assert.Equal(new Rectangle(0, 0, 360, 200), a.Bounds);
-                Assert.Equal(new Rectangle(360, 0, 240, 200), b.Bounds);
-                Assert.Equal(new Point(0, 200), d.Location);
-                Assert.Equal(new Point(d.Width, 200), c.Location);
+                Assert.Equal(new Point(0, 133), d.Location);
+                Assert.Equal(new Point(d.Width, 133), c.Location);
                 Assert.True(d.Width > c.Width);
+                Assert.True(d.Visible);
+                Assert.True(listed.Visible);
             }
         }
 
@@ -116,12 +120,13 @@ namespace SyleNo.Tests.Controls
         [Fact]
         public void HorizontalListItem_SelectedTitleIsFullColourAndUnselectedFaded()
         {
-            using (var item = new MyHorizontalListItem())
+            using (var item = new MyHorizontalListItem { Height = 30 })
             {
                 Label title = Ui.Child<Label>(item, "lblTitle");
                 item.FontColor = Color.Yellow;
                 item.SetSelect(true);
                 Assert.Equal(Color.Yellow.ToArgb(), title.ForeColor.ToArgb());
+                Assert.NotEqual(0, Ui.Pixels(title, title.ClientRectangle, p => p.R > 200 && p.G > 200 && p.B < 60));
                 item.SetSelect(false);
                 Assert.Equal(Color.FromArgb(100, Color.Yellow).ToArgb(), title.ForeColor.ToArgb());
             }
@@ -162,6 +167,8 @@ namespace SyleNo.Tests.Controls
                 Assert.Equal("共有机位: 3 项,已选机位: 3 项", msg.Text);
                 Ui.Click(all);
                 Assert.Empty(list.SelectedList);
+                list.DataSource = new List<IBaseDal>();
+                Assert.Equal("共有机位: 0 项,已选机位: 0 项", msg.Text);
             }
         }
 
