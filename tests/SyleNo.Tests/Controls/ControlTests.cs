@@ -26,14 +26,17 @@ namespace SyleNo.Tests.Controls
         [Fact]
         public void Loading_CoversTheBoundControlAndHides()
         {
-            var panel = new Panel { Size = new Size(200, 100) };
+            var panel = new Panel { Size = new Size(200, 100), BackColor = Color.SteelBlue };
+            var loading = new VpLoading(125, true) { BackColor = Color.Navy, ByControl = panel };
             using (Form form = Ui.Host(panel))
             {
-                var loading = new VpLoading(125, true) { ByControl = panel };
                 loading.ShowLoading();
                 Assert.Same(panel, loading.Parent);
                 Assert.True(loading.Visible);
                 Assert.Equal(panel.Size, loading.Size);
+                Assert.True(Ui.Until(() => Ui.ShowsOnScreen(panel, new Point(5, 5), Color.Navy, 125, Color.SteelBlue)));
+                loading.Refresh();
+                Assert.True(Ui.ShowsOnScreen(panel, new Point(5, 5), Color.Navy, 125, Color.SteelBlue));
                 Assert.NotNull(loading.Controls.OfType<PictureBox>().Single().Image);
                 loading.HideLoading();
                 Assert.False(loading.Visible);
@@ -246,14 +249,16 @@ namespace SyleNo.Tests.Controls
         [Fact]
         public void TransparentPanel_TakesOpacityWithinRangeOnly()
         {
-            using (var panel = new PanelTransparency { BackColor = Color.Black, Size = new Size(50, 50) })
-            using (var bmp = new Bitmap(50, 50))
+            var panel = new PanelTransparency { BackColor = Color.Black, Size = new Size(50, 50) };
+            var under = new Panel { BackColor = Color.SteelBlue, Size = new Size(100, 100) };
+            under.Controls.Add(panel);
+            using (Form form = Ui.Host(under))
             {
                 panel.Opacity = 50;
                 Assert.Equal(50, panel.Opacity);
                 Assert.Throws<ArgumentException>(() => panel.Opacity = 101);
                 Assert.Equal(50, panel.Opacity);
-                panel.DrawToBitmap(bmp, panel.ClientRectangle);
+                Assert.True(Ui.Until(() => Ui.ShowsOnScreen(panel, new Point(5, 5), Color.Black, 127, Color.SteelBlue)));
             }
         }
     }

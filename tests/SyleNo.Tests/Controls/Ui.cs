@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -65,6 +66,21 @@ namespace SyleNo.Tests.Controls
             form.Show();
             Application.DoEvents();
             return form;
+        }
+
+        /// <summary>Whether the control's pixel on the screen shows top at alpha over under, give or take rounding.</summary>
+        public static bool ShowsOnScreen(Control control, Point at, Color top, int alpha, Color under)
+        {
+            using (var bmp = new Bitmap(1, 1))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.CopyFromScreen(control.PointToScreen(at), Point.Empty, bmp.Size);
+                }
+                Color seen = bmp.GetPixel(0, 0);
+                Func<int, int, int, bool> near = (s, t, u) => Math.Abs(s - (t * alpha + u * (255 - alpha)) / 255) <= 2;
+                return near(seen.R, top.R, under.R) && near(seen.G, top.G, under.G) && near(seen.B, top.B, under.B);
+            }
         }
 
         /// <summary>Pumps messages until the condition holds or ten seconds pass.</summary>

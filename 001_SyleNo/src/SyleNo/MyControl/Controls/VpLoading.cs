@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using SyleNo.MyControl.MyControl.PanelEx;
 
 namespace SyleNo.MyControl.Controls
 {
@@ -13,7 +14,10 @@ namespace SyleNo.MyControl.Controls
             // Opaque skips the background erase, so only OnPaint's alpha fill covers what shows
             // through from below.
             SetStyle(ControlStyles.Opaque, true);
-            CreateControl();
+            // Under Mono a handle made while the control has no parent is never drawn once the
+            // control is added to one, so there the handle is made later, with the parent.
+            if (Type.GetType("Mono.Runtime") == null)
+                CreateControl();
             _alpha = Alpha;
             _isShowLoadingImage = IsShowLoadingImage;
 
@@ -164,6 +168,7 @@ namespace SyleNo.MyControl.Controls
                 p = new Pen(GetRandomColor(), 0);
                 sb = new SolidBrush(GetRandomColor());
             }
+            PanelTransparency.PaintTransparentBackground(this, e);
             e.Graphics.DrawRectangle(p, 0, 0, Width, Height);
             e.Graphics.FillRectangle(sb, 0, 0, Width, Height);
             base.OnPaint(e);

@@ -56,6 +56,7 @@ namespace SyleNo.MyControl.MyControl.PanelEx
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            PaintTransparentBackground(this, e);
             // Integer division is used here. For example, Opacity 50 gives 50 * 255 / 100 = 127.
             using (SolidBrush brush = new SolidBrush(Color.FromArgb(opacity * 255 / 100, this.BackColor)))
                 e.Graphics.FillRectangle(brush, this.ClientRectangle);
@@ -63,11 +64,14 @@ namespace SyleNo.MyControl.MyControl.PanelEx
             base.OnPaint(e);
         }
 
-        static void PaintTransparentBackground(Control c, PaintEventArgs e)
+        internal static void PaintTransparentBackground(Control c, PaintEventArgs e)
         {
-            if (c.Parent == null || !Application.RenderWithVisualStyles)
+            // Mono ignores WS_EX_TRANSPARENT and paints nothing under an Opaque control, so the
+            // parent's background is painted first for the fill to blend over.
+            if (c.Parent == null || Type.GetType("Mono.Runtime") == null)
                 return;
-            ButtonRenderer.DrawParentBackground(e.Graphics, c.ClientRectangle, c);
+            using (SolidBrush brush = new SolidBrush(c.Parent.BackColor))
+                e.Graphics.FillRectangle(brush, c.ClientRectangle);
         }
 
         protected override void Dispose(bool disposing)
