@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using SyleNo.Common.InterfaceDal;
+using SyleNo.MyControl;
 using SyleNo.MyControl.Common.Models;
 using SyleNo.MyControl.MyControl.UControl;
 using Xunit;
@@ -46,9 +47,13 @@ namespace SyleNo.Tests.Controls
                 Assert.True(Ui.Until(() => shuttle.LeftTargetData.Count == 1));
                 Assert.Same(all[1], shuttle.LeftTargetData.Single());
 
+                Button save = Ui.Child<Button>(shuttle, "btnSave");
+                Assert.Same(SkinManager.CurrentSkin.ThemeFont, save.Font);
+                Assert.Equal(SkinManager.CurrentSkin.FontColor, save.ForeColor);
+                Assert.Equal(SkinManager.CurrentSkin.DefaultControlColor, save.BackColor);
                 UCShuttleControl saved = null;
                 shuttle.SaveEvent += (s, e, my) => saved = my;
-                Ui.Click(Ui.Child<Button>(shuttle, "btnSave"));
+                Ui.Click(save);
                 Assert.Same(shuttle, saved);
             }
         }

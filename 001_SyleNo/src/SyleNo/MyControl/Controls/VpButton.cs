@@ -12,6 +12,17 @@ namespace SyleNo.MyControl.Controls
     {
         private bool _isSelectState;
 
+        public VpButton()
+        {
+            FlatStyle = FlatStyle.Flat;
+            FlatAppearance.BorderColor = SkinManager.CurrentSkin.BorderColor;
+            FlatAppearance.MouseOverBackColor = SkinManager.CurrentSkin.HeightLightControlColor;
+            FlatAppearance.MouseDownBackColor = SkinManager.CurrentSkin.FocusedControlColor;
+            BackColor = SkinManager.CurrentSkin.DefaultControlColor;
+            ForeColor = SkinManager.CurrentSkin.FontColor;
+            Font = SkinManager.CurrentSkin.ThemeFont;
+        }
+
         /// <summary>
         /// 是否可选中（点击切换选中状态）
         /// </summary>
