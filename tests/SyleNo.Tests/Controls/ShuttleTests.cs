@@ -47,10 +47,11 @@ namespace SyleNo.Tests.Controls
                 Assert.True(Ui.Until(() => shuttle.LeftTargetData.Count == 1));
                 Assert.Same(all[1], shuttle.LeftTargetData.Single());
 
+                // The save button's text shows in the skin's font colour on the skin's control colour.
                 Button save = Ui.Child<Button>(shuttle, "btnSave");
                 Assert.Same(SkinManager.CurrentSkin.ThemeFont, save.Font);
-                Assert.Equal(SkinManager.CurrentSkin.FontColor, save.ForeColor);
-                Assert.Equal(SkinManager.CurrentSkin.DefaultControlColor, save.BackColor);
+                Assert.InRange(Ui.Pixels(save, save.ClientRectangle, c => c.ToArgb() == SkinManager.CurrentSkin.FontColor.ToArgb()), 1, int.MaxValue);
+                Assert.InRange(Ui.Pixels(save, save.ClientRectangle, c => c.ToArgb() == SkinManager.CurrentSkin.DefaultControlColor.ToArgb()), 1, int.MaxValue);
                 UCShuttleControl saved = null;
                 shuttle.SaveEvent += (s, e, my) => saved = my;
                 Ui.Click(save);

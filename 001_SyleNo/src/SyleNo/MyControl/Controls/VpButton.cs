@@ -21,6 +21,9 @@ namespace SyleNo.MyControl.Controls
             BackColor = SkinManager.CurrentSkin.DefaultControlColor;
             ForeColor = SkinManager.CurrentSkin.FontColor;
             Font = SkinManager.CurrentSkin.ThemeFont;
+            // Without an image this lays the text out as Overlay does; Mono's Overlay layout drops
+            // the text of a button lower than the font's height + 9, this one keeps it.
+            TextImageRelation = TextImageRelation.ImageBeforeText;
         }
 
         /// <summary>
