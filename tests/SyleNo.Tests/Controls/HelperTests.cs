@@ -44,6 +44,8 @@ namespace SyleNo.Tests.Controls
         {
             Assert.Equal("10°15.0' E", CoordinatesHelper.GetLongitudeValue(10.25));
             Assert.Equal("10°15.0' S", CoordinatesHelper.GetLatitudeValue(-10.25));
+            Assert.Equal("10°15.15' E", CoordinatesHelper.GetLongitudeValue(10.2525));
+            Assert.Equal("10°15.15' S", CoordinatesHelper.GetLatitudeValue(-10.2525));
             Assert.Equal("10|15|9", CoordinatesHelper.ChangeValue(-10.2525));
             Assert.Equal(10.2525, CoordinatesHelper.TimeToValue("10", "15", "9"), 6);
             Assert.Equal(10.26, CoordinatesHelper.ChangeToDu("10", "15", "36"), 6);

@@ -27,7 +27,7 @@ namespace SyleNo.MyControl.Common.Helper
             }
             // Zero and negative values get "W"; only positive values get "E". Example: 10.25 gives
             // "10°15.0' E".
-            return string.Format("{0}°{1}.{2}' {3}", arr[0], arr[1], arr[2], value > 0 ? "E" : "W");
+            return string.Format("{0}°{1:0.0#####}' {2}", arr[0], Convert.ToDouble(arr[1]) + Convert.ToDouble(arr[2]) / 60, value > 0 ? "E" : "W");
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace SyleNo.MyControl.Common.Helper
                 return string.Empty;
             }
             // Zero and negative values get "S".
-            return string.Format("{0}°{1}.{2}' {3}", arr[0], arr[1], arr[2], value > 0 ? "N" : "S");
+            return string.Format("{0}°{1:0.0#####}' {2}", arr[0], Convert.ToDouble(arr[1]) + Convert.ToDouble(arr[2]) / 60, value > 0 ? "N" : "S");
         }
 
         /// <summary>
