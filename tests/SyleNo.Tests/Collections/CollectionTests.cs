@@ -89,6 +89,12 @@ namespace SyleNo.Tests.Collections
             Assert.True(list.Remove("b"));
             Assert.Equal(1, list.Count);
             Assert.False(list.ContainsKey("b"));
+
+            list.Add(new Item { Code = "c", Value = 3 });
+            list[1] = new Item { Code = "a", Value = 7 };
+            Assert.Equal(3, list["c"].Value);
+            Assert.False(list.Remove(new Item { Code = "a" }));
+            Assert.True(list.ContainsKey("a"));
         }
 
         [Fact]

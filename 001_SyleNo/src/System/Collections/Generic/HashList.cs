@@ -146,9 +146,9 @@ namespace System.Collections.Generic
             TKey key = GetKey(item);
             if (_InnerHash.ContainsKey(key))
             {
-                // & rather than && so the list removal still runs when the dictionary removal
-                // reports false.
-                result = _InnerHash.Remove(key) & _InnerList.Remove(item);
+                // The key is removed only when the item itself was in the list, so an item that
+                // merely shares the key leaves both collections unchanged.
+                result = _InnerList.Remove(item) && _InnerHash.Remove(key);
             }
             return result;
         }
@@ -313,6 +313,9 @@ namespace System.Collections.Generic
                 {
                     TKey oldKey = GetKey(this[index]);
                     TKey newKey = GetKey(value);
+                    // As in Add and Insert, a key held by another item makes this set a no-op.
+                    if (!_InnerHash.Comparer.Equals(oldKey, newKey) && _InnerHash.ContainsKey(newKey))
+                        return;
                     // The old key is removed before the new one is added, so a replacement that
                     // has the same key keeps a single entry.
                     _InnerHash.Remove(oldKey);
