@@ -131,6 +131,11 @@ namespace SyleNo.Tests.Collections
             Assert.True(cache.Remove("a"));
             cache.Add("d", 4);
             Assert.Equal(2, cache.Count);
+            foreach (string key in cache.Keys)
+            {
+                cache.Remove(key);
+            }
+            Assert.Empty(cache);
         }
 
         [Fact]

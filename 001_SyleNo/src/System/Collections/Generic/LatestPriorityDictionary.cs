@@ -164,9 +164,8 @@ namespace System.Collections.Generic
             {
                 lock (LatestPriorityDictionary<TKey, TValue>._SyncRoot)
                 {
-                    // Returns the live key collection, not a copy, and it is read after the lock
-                    // is released.
-                    return this._CacheItems.Keys;
+                    // A snapshot list of keys, like Values.
+                    return this._CacheItems.Keys.ToList();
                 }
             }
         }
@@ -279,14 +278,17 @@ namespace System.Collections.Generic
 
         public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator()
         {
-            // A snapshot of pairs, so the dictionary may change while the caller enumerates. It is
-            // built without taking the lock.
-            List<KeyValuePair<TKey, TValue>> list = new List<KeyValuePair<TKey, TValue>>(this.Count);
-            foreach (KeyValuePair<TKey, CacheItem> kv in this._CacheItems)
+            // A snapshot of pairs, built under the lock, so the dictionary may change while the
+            // caller enumerates.
+            lock (LatestPriorityDictionary<TKey, TValue>._SyncRoot)
             {
-                list.Add(new KeyValuePair<TKey, TValue>(kv.Key, kv.Value.Value));
+                List<KeyValuePair<TKey, TValue>> list = new List<KeyValuePair<TKey, TValue>>(this.Count);
+                foreach (KeyValuePair<TKey, CacheItem> kv in this._CacheItems)
+                {
+                    list.Add(new KeyValuePair<TKey, TValue>(kv.Key, kv.Value.Value));
+                }
+                return list.GetEnumerator();
             }
-            return list.GetEnumerator();
         }
 
         #endregion
