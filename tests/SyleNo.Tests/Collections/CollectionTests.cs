@@ -170,6 +170,8 @@ namespace SyleNo.Tests.Collections
             Assert.True(values.ContainsValue("TOWER"));
             Assert.True(values.ContainsValue("a,b"));
             Assert.Equal(new[] { "Tower", "A,B" }, values.Values());
+            values.Add(null, "loose");
+            Assert.False(values.ContainsKey("id"));
         }
     }
 }

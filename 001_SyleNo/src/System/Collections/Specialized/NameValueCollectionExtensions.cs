@@ -12,9 +12,9 @@ namespace System.Collections.Specialized
         /// <returns></returns>
         public static bool ContainsKey(this NameValueCollection list, string key)
         {
-            // Lower-casing uses the current culture. A null key argument, or a null key in the
-            // collection, throws.
-            return list.AllKeys.Any(k => k.ToLower() == key.ToLower());
+            // Lower-casing uses the current culture. A null key argument throws; a null key in the
+            // collection matches nothing.
+            return list.AllKeys.Any(k => k?.ToLower() == key.ToLower());
         }
 
         /// <summary>
