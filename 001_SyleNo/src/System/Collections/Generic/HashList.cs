@@ -315,7 +315,9 @@ namespace System.Collections.Generic
                     TKey newKey = GetKey(value);
                     // As in Add and Insert, a key held by another item makes this set a no-op.
                     if (!_InnerHash.Comparer.Equals(oldKey, newKey) && _InnerHash.ContainsKey(newKey))
+                    {
                         return;
+                    }
                     // The old key is removed before the new one is added, so a replacement that
                     // has the same key keeps a single entry.
                     _InnerHash.Remove(oldKey);
