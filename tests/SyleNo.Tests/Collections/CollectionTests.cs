@@ -89,6 +89,12 @@ namespace SyleNo.Tests.Collections
             Assert.True(list.Remove("b"));
             Assert.Equal(1, list.Count);
             Assert.False(list.ContainsKey("b"));
+
+            list.Add(new Item { Code = "c", Value = 3 });
+            list[1] = new Item { Code = "a", Value = 7 };
+            Assert.Equal(3, list["c"].Value);
+            Assert.False(list.Remove(new Item { Code = "a" }));
+            Assert.True(list.ContainsKey("a"));
         }
 
         [Fact]
@@ -125,6 +131,11 @@ namespace SyleNo.Tests.Collections
             Assert.True(cache.Remove("a"));
             cache.Add("d", 4);
             Assert.Equal(2, cache.Count);
+            foreach (string key in cache.Keys)
+            {
+                cache.Remove(key);
+            }
+            Assert.Empty(cache);
         }
 
         [Fact]
@@ -159,6 +170,8 @@ namespace SyleNo.Tests.Collections
             Assert.True(values.ContainsValue("TOWER"));
             Assert.True(values.ContainsValue("a,b"));
             Assert.Equal(new[] { "Tower", "A,B" }, values.Values());
+            values.Add(null, "loose");
+            Assert.False(values.ContainsKey("id"));
         }
     }
 }
