@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SyleNo.MyControl.Controls;
@@ -75,6 +76,7 @@ namespace SyleNo.Tests.Controls
                 Assert.Equal("Berlin", combo.SelectedNode.Name);
                 Assert.Equal("Berlin", combo.SelectedNodeData);
                 Assert.Equal("Berlin", combo.Text);
+                Assert.NotEqual(0, Ui.Pixels(combo, new Rectangle(0, 0, combo.Width - 20, combo.Height), c => c.GetBrightness() < 0.3));
                 Assert.Null(changes.Single().OldValue);
                 Assert.Equal("Berlin", changes.Single().NewValue.Name);
 
@@ -126,7 +128,6 @@ namespace SyleNo.Tests.Controls
                 paris.Checked = true;
                 Assert.False(paris.Checked);
                 combo.SetNodeEnabled(true, paris);
-                paris.Checked = true;
                 Assert.True(paris.Checked);
             }
         }

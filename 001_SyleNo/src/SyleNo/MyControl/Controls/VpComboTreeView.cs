@@ -272,13 +272,13 @@ namespace SyleNo.MyControl.Controls
         {
             if (node != null)
             {
+                node.ForeColor = SystemColors.Control;
                 node.Checked = state;
                 if (!state)
                 {
                     node.ForeColor = Color.Gray;
                     return;
                 }
-                node.ForeColor = SystemColors.Control;
             }
         }
         /// <summary>
