@@ -46,8 +46,9 @@ namespace SyleNo.Tests.Controls
         [Fact]
         public void PictureRadio_KeepsOneOptionAndReportsTheClick()
         {
-            using (var radio = new VpMyRadioButton { FirstText = "进港", NextText = "离港", FirstChecked = true })
+            using (var radio = new VpMyRadioButton { FirstText = "进港", NextText = "离港" })
             {
+                Assert.True(radio.FirstChecked);
                 Assert.False(radio.NextChecked);
                 var clicks = new List<VpMyRadioButton>();
                 radio.ClickItem += (s, e, r) => clicks.Add(r);

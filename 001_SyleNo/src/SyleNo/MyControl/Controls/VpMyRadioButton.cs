@@ -10,7 +10,7 @@ namespace SyleNo.MyControl.Controls
         /// <summary>
         /// 第一个是否选中
         /// </summary>
-        private bool _FirstChecked;
+        private bool _FirstChecked = true;
         /// <summary>
         /// 下一个是否选中
         /// </summary>
