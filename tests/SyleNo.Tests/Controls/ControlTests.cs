@@ -27,7 +27,7 @@ namespace SyleNo.Tests.Controls
         public void Loading_CoversTheBoundControlAndHides()
         {
             var panel = new Panel { Size = new Size(200, 100), BackColor = Color.SteelBlue };
-            var loading = new VpLoading(125, true) { BackColor = Color.Navy, ByControl = panel };
+            var loading = new VpLoading { BackColor = Color.Navy, ByControl = panel };
             using (Form form = Ui.Host(panel))
             {
                 loading.ShowLoading();

@@ -38,9 +38,9 @@ namespace SyleNo.MyControl.Controls
         }
 
         /// <summary>
-        /// The parameterless path uses a fully opaque alpha of 255 and shows the loading picture.
+        /// The parameterless path uses the default alpha of 125 and shows the loading picture.
         /// </summary>
-        public VpLoading() : this(255, true)
+        public VpLoading() : this(125, true)
         {
             InitializeComponent();
         }
