@@ -139,7 +139,7 @@ namespace SyleNo.Tests.Controls
         [Fact]
         public void AnalogMeter_ClampsTheValueAndDrawsItsDial()
         {
-            using (var meter = new MyAnalogMeter { StartAngle = 180, EndAngle = 0, ScaleSubDivisions = 4, IsShowSaleText = true })
+            using (var meter = new MyAnalogMeter { ScaleSubDivisions = 4, IsShowSaleText = true })
             using (var bmp = new Bitmap(100, 100))
             {
                 meter.Value = 150;
@@ -150,6 +150,7 @@ namespace SyleNo.Tests.Controls
                 meter.Value = 25;
                 Assert.Equal(25, meter.Value);
                 meter.DrawToBitmap(bmp, meter.ClientRectangle);
+                Assert.Equal(255, bmp.GetPixel(50, 20).A);
             }
         }
 

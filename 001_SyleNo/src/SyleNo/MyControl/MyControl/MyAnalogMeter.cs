@@ -31,7 +31,7 @@ namespace SyleNo.MyControl.MyControl
 
         // angle
 
-        public float startAngle;
+        public float startAngle = 180;
         protected float endAngle;
 
         // draw settings
@@ -275,7 +275,7 @@ namespace SyleNo.MyControl.MyControl
             DrawBackground(e.Graphics, rc);
 
             // Equal angles give a zero sweep, so only the background is painted. The startAngle
-            // and endAngle fields start at 0, so the dial stays blank until the angles differ.
+            // and endAngle fields start at 180 and 0, a half dial.
             if (Math.Abs(endAngle - startAngle) > 0)
             {
                 DrawBody(e.Graphics, drawRect);
