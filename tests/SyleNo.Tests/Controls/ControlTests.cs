@@ -27,7 +27,7 @@ namespace SyleNo.Tests.Controls
         public void Loading_CoversTheBoundControlAndHides()
         {
             var panel = new Panel { Size = new Size(200, 100), BackColor = Color.SteelBlue };
-            var loading = new VpLoading(125, true) { BackColor = Color.Navy, ByControl = panel };
+            var loading = new VpLoading { BackColor = Color.Navy, ByControl = panel };
             using (Form form = Ui.Host(panel))
             {
                 loading.ShowLoading();
@@ -46,8 +46,9 @@ namespace SyleNo.Tests.Controls
         [Fact]
         public void PictureRadio_KeepsOneOptionAndReportsTheClick()
         {
-            using (var radio = new VpMyRadioButton { FirstText = "进港", NextText = "离港", FirstChecked = true })
+            using (var radio = new VpMyRadioButton { FirstText = "进港", NextText = "离港" })
             {
+                Assert.True(radio.FirstChecked);
                 Assert.False(radio.NextChecked);
                 var clicks = new List<VpMyRadioButton>();
                 radio.ClickItem += (s, e, r) => clicks.Add(r);
@@ -138,7 +139,7 @@ namespace SyleNo.Tests.Controls
         [Fact]
         public void AnalogMeter_ClampsTheValueAndDrawsItsDial()
         {
-            using (var meter = new MyAnalogMeter { StartAngle = 180, EndAngle = 0, ScaleSubDivisions = 4, IsShowSaleText = true })
+            using (var meter = new MyAnalogMeter { ScaleSubDivisions = 4, IsShowSaleText = true })
             using (var bmp = new Bitmap(100, 100))
             {
                 meter.Value = 150;
@@ -149,6 +150,7 @@ namespace SyleNo.Tests.Controls
                 meter.Value = 25;
                 Assert.Equal(25, meter.Value);
                 meter.DrawToBitmap(bmp, meter.ClientRectangle);
+                Assert.Equal(255, bmp.GetPixel(50, 20).A);
             }
         }
 
