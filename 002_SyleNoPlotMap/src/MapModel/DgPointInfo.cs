@@ -111,7 +111,7 @@ namespace SyleNo.PlotMap.MapModel
             var cor = CoordinateHelper.CalNextCoordinateByAngle(new SyleNo.Common.Model.Coordinate(start.PointX, start.PointY),
                 angle, distancd);
             //点名称是Key
-            info.PointName = $"newpoint{ShapeID}";
+            info.PointName = $"newpoint{info.ShapeID}";
             info.PointX = cor.X;
             info.PointY = cor.Y;
             info.PointZ = mapData.StandardHeight.GetValueOrDefault();
@@ -211,8 +211,8 @@ namespace SyleNo.PlotMap.MapModel
                 }
                 else if (operate == OperateType.Cancel && state == StateType.Add)
                 {
-                    // Saving a point still in the Add state takes it off the list and the canvas,
-                    // the same as a delete.
+                    // Cancelling a point still in the Add state takes it off the list and the
+                    // canvas, the same as a delete.
                     dgMapDataInfo.DgPointInfos.Remove(this);
                     dc.DeleteShape(this.ShapeID, 0);
                 }
