@@ -219,15 +219,16 @@ namespace SyleNo.PlotMap.MapModel
         /// <returns></returns>
         public override ShpGeometry ConvertToPrj()
         {
-            // Each point converts with its own CoordinateSystem. The box is converted corner by
-            // corner, not recomputed from the converted points.
+            // Each point takes this collection's CoordinateSystem before converting. The box is
+            // converted corner by corner, not recomputed from the converted points.
             var points = new List<ShpPointD>();
             foreach (var e in this.Points)
             {
+                e.CoordinateSystem = this.CoordinateSystem;
                 points.Add((ShpPointD)e.ConvertToPrj());
             }
 
-            return new ShpMultiPointD(points, MBR.ConvertToPrj());
+            return new ShpMultiPointD(points, MBR.ConvertToPrj(CoordinateSystem));
         }
 
         /// <summary>
