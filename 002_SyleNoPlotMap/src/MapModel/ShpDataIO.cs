@@ -45,16 +45,22 @@ namespace SyleNo.PlotMap.MapModel
             switch (shpType)
             {
                 case 1: //点类型
+                case 11: //点Z类型
+                case 21: //点M类型
                     layer = Layer.CreateLayer(name, typeof(ShpPointD), fileName);
                     ReadPrj(fileName, ref layer);
                     ReadShpPoint(br, ref layer);
                     break;
                 case 3: //线类型
+                case 13: //线Z类型
+                case 23: //线M类型
                     layer = Layer.CreateLayer(name, typeof(ShpMultiPolyLine), fileName);
                     ReadPrj(fileName, ref layer);
                     ReadShpPolyline(br, ref layer);
                     break;
                 case 5: //多边形类型
+                case 15: //多边形Z类型
+                case 25: //多边形M类型
                     layer = Layer.CreateLayer(name, typeof(ShpMultiPolygon), fileName);
                     ReadPrj(fileName, ref layer);
                     ReadShpPolygon(br, ref layer);
@@ -133,9 +139,9 @@ namespace SyleNo.PlotMap.MapModel
                 {
                     break;
                 }
-                // The content length is read and not used. Each record's size comes only from its
-                // shape type and counts, so extra bytes in a record would throw later records off.
-                OnChangeByteOrder(br.ReadInt32()); //读取4位 数据 记录内容长度(空间数据的二进制格式包含的字节数)
+                // The content length (in 16-bit words) gives where the record ends, so the Z and M
+                // values that follow x and y in the Z and M types are skipped below.
+                long record_end = OnChangeByteOrder(br.ReadInt32()) * 2L + br.BaseStream.Position; //读取4位 数据 记录内容长度(空间数据的二进制格式包含的字节数)
 
                 // Shape type 0 is a null record. It still gets a row so that rows stay in step
                 // with the .dbf records, which ReadDbf fills by position.
@@ -147,6 +153,7 @@ namespace SyleNo.PlotMap.MapModel
 
                 double x = br.ReadDouble(); // 8位
                 double y = br.ReadDouble(); // 8位 --
+                br.BaseStream.Position = Math.Max(record_end, br.BaseStream.Position); //略过Z M值
                 var ScreenShapePoint = new ShpPointD(x, y);
                 ScreenShapePoint.CoordinateSystem = layer._CoordinateSystem;
 
@@ -177,7 +184,7 @@ namespace SyleNo.PlotMap.MapModel
                 {
                     break;
                 }
-                OnChangeByteOrder(br.ReadInt32()); //读取4位 数据 记录内容长度(空间数据的二进制格式包含的字节数)
+                long record_end = OnChangeByteOrder(br.ReadInt32()) * 2L + br.BaseStream.Position; //读取4位 数据 记录内容长度(空间数据的二进制格式包含的字节数)
 
                 if (br.ReadInt32() == 0) //4位 Null 类型说明 0：空
                 {
@@ -229,6 +236,7 @@ namespace SyleNo.PlotMap.MapModel
                     }
                     polyArry.Add(new ShpPolyLine(points, null));
                 }
+                br.BaseStream.Position = Math.Max(record_end, br.BaseStream.Position); //略过Z M值
 
                 var screen_multi_line = new ShpMultiPolyLine(polyArry, screen_line_box);
                 screen_multi_line.CoordinateSystem = layer._CoordinateSystem;
@@ -257,7 +265,7 @@ namespace SyleNo.PlotMap.MapModel
                 {
                     break;
                 }
-                OnChangeByteOrder(br.ReadInt32()); //读取4位 数据 记录内容长度(空间数据的二进制格式包含的字节数)
+                long record_end = OnChangeByteOrder(br.ReadInt32()) * 2L + br.BaseStream.Position; //读取4位 数据 记录内容长度(空间数据的二进制格式包含的字节数)
 
 
                 if (br.ReadInt32() == 0) //4位 Null 类型说明 0：空
@@ -308,6 +316,7 @@ namespace SyleNo.PlotMap.MapModel
 
                     polyArry.Add(new ShpPolygon(points, null));
                 }
+                br.BaseStream.Position = Math.Max(record_end, br.BaseStream.Position); //略过Z M值
 
                 var screen_multi_line = new ShpMultiPolygon(polyArry, screen_line_box, true);
                 screen_multi_line.CoordinateSystem = layer._CoordinateSystem;
@@ -397,11 +406,13 @@ namespace SyleNo.PlotMap.MapModel
                             }
                             else if (type == 78) //'N'
                             {
-                                // An N field with zero decimal places becomes an int column. Any
-                                // decimal count above zero makes it a double column.
+                                // An N field with zero decimal places becomes an int column, or a
+                                // long column when it is 10 or more digits wide and so can hold
+                                // values beyond int. Any decimal count above zero makes it a
+                                // double column.
                                 if (num == 0)
                                 {
-                                    layer.AddField(name, typeof(int));
+                                    layer.AddField(name, field_length[i] < 10 ? typeof(int) : typeof(long));
                                 }
                                 else // > 0
                                 {
@@ -435,12 +446,12 @@ namespace SyleNo.PlotMap.MapModel
 
                                 // Values that do not parse, such as blank or space-padded text
                                 // TryParse rejects, leave the cell unset.
-                                if (layer.Records.Columns[fIndex + 4].DataType == typeof(int))
+                                if (layer.Records.Columns[fIndex + 4].DataType == typeof(int) || layer.Records.Columns[fIndex + 4].DataType == typeof(long))
                                 {
                                     try
                                     {
-                                        int int_value;
-                                        if (int.TryParse(Encoding.ASCII.GetString(value_bytes), out int_value))
+                                        long int_value;
+                                        if (long.TryParse(Encoding.ASCII.GetString(value_bytes), out int_value))
                                         {
                                             layer.Records.Rows[num][fIndex + 4] = int_value;
                                         }

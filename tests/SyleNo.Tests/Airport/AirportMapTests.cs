@@ -125,5 +125,26 @@ namespace SyleNo.Tests.Airport
             Assert.Equal("滑行道", layers.Single(s => s.Name == "line").Records.Rows[0]["NAME"]);
             Assert.Equal("停机坪", layers.Single(s => s.Name == "polygon").Records.Rows[0]["NAME"]);
         }
+
+        [Fact]
+        public void ZShapefilesWideIntegersAndMultiPointsKeepTheirValues()
+        {
+            // A point with a Z value, in UTM 48N, with an id beyond int.
+            string shp = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".shp");
+            var feature = new NetTopologySuite.Features.Feature(new NetTopologySuite.Geometries.Point(400100, 3300000, 5), new NetTopologySuite.Features.AttributesTable { { "BIGID", 3000000000L } });
+            NetTopologySuite.IO.Esri.Shapefile.WriteAllFeatures(new[] { feature }, shp, System.IO.File.ReadAllText(System.IO.Path.Combine(BaseMapProduct.baseFile, "point.prj")));
+            DataRow row = Assert.Single(ShpDataIO.ReadShp(shp).Records.Rows.Cast<DataRow>());
+            Assert.Equal(3000000000L, row["BIGID"]);
+            Assert.Equal(400100, ((ShpPointD)row[2]).X, 3);
+            System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(shp) + ".*").ToList().ForEach(System.IO.File.Delete);
+
+            var multi = new ShpMultiPointD(new List<ShpPointD> { new ShpPointD(400100, 3300000) }) { CoordinateSystem = GadlHelper.utm48 };
+            var prj = (ShpMultiPointD)multi.ConvertToPrj();
+            Assert.Equal((400100, 3300000, 400100), (Math.Round(prj.Points[0].X, 3), Math.Round(prj.Points[0].Y, 3), Math.Round(prj.MBR.MinX, 3)));
+
+            // Points added from one template point get names of their own, the name being their key.
+            var template = new DgPointInfo();
+            Assert.NotEqual(template.Add(new AirPortData(), template, 0, 10, 1).PointName, template.Add(new AirPortData(), template, 0, 10, 1).PointName);
+        }
     }
 }
