@@ -162,10 +162,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             Coordinate centerAirCoordinate = CoordinateHelper.CalNextCoordinateByAngleInNormal(intersectionPointCoordinate, normalSlope, dis1);
 
             // The arc runs from the touch point on the guide point 1 line to the one on the guide
-            // point 2 line, sweeping the included angle at the turning radius.
+            // point 2 line, sweeping 180 less the included angle at the turning radius.
             Start = pointIntersection1Normalpoint.TranslatePointInfoToCoordinate();
             End = pointIntersection2Normalpoint.TranslatePointInfoToCoordinate();
-            Degrees = intersectionAngle;
+            Degrees = 180 - intersectionAngle;
             Radius = TurningRadius.Value;
             IntersectionAngle = intersectionAngle;
           }
