@@ -452,8 +452,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // Reads every road point, deleted ones included: the first end is the point with SeqNo
             // 1 and the last is the point whose SeqNo equals the point count, so the ends are
             // found only when sequence numbers run unbroken from 1.
-            var topCoor = this.CiteRoad.RoadPoints.Where(w => w.SeqNo == 1).FirstOrDefault();
-            var btmCoor = this.CiteRoad.RoadPoints.Where(w => w.SeqNo == this.CiteRoad.RoadPoints.Count).FirstOrDefault();
+            var topCoor = this.CiteRoad?.RoadPoints?.Where(w => w.SeqNo == 1).FirstOrDefault();
+            var btmCoor = this.CiteRoad?.RoadPoints?.Where(w => w.SeqNo == this.CiteRoad.RoadPoints.Count).FirstOrDefault();
 
             if (topCoor?.Point != null && btmCoor?.Point != null)
             {
@@ -471,8 +471,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 return new Tuple<Coordinate, Coordinate>(btmC, topC);
             }
 
-            // Null when either end point or its coordinate is missing, so callers must check
-            // before using Item1 or Item2.
+            // Null when the road link, either end point or its coordinate is missing, so callers
+            // must check before using Item1 or Item2.
             return null;
         }
 
