@@ -65,6 +65,6 @@ namespace SyleNo.PlotMap.Common.Enum
         /// default(AirRountType) is not a named member.
         /// </summary>
         [Description("其他")]
-        Other = 10
+        Other = 11
     }
 }
