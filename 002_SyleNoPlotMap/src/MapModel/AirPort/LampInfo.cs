@@ -655,6 +655,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         info.SeqNo = att.SeqNo;
                         info.State = att.State;
                         newLamp.LampAttributeInfos.Add(info);
+                        newLamp.lightAttrs.Add(info);
                     }
             }
                 // When no label layer id is set, the first airport layer of type FieldSymbol or
@@ -700,8 +701,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 
         /// <summary>
         /// Unlike Add, this method does not update CloseColor and does not fill in default layers.
-        /// Existing attribute entries are kept, and the record's entries are appended after them on
-        /// each call.
+        /// The record's attribute entries replace the existing ones; a record without entries keeps
+        /// them.
         /// </summary>
         public void UpdateDataByLightModel(LightModel light)
         {
@@ -734,6 +735,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             PointZ = light.PointZ;
             if (light.LampAttributeInfo != null)
             {
+                var infos = new List<LampAttributeInfo>();
                 foreach (var att in light.LampAttributeInfo)
                 {
                     var info = new LampAttributeInfo();
@@ -748,8 +750,9 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     info.LightOrientation = (float)att.LightOrientation;
                     info.SeqNo = att.SeqNo;
                     info.State = att.State;
-                    LampAttributeInfos.Add(info);
+                    infos.Add(info);
                 }
+                LampAttributeInfos = infos;
             }
         }
     }
