@@ -3,11 +3,14 @@ using System.Linq;
 using MapCore;
 using SyleNo.Common;
 using SyleNo.Common.Common.Enums;
+using SyleNo.Common.Common.Helper;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.Model.Light;
+using SyleNo.PlotMap.Common.Enum;
 using SyleNo.PlotMap.MapModel;
 using SyleNo.PlotMap.MapModel.AirPort;
+using SyleNo.PlotMap.MapModel.AirSpace;
 using SyleNo.PlotMap.Model;
 using SyleNo.Tests.Controls;
 using SyleNo.Tests.Http;
@@ -47,6 +50,12 @@ namespace SyleNo.Tests.Airport
             Assert.Equal(1500, back.FlashFrequency);
             Assert.Equal(500, back.LampAttributeInfos.Single().FlashFrequency);
             Assert.True(back.DeleteList(new List<IBaseDal> { back }).ResultFlg);
+            // The lamp drawn from a record, and the same lamp updated from it twice, hold its one attribute.
+            Assert.Single(Ui.Field<List<LightAttributeInfo>>(lamp, "lightAttrs"));
+            back.UpdateDataByLightModel(light);
+            back.UpdateDataByLightModel(light);
+            Assert.Single(back.LampAttributeInfos);
+            Assert.Same(back.LampAttributeInfos.Single(), Ui.Field<List<LightAttributeInfo>>(back, "lightAttrs").Single());
 
             // A lamp line record: its arc flags are numbers and keep their rotation sense.
             Dictionary<string, PointInfo> points = map.PointInfos.ToDictionary(k => k.PointName);
@@ -92,6 +101,10 @@ namespace SyleNo.Tests.Airport
             RunwayConfig runway = map.RunwayConfigs.Single();
             Assert.Equal(new[] { "180", "0" }, runway.GetOrientation().Select(s => s.Name));
             Assert.Equal(2800, runway.CalLength(), 6);
+            // Once its road is deleted the runway has no ends.
+            map.RoadInfos.Single(s => s.RoadId == runway.CiteRoad.RoadId).State = StateType.Delete;
+            runway.InitPoint(map, map.PointInfos, map.RoadInfos, runway.RunwayName, runway.ShapeColor, runway.ShapeNameColor);
+            Assert.Null(runway.GetStartAndEnd());
 
             // A right-angle turn at A2 between A1 (north) and S101 (east), radius 50 m at 36 km/h.
             Dictionary<string, PointInfo> points = map.PointInfos.ToDictionary(k => k.PointName);
@@ -103,6 +116,19 @@ namespace SyleNo.Tests.Airport
             // 90 degrees over an arc of 78.54 m at 10 m/s.
             turn.CalTrunData(guide);
             Assert.Equal(90 / (2 * System.Math.PI * 50 / 4) * 10, (double)turn.TurnRate, 6);
+            // Legs 120 degrees apart turn through 60: the arc sweeps 180 less the included angle, at the same rate.
+            turn.AuxiliaryPointInfo2 = new PointInfo { PointX = 400200 + 50 * System.Math.Sqrt(3), PointY = 3299950 };
+            turn.CalArc(guide);
+            Assert.Equal(60, turn.Degrees, 6);
+            turn.CalTrunData(guide);
+            Assert.Equal(90 / (2 * System.Math.PI * 50 / 4) * 10, (double)turn.TurnRate, 6);
+        }
+
+        [Fact]
+        public void RouteOfTheOtherKindIsNoBoundaryLine()
+        {
+            var route = new RouteInfo { RouteType = AirRountType.Other };
+            Assert.Equal("其他", EnumHelper.EnumListDic<AirRountType>(null, null)[route.RouteType.ToString()]);
         }
 
         [Fact]
