@@ -73,12 +73,14 @@ namespace SyleNo.Tests.Airspace
             Assert.True(result.ResultFlg, result.ResultMsg);
             var airport = Assert.IsType<AirPortData>(result.ResultData);
 
+            airport.ExtendedLineInfos[0].FiveSideLines[1].FiveSideLineConfigs[1].Radian = -270;
             List<BaseShape> shapes = airport.GetMapDefine().ListShapes;
             ExtendedLineInfo extended = Assert.Single(shapes.OfType<ExtendedLineInfo>());
             List<FiveSideLine> sides = extended.ListShapes.OfType<FiveSideLine>().ToList();
             Assert.Equal(new[] { (int)FiveSlideType.OneSide, (int)FiveSlideType.FiveSides }, sides.Select(s => (int)s.FiveSlideType));
             UnionShape fiveSides = Assert.Single(sides[1].ListShapes.OfType<UnionShape>());
             Assert.Equal(new[] { typeof(BaseLine), typeof(BaseArc) }, fiveSides.ListShapes.Select(s => s.GetType()));
+            Assert.False(((BaseArc)fiveSides.ListShapes[1]).bSmallArc);
         }
 
         [Fact]
@@ -132,8 +134,10 @@ namespace SyleNo.Tests.Airspace
 
             ExtendedLineInfo extended = map.ExtendedLineInfos[0];
             extended.Length = 4000;
+            extended.FiveSideLines[1].FiveSideLineConfigs[1].Radian = -270;
             extended.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
             Assert.Single(dc.ListShapes, w => w == extended);
+            Assert.False(extended.FiveSideLines[1].ListShapes.OfType<UnionShape>().Single().ListShapes.OfType<BaseArc>().Single().bSmallArc);
             var centre = (BaseLine)extended.ListShapes[0];
             Assert.Equal(4000, Math.Abs(centre.Start.Y - centre.End.Y), 3);
             ExtendedLineInfo added = new ExtendedLineInfo().Add();

@@ -253,9 +253,8 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                                 // other way.
                                 cons = new BaseArc(new BasePoint(end.X, end.Y), new BasePoint(start.X, start.Y), radius);
                             }
-                            // Only a Radian above 180 marks the large arc; a negative Radian
-                            // always gets the small arc, even below -180.
-                            if (item.Radian.GetValueOrDefault() > 180)
+                            // A Radian beyond 180 either way marks the large arc.
+                            if (Math.Abs(item.Radian.GetValueOrDefault()) > 180)
                             {
                                 cons.bSmallArc = false;
                             }
@@ -392,7 +391,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                             {
                                 cons = new BaseArc(new BasePoint(end.X, end.Y), new BasePoint(start.X, start.Y), radius);
                             }
-                            if (item.Radian.GetValueOrDefault() > 180)
+                            if (Math.Abs(item.Radian.GetValueOrDefault()) > 180)
                             {
                                 cons.bSmallArc = false;
                             }
