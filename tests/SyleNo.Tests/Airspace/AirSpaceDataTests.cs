@@ -55,6 +55,13 @@ namespace SyleNo.Tests.Airspace
             Assert.Equal(2, extended.ListShapes.OfType<FiveSideLine>().Count());
             Assert.Equal(map.PointInfos.Count, shapes.OfType<AirSpacePointInfo>().Count());
             Assert.True(shapes.OfType<AirSpacePointInfo>().All(a => a.bShow));
+
+            var points = new List<BasePointInfo> { map.PointInfos[0], map.PointInfos[1], new PointInfo { PointId = 3 } };
+            area.InitPoint(map, points, "", 0, 0);
+            Assert.Equal(2, area.ListShapes.Count);
+            AirSpaceLineInfo line = shapes.OfType<AirSpaceLineInfo>().Single(s => s.AirspaceLineId == 1);
+            line.InitPoint(map, points, "", 0, 0);
+            Assert.IsType<BaseLine>(Assert.Single(line.ListShapes));
         }
 
         [Fact]

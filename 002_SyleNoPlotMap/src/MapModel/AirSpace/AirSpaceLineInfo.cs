@@ -462,12 +462,12 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     if (LinePoints?.Count > 0)
                     {
                         // Points are joined in SeqNo order. A point whose id is missing or not
-                        // found in pointInfos gets its PointInfo cleared and is dropped, so its
-                        // neighbours are joined directly.
+                        // found among the airspace points in pointInfos gets its PointInfo cleared
+                        // and is dropped, so its neighbours are joined directly.
                         LinePoints.OrderBy(o => o.SeqNo).ToList().ForEach(f =>
                         {
                             var point = pointInfos.Where(w => f.AirspacePointId != null && w.PointId == f.AirspacePointId).FirstOrDefault();
-                            if (point != null)
+                            if (point is AirSpacePointInfo)
                             {
                                 f.PointInfo = point as AirSpacePointInfo;
                                 tempRountPoints.Add(f);

@@ -278,12 +278,12 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 List<LinePoint> tempRountPoints = new List<LinePoint>();
                 if (this.RountPoints != null && this.RountPoints.Count > 0)
                 {
-                    // Points are walked in SeqNo order. Points whose AirspacePointId matches
-                    // nothing in pointInfos are dropped, so a gap closes into one straight edge or
-                    // arc between its neighbours.
+                    // Points are walked in SeqNo order. Points whose AirspacePointId matches no
+                    // airspace point in pointInfos are dropped, so a gap closes into one straight
+                    // edge or arc between its neighbours.
                     this.RountPoints.OrderBy(o => o.SeqNo).ToList().ForEach(f => {
                         var tempPoint = pointInfos.Where(w => f.AirspacePointId != null && w.PointId == f.AirspacePointId).FirstOrDefault();
-                        if (tempPoint != null)
+                        if (tempPoint is AirSpacePointInfo)
                         {
                             f.PointInfo = tempPoint as AirSpacePointInfo;
                             tempRountPoints.Add(f);
