@@ -100,6 +100,7 @@ namespace SyleNo.Tests.Airspace
             AirSpaceLineInfo line = new AirSpaceLineInfo().Add(map);
             Assert.Equal("NewLine1", line.AirspaceLineName);
             Assert.Equal(14, line.PositionLayer.LayerId);
+            var empty = (AirSpaceLineInfo)line.Clone();
             foreach (int pointId in new[] { 1, 3 })
             {
                 LinePoint point = new LinePoint().Add(line.LinePoints);
@@ -107,6 +108,7 @@ namespace SyleNo.Tests.Airspace
                 line.LinePoints.Add(point);
             }
             Assert.Equal(new int?[] { 1, 2 }, line.LinePoints.Select(s => s.SeqNo));
+            Assert.Empty(empty.LinePoints);
             line.ModifyToSource(map, StateType.Add, OperateType.Add, dc);
             line.ModifyToSource(map, StateType.Add, OperateType.Modify, dc);
             Assert.Single(dc.ListShapes, w => w == line);
@@ -153,6 +155,22 @@ namespace SyleNo.Tests.Airspace
             added.ModifyToSource(map, StateType.Add, OperateType.Delete, dc);
             Assert.DoesNotContain(added, map.ExtendedLineInfos);
             Assert.DoesNotContain(added, dc.ListShapes);
+        }
+
+        [Fact]
+        public void AirwayClonesItsOwnPointsAndRedrawsFromThem()
+        {
+            AirSpaceData map = Load();
+            AirwayInfo airway = new AirwayInfo().Add(map);
+            var copy = (AirwayInfo)airway.Clone();
+            copy.RountPoints.AddRange(new[] { 1, 3, 99 }.Select((id, i) => new RountPoint { AirspacePointId = id, SeqNo = i }));
+            Assert.Empty(airway.RountPoints);
+            copy.InitPoint(map);
+            Assert.IsType<BaseLine>(Assert.Single(copy.ListShapes));
+            Assert.NotNull(copy.GetCenter());
+            copy.RountPoints.Clear();
+            copy.InitPoint(map);
+            Assert.Empty(copy.ListShapes);
         }
 
         [Fact]

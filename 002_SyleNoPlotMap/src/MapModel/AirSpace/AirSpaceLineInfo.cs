@@ -244,9 +244,8 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // visibility are refreshed too.
             result.PositionLayer = PositionLayer.Clone<BaseLayer>();
 
-            // An empty or null point list is not copied, so the clone shares the original list
-            // reference.
-            if (LinePoints?.Count > 0)
+            // A null point list stays null in the clone.
+            if (LinePoints != null)
             {
                 var cloneRountPoints = new List<LinePoint>();
                 LinePoints.ForEach(f =>

@@ -54,11 +54,10 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 double x = 0.0, y = 0.0;
                 for (int i = 0; i < RountPoints.Count; i++)
                 {
-                    // This reads PointInfo on every waypoint, so it assumes InitPoint has already
-                    // linked each one to a point. A waypoint whose PointInfo is null makes this
-                    // throw.
-                    x += RountPoints[i].PointInfo.PointX;
-                    y += RountPoints[i].PointInfo.PointY;
+                    // A waypoint without PointInfo counts as (0, 0) but still counts in the
+                    // divisor.
+                    x += RountPoints[i].PointInfo?.PointX ?? 0;
+                    y += RountPoints[i].PointInfo?.PointY ?? 0;
                 }
                 x /= RountPoints.Count;
                 y /= RountPoints.Count;
@@ -136,13 +135,12 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         public override object Clone()
         {
             // MemberwiseClone shares references, so the layers and waypoints are replaced below
-            // with their own copies. When there are no waypoints, the clone shares the same list
-            // reference.
+            // with their own copies. A null waypoint list stays null.
             AirwayInfo baseShape = (AirwayInfo)this.MemberwiseClone();
             Copy(baseShape);
             baseShape.LabelLayer = LabelLayer.Clone<BaseLayer>();
             baseShape.PositionLayer = PositionLayer.Clone<BaseLayer>();
-            if (RountPoints?.Count > 0)
+            if (RountPoints != null)
             {
                 List<RountPoint> cloneRountPoints = new List<RountPoint>();
                 RountPoints.ForEach(f => cloneRountPoints.Add(f.Clone<RountPoint>()));
@@ -169,19 +167,19 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// <param name="baseMapData"></param>
         public override void InitPoint(BaseMapData baseMapData, IEnumerable<BasePointInfo> pointInfos, string name, int color, int nameColor)
         {
-            // Only waypoints whose AirspacePointId matches a known point are kept, in SeqNo order.
+            // Only waypoints whose AirspacePointId matches an airspace point are kept, in SeqNo
+            // order.
             // Unmatched waypoints get their PointInfo cleared and are skipped, so segments join
             // the remaining points directly.
+            ListShapes.Clear();
             List<RountPoint> tempRountPoints = new List<RountPoint>();
             if (RountPoints != null && RountPoints.Count > 0)
             {
-                // Existing shapes are cleared here and again before the rebuild. With no waypoints
-                // the shapes are left untouched.
                 ListShapes.Clear();
                 RountPoints.OrderBy(o => o.SeqNo).ToList().ForEach(f =>
                 {
                     BasePointInfo basePointInfo = pointInfos.Where(w => f.AirspacePointId.HasValue && f.AirspacePointId == w.PointId)?.FirstOrDefault();
-                    if (basePointInfo != null)
+                    if (basePointInfo is AirSpacePointInfo)
                     {
                         f.PointInfo = basePointInfo as AirSpacePointInfo;
                         tempRountPoints.Add(f);
