@@ -55,6 +55,13 @@ namespace SyleNo.Tests.Airspace
             Assert.Equal(2, extended.ListShapes.OfType<FiveSideLine>().Count());
             Assert.Equal(map.PointInfos.Count, shapes.OfType<AirSpacePointInfo>().Count());
             Assert.True(shapes.OfType<AirSpacePointInfo>().All(a => a.bShow));
+
+            var points = new List<BasePointInfo> { map.PointInfos[0], map.PointInfos[1], new PointInfo { PointId = 3 } };
+            area.InitPoint(map, points, "", 0, 0);
+            Assert.Equal(2, area.ListShapes.Count);
+            AirSpaceLineInfo line = shapes.OfType<AirSpaceLineInfo>().Single(s => s.AirspaceLineId == 1);
+            line.InitPoint(map, points, "", 0, 0);
+            Assert.IsType<BaseLine>(Assert.Single(line.ListShapes));
         }
 
         [Fact]
@@ -73,12 +80,14 @@ namespace SyleNo.Tests.Airspace
             Assert.True(result.ResultFlg, result.ResultMsg);
             var airport = Assert.IsType<AirPortData>(result.ResultData);
 
+            airport.ExtendedLineInfos[0].FiveSideLines[1].FiveSideLineConfigs[1].Radian = -270;
             List<BaseShape> shapes = airport.GetMapDefine().ListShapes;
             ExtendedLineInfo extended = Assert.Single(shapes.OfType<ExtendedLineInfo>());
             List<FiveSideLine> sides = extended.ListShapes.OfType<FiveSideLine>().ToList();
             Assert.Equal(new[] { (int)FiveSlideType.OneSide, (int)FiveSlideType.FiveSides }, sides.Select(s => (int)s.FiveSlideType));
             UnionShape fiveSides = Assert.Single(sides[1].ListShapes.OfType<UnionShape>());
             Assert.Equal(new[] { typeof(BaseLine), typeof(BaseArc) }, fiveSides.ListShapes.Select(s => s.GetType()));
+            Assert.False(((BaseArc)fiveSides.ListShapes[1]).bSmallArc);
         }
 
         [Fact]
@@ -91,6 +100,7 @@ namespace SyleNo.Tests.Airspace
             AirSpaceLineInfo line = new AirSpaceLineInfo().Add(map);
             Assert.Equal("NewLine1", line.AirspaceLineName);
             Assert.Equal(14, line.PositionLayer.LayerId);
+            var empty = (AirSpaceLineInfo)line.Clone();
             foreach (int pointId in new[] { 1, 3 })
             {
                 LinePoint point = new LinePoint().Add(line.LinePoints);
@@ -98,6 +108,7 @@ namespace SyleNo.Tests.Airspace
                 line.LinePoints.Add(point);
             }
             Assert.Equal(new int?[] { 1, 2 }, line.LinePoints.Select(s => s.SeqNo));
+            Assert.Empty(empty.LinePoints);
             line.ModifyToSource(map, StateType.Add, OperateType.Add, dc);
             line.ModifyToSource(map, StateType.Add, OperateType.Modify, dc);
             Assert.Single(dc.ListShapes, w => w == line);
@@ -132,8 +143,10 @@ namespace SyleNo.Tests.Airspace
 
             ExtendedLineInfo extended = map.ExtendedLineInfos[0];
             extended.Length = 4000;
+            extended.FiveSideLines[1].FiveSideLineConfigs[1].Radian = -270;
             extended.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
             Assert.Single(dc.ListShapes, w => w == extended);
+            Assert.False(extended.FiveSideLines[1].ListShapes.OfType<UnionShape>().Single().ListShapes.OfType<BaseArc>().Single().bSmallArc);
             var centre = (BaseLine)extended.ListShapes[0];
             Assert.Equal(4000, Math.Abs(centre.Start.Y - centre.End.Y), 3);
             ExtendedLineInfo added = new ExtendedLineInfo().Add();
@@ -142,6 +155,22 @@ namespace SyleNo.Tests.Airspace
             added.ModifyToSource(map, StateType.Add, OperateType.Delete, dc);
             Assert.DoesNotContain(added, map.ExtendedLineInfos);
             Assert.DoesNotContain(added, dc.ListShapes);
+        }
+
+        [Fact]
+        public void AirwayClonesItsOwnPointsAndRedrawsFromThem()
+        {
+            AirSpaceData map = Load();
+            AirwayInfo airway = new AirwayInfo().Add(map);
+            var copy = (AirwayInfo)airway.Clone();
+            copy.RountPoints.AddRange(new[] { 1, 3, 99 }.Select((id, i) => new RountPoint { AirspacePointId = id, SeqNo = i }));
+            Assert.Empty(airway.RountPoints);
+            copy.InitPoint(map);
+            Assert.IsType<BaseLine>(Assert.Single(copy.ListShapes));
+            Assert.NotNull(copy.GetCenter());
+            copy.RountPoints.Clear();
+            copy.InitPoint(map);
+            Assert.Empty(copy.ListShapes);
         }
 
         [Fact]
