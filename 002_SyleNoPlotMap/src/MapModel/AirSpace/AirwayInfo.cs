@@ -84,7 +84,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 airRouteInfo.State = StateType.Add;
                 airRouteInfo.RountPoints = new List<RountPoint>();
                 // The first layer is used for both the label and the position. With no layers both
-                // stay unset, and Clone will then fail on the null layers.
+                // stay unset, in a clone too.
                 LayerInfo.LayerInfo firstLayer = airPortData?.LayerInfos?.FirstOrDefault();
                 if (firstLayer != null)
                 {

@@ -150,7 +150,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             var clone = MemberwiseClone() as FiveSideLine;
             Copy(clone);
-            // PositionLayer is cloned without a null check, so a null layer makes Clone throw.
+            // A null PositionLayer stays null in the clone.
             clone.PositionLayer = PositionLayer.Clone<BaseLayer>();
             // The config list is deep-copied only when it has entries; otherwise the clone shares
             // the original list reference from MemberwiseClone.

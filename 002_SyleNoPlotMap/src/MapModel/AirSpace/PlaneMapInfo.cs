@@ -198,7 +198,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // below with their own clones.
             PlaneMapInfo clone = (PlaneMapInfo)base.MemberwiseClone();
             this.Copy(clone);
-            // Both layers must be non-null here, or Clone throws. Assigning through the setters
+            // A null layer stays null in the clone. Assigning through the setters
             // also refreshes the clone's visibility.
             clone.LabelLayer = LabelLayer.Clone<BaseLayer>();
             clone.PositionLayer = PositionLayer.Clone<BaseLayer>();

@@ -99,7 +99,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // Only PointInfo is cloned deeply; the remaining members are nullable values and
             // enums, which MemberwiseClone copies by value.
             var data = (ProcedureWaitDetailInfo)MemberwiseClone();
-            // Throws when PointInfo is null, because no null check is made before calling Clone.
+            // A null PointInfo stays null in the clone.
             data.PointInfo = PointInfo.Clone<AirSpacePointInfo>();
             return data;
         }

@@ -47,8 +47,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             Copy(data);
             data.LabelLayer = LabelLayer.Clone<BaseLayer>();
             data.PositionLayer = PositionLayer.Clone<BaseLayer>();
-            // Throws when ProcedureWaitData is null, because the detail Clone is called without a
-            // null check.
+            // A null ProcedureWaitData stays null in the clone.
             data.ProcedureWaitData = ProcedureWaitData.Clone<ProcedureWaitDetailInfo>();
             return data;
         }

@@ -357,7 +357,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // with the original.
             var data = (RouteInfo)MemberwiseClone();
             Copy(data);
-            // Throws when either layer is null, because Clone is called without a null check.
+            // A null layer stays null in the clone.
             data.LabelLayer = LabelLayer.Clone<BaseLayer>();
             data.PositionLayer = PositionLayer.Clone<BaseLayer>();
             return data;

@@ -122,7 +122,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             Copy(data);
             data.LabelLayer = LabelLayer.Clone<BaseLayer>();
             data.PositionLayer = PositionLayer.Clone<BaseLayer>();
-            // Throws when Runway is null; the layers are cloned too, so the copy does not share
+            // A null Runway stays null; the layers are cloned too, so the copy does not share
             // them.
             data.Runway=Runway.Clone<RunwayConfig>();
             return data;
