@@ -235,6 +235,11 @@ namespace SyleNo.Tests.Dialogs
                     Ui.Call(txt, "OnKeyPress", new KeyPressEventArgs((char)Keys.Enter));
                     Assert.Equal(45, map.GetRatition());
                     Assert.Equal(45, bar.Value);
+
+                    txt.Text = "400";
+                    Ui.Call(txt, "OnKeyPress", new KeyPressEventArgs((char)Keys.Enter));
+                    Assert.Equal(45, map.GetRatition());
+                    Assert.Equal(45, bar.Value);
                 }
             }
         }

@@ -59,9 +59,10 @@ namespace SyleNo.MyControl.MyControl.Map
             if (e.KeyChar == (char)Keys.Enter)
             {
                 tbAngle.ValueChanged -= tbAngle_ValueChanged;
-                // Unparseable text yields 0. The handler is off, so the map is set only once, by
-                // the call below.
-                int.TryParse(txtAngel.Text, out var result);
+                // The last text that passed the box's 0..360 check is used, so a pasted angle outside
+                // the track bar's range is ignored. Unparseable text yields 0. The handler is off, so
+                // the map is set only once, by the call below.
+                int.TryParse(txtAngel.OldText, out var result);
                 tbAngle.Value = result;
                 tbAngle.ValueChanged += tbAngle_ValueChanged;
                 this.TriggerEvent(result);
