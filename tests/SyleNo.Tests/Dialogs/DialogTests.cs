@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
@@ -149,6 +150,13 @@ namespace SyleNo.Tests.Dialogs
                 input.Text = "成都";
                 Assert.True(grid.EndEdit());
                 Assert.Equal("3", grid.Rows[0].Cells[0].Value);
+
+                grid.Rows.Add((object)9);
+                Assert.Equal("9", grid.Rows[1].Cells[0].FormattedValue);
+                var shared = typeof(DataGridViewSearchListCell).GetField("renderingBitmap", BindingFlags.NonPublic | BindingFlags.Static);
+                var bitmap = (Bitmap)shared.GetValue(null);
+                grid.Rows.Add("1");
+                Assert.Throws<ArgumentException>(() => bitmap.Width);
             }
         }
 

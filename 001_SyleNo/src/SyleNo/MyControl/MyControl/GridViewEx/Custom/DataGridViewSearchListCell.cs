@@ -201,8 +201,10 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
         #endregion
         public DataGridViewSearchListCell()
         {
-            // Every new cell replaces the thread's bitmap with a fresh 100x22 one. The painting
-            // control is created only once per thread, or again after it has been disposed.
+            // Every new cell disposes the thread's bitmap and replaces it with a fresh 100x22 one.
+            // The painting control is created only once per thread, or again after it has been
+            // disposed.
+            renderingBitmap?.Dispose();
             renderingBitmap = new Bitmap(DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapWidth, DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapHeight);
             if (paintingComboboxList == null || paintingComboboxList.IsDisposed)
             {
@@ -302,9 +304,9 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
             try
             {
                 // The key is matched by string form, so an int 1 matches an item whose Key is "1".
-                // If DataSource is not a non-empty IList, or nothing matches, the raw value is
-                // returned unchanged. A matched item with a null display value gives "".
-                object formattedstring = value;
+                // If DataSource is not a non-empty IList, or nothing matches, the value's string
+                // form is returned. A matched item with a null display value gives "".
+                object formattedstring = value?.ToString();
                 string FormattedValue = value?.ToString();
                 if (value != null && DataSource != null)
                 {
