@@ -91,6 +91,11 @@ namespace SyleNo.Tests.Controls
                 Assert.True(d.Width > c.Width);
                 Assert.True(d.Visible);
                 Assert.True(listed.Visible);
+
+                panel.CreateControl();
+                panel.Height = 1;
+                panel.Height = 400;
+                Assert.Equal(new Rectangle(0, 0, 360, 133), a.Bounds);
             }
         }
 

@@ -54,8 +54,8 @@ namespace SyleNo.MyControl.MyControl.LayoutPanel
                             form.TopLevel = false;
                             form.Visible = true;
                         }
-                        // UpdateLayout divides by the child's current height, so it must be
-                        // non-zero before layout.
+                        // UpdateLayout divides by the child's current height, so it is set to the
+                        // row height before layout.
                         child.CtEntity.Height = Height / Row;
                         this.Controls.Add(child.CtEntity);
                         if (this.ctsPairs.ContainsKey(g.Key))
@@ -229,10 +229,10 @@ namespace SyleNo.MyControl.MyControl.LayoutPanel
 
         /// <summary>
         /// Each row's top is Height / Row * key, so a key of Row or more lands below the visible
-        /// area. The weight is OriginSize.Width * OriginSize.Height / current height, using integer
-        /// division. Example: panel 600x400, Row 2, children originally 300x100 and 100x200, both
-        /// now 200 tall. Weights are 150 and 100, so the widths are 360 and 240, placed at x 0 and
-        /// 360. Truncating to int can leave a few pixels at the right.
+        /// area. The weight is OriginSize.Width * OriginSize.Height / current height (at least 1),
+        /// using integer division. Example: panel 600x400, Row 2, children originally 300x100 and
+        /// 100x200, both now 200 tall. Weights are 150 and 100, so the widths are 360 and 240,
+        /// placed at x 0 and 360. Truncating to int can leave a few pixels at the right.
         /// </summary>
         public void UpdateLayout()
         {
@@ -244,14 +244,14 @@ namespace SyleNo.MyControl.MyControl.LayoutPanel
             {
                 loc = new Point(0, this.Height / Row * pair.Key);
                 int sum = (from s in pair.Value
-                           select s.OriginSize.Width * s.OriginSize.Height / s.CtEntity.Height).Sum();
+                           select s.OriginSize.Width * s.OriginSize.Height / Math.Max(1, s.CtEntity.Height)).Sum();
                 var ctorder = from ctp in pair.Value
                               orderby ctp.Index
                               select ctp;
                 foreach (var child in ctorder)
                 {
                     child.CtEntity.Width = (int)((
-                        double)(child.OriginSize.Width * child.OriginSize.Height / child.CtEntity.Height)
+                        double)(child.OriginSize.Width * child.OriginSize.Height / Math.Max(1, child.CtEntity.Height))
                         / sum * this.Width);
 
                     // Heights are reset after the widths are computed. From the second layout on,
