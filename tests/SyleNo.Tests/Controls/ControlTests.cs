@@ -217,6 +217,26 @@ namespace SyleNo.Tests.Controls
             }
         }
 
+        [Fact]
+        public void CheckTreeList_ParentFollowsEveryLeafBelowIt()
+        {
+            var tree = new MyCheckTreeViewList();
+            TreeNode root = null, leaf = null;
+            tree.CreateTreeNodesEvent += tv =>
+            {
+                root = tv.Nodes.Add("R", "R");
+                TreeNode mid = root.Nodes.Add("M", "M");
+                tree.SetNodeEnabled(false, mid.Nodes.Add("L1", "L1"));
+                leaf = mid.Nodes.Add("L2", "L2");
+            };
+            using (Form form = Ui.Host(tree))
+            {
+                Application.DoEvents();
+                UserTick(tree, root);
+                Assert.True(leaf.Checked);
+            }
+        }
+
         /// <summary>Ticks a node as a mouse click does: the box changes, then AfterCheck comes ByMouse.</summary>
         private static void UserTick(MyCheckTreeViewList tree, TreeNode node)
         {

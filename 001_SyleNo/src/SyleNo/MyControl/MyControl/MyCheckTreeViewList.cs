@@ -150,18 +150,16 @@ namespace SyleNo.MyControl.MyControl
                 brush = Brushes.Gray;
             }
 
-            // A parent's box is redrawn from its children's state. For example, 2 of 3 children
-            // checked gives mixed, and 3 of 3 gives checked.
+            // A parent's box is redrawn from the state of every leaf below it. For example, 2 of 3
+            // leaves checked gives mixed, and 3 of 3 gives checked.
             if (e.Node.Nodes.Count > 0)
             {
 
                 index = 0;
                 int count = 0;
-                foreach (TreeNode childNode in e.Node.Nodes)
+                List<TreeNode> leaves = GetLeafNodes(e.Node).ToList();
+                foreach (TreeNode node in leaves)
                 {
-                    // Each child's state is read from the node returned by FindNode(TreeNode),
-                    // which descends through first children only.
-                    TreeNode node = FindNode(childNode);
                     if (node.ForeColor == Color.Gray)
                     {
                         count++;
@@ -176,12 +174,12 @@ namespace SyleNo.MyControl.MyControl
                 p.Y += 5;
                 if (index > 0)
                 {
-                    if (index < e.Node.Nodes.Count)
+                    if (index < leaves.Count)
                     {
                         //子节点被部分选中
                         CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal);
                     }
-                    else if (index == e.Node.Nodes.Count)
+                    else if (index == leaves.Count)
                     {
                         //子节点均被选中
                         CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal);
@@ -192,9 +190,9 @@ namespace SyleNo.MyControl.MyControl
                     //均不选中的样式
                     CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
                 }
-                // Once every child is gray, the parent turns gray too, and the Before* handlers
-                // then block it.
-                if (count == e.Node.Nodes.Count)//子节点不可编辑
+                // Once every leaf below it is gray, the parent turns gray too, and the Before*
+                // handlers then block it.
+                if (count == leaves.Count)//子节点不可编辑
                 {
                     if (e.Node.ForeColor != Color.Gray)
                     {
@@ -213,6 +211,14 @@ namespace SyleNo.MyControl.MyControl
                 var font = treeView.Font;
                 e.Graphics.DrawString(e.Node.Text, font, brush, e.Bounds.Left + 5, e.Bounds.Top + 5);
             }
+        }
+
+        /// <summary>
+        /// Returns every leaf below the node, in tree order.
+        /// </summary>
+        private IEnumerable<TreeNode> GetLeafNodes(TreeNode node)
+        {
+            return node.Nodes.Cast<TreeNode>().SelectMany(t => t.Nodes.Count > 0 ? GetLeafNodes(t) : new[] { t });
         }
 
         /// <summary>
