@@ -47,6 +47,13 @@ namespace SyleNo.Tests.Controls
                 Assert.True(Ui.Until(() => shuttle.LeftTargetData.Count == 1));
                 Assert.Same(all[1], shuttle.LeftTargetData.Single());
 
+                // Select-all under a filter moves only the shown items.
+                Ui.Child<TextBox>(shuttle, "txtValue").Text = "B";
+                Ui.Click(Ui.Child<CheckBox>(shuttle, "cbRightAll"));
+                Ui.Click(Ui.Child<PictureBox>(shuttle, "pbToLeft"));
+                Assert.False(Ui.Until(() => shuttle.LeftTargetData.Count == 3));
+                Assert.Contains(all[2], shuttle.LeftTargetData);
+
                 // The save button's text shows in the skin's font colour on the skin's control colour.
                 Button save = Ui.Child<Button>(shuttle, "btnSave");
                 Assert.Same(SkinManager.CurrentSkin.ThemeFont, save.Font);

@@ -97,7 +97,8 @@ namespace SyleNo.MyControl.MyControl.UControl
         /// <param name="e"></param>
         private void PbToLeft_Click(object sender, EventArgs e)
         {
-            List<CheckBox> cbs = flpRight.Controls.OfType<CheckBox>().Where(t => t.CheckState == CheckState.Checked).ToList();
+            // Only the boxes that the text filter shows are moved.
+            List<CheckBox> cbs = flpRight.Controls.OfType<CheckBox>().Where(t => t.Visible && t.CheckState == CheckState.Checked).ToList();
             foreach (CheckBox cb in cbs)
             {
                 ThreadHelper.RunAsync(() =>
@@ -120,8 +121,8 @@ namespace SyleNo.MyControl.MyControl.UControl
         private void CbRightAll_CheckedChanged(object sender, EventArgs e)
         {
             CheckState state = cbRightAll.CheckState;
-            // This also sets boxes that the text filter has hidden. A hidden box that ends up
-            // checked is still carried over by the move buttons.
+            // This also sets boxes that the text filter has hidden, but the move-to-left button
+            // carries only the shown ones.
             foreach (var control in flpRight.Controls.OfType<CheckBox>())
             {
                 control.CheckState = state;
