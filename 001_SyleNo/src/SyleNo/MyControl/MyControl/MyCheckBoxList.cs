@@ -17,6 +17,8 @@ namespace SyleNo.MyControl.MyControl {
             // Headers are hidden by default. ShowHeaderTitle can show them.
             dgvMain.ColumnHeadersVisible = false;
             dgvMain.CellContentClick += DgvMain_CellContentClick;
+            // A quick second click toggles the box too, but arrives as a double click.
+            dgvMain.CellContentDoubleClick += DgvMain_CellContentClick;
             cbAll.CheckStateChanged += CbAll_CheckedChanged;
             dgvMain.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing;
             dgvMain.RowPostPaint += new DataGridViewRowPostPaintEventHandler(DgvMain_RowPostPaint);
