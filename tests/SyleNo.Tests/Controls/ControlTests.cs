@@ -92,6 +92,11 @@ namespace SyleNo.Tests.Controls
                 Assert.True(d.Width > c.Width);
                 Assert.True(d.Visible);
                 Assert.True(listed.Visible);
+
+                panel.CreateControl();
+                panel.Height = 1;
+                panel.Height = 400;
+                Assert.Equal(new Rectangle(0, 0, 360, 133), a.Bounds);
             }
         }
 
@@ -211,6 +216,26 @@ namespace SyleNo.Tests.Controls
                 Assert.Equal(new IBaseDal[] { a1, a, a2 }, tree.SelectedList);
                 Assert.Equal(new[] { "A1", "A2" }, tree.ResultSelectedNodes.Select(n => n.Name));
                 Assert.Equal("共有机位: 3 项,已选机位:2 项", Ui.Child<Label>(tree, "lbMsg").Text);
+            }
+        }
+
+        [Fact]
+        public void CheckTreeList_ParentFollowsEveryLeafBelowIt()
+        {
+            var tree = new MyCheckTreeViewList();
+            TreeNode root = null, leaf = null;
+            tree.CreateTreeNodesEvent += tv =>
+            {
+                root = tv.Nodes.Add("R", "R");
+                TreeNode mid = root.Nodes.Add("M", "M");
+                tree.SetNodeEnabled(false, mid.Nodes.Add("L1", "L1"));
+                leaf = mid.Nodes.Add("L2", "L2");
+            };
+            using (Form form = Ui.Host(tree))
+            {
+                Application.DoEvents();
+                UserTick(tree, root);
+                Assert.True(leaf.Checked);
             }
         }
 
