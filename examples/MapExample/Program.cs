@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using MapCore;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
@@ -23,8 +22,6 @@ namespace MapExample
             Console.WriteLine("== Airport 1");
             AirPortData airport = LoadAirport(1);
             MapDefine airportMap = airport.GetMapDefine();
-            // 背景 shp 图形在读取其服务端样式后异步加入
-            Thread.Sleep(1000);
             Print(airportMap);
 
             PointInfo point = airport.PointInfos.First();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Threading;
 using MapCore;
 using SyleNo.Common.Common.Helper;
 using SyleNo.Common.Model;
@@ -35,29 +34,16 @@ namespace SyleNo.Tests.Airport
         }
 
         /// <summary>
-        /// The map's shapes once the background shapefiles, which arrive after the styling call
-        /// returns, are in.
+        /// The map's shapes, the background shapefiles included.
         /// </summary>
         internal static List<BaseShape> Shapes(AirPortData map)
         {
-            List<BaseShape> shapes = map.GetMapDefine().ListShapes;
-            for (int i = 0; i < 400 && Background(shapes).Count < 3; i++)
-            {
-                Thread.Sleep(25);
-            }
-            return shapes;
+            return map.GetMapDefine().ListShapes;
         }
 
         private static List<UnionShape> Background(List<BaseShape> shapes)
         {
-            try
-            {
-                return shapes.Where(w => w.GetType() == typeof(UnionShape)).Cast<UnionShape>().ToList();
-            }
-            catch (InvalidOperationException)
-            {
-                return new List<UnionShape>();
-            }
+            return shapes.Where(w => w.GetType() == typeof(UnionShape)).Cast<UnionShape>().ToList();
         }
 
         [Fact]
@@ -79,7 +65,7 @@ namespace SyleNo.Tests.Airport
 
             Assert.True(map.IsShpData);
             List<UnionShape> background = Background(shapes);
-            Assert.Equal(3, background.Count);
+            Assert.Equal(background, shapes.Take(3));
             // Att.ini: offset 10,20 then 90 degrees about the datum point (400000,3300000).
             BasePoint tower = background.SelectMany(s => s.ListShapes).OfType<BasePoint>().Single();
             Assert.Equal(400000 - 20, tower.X, 6);

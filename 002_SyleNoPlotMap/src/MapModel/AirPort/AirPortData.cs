@@ -555,13 +555,13 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// KeyName keep their own defaults. A failure on one file is logged and the rest still
         /// load.
         /// </summary>
-        public async void GetShpConfigs(MapDefine mapDefine)
+        public void GetShpConfigs(MapDefine mapDefine)
         {
-            BaseResultEnt udb = await System.Threading.Tasks.Task.Run(new Func<BaseResultEnt>(() =>
+            BaseResultEnt udb = System.Threading.Tasks.Task.Run(new Func<BaseResultEnt>(() =>
             {
                 ShpLayerOperateModel udbl = new ShpLayerOperateModel();
                 return udbl.GetData<ShpLayerOperateModel>(AirportId?.ToString());
-            }));
+            })).Result;
             List<ShpLayerModel> shpLayers = null;
 
             if (udb?.ResultFlg == true)
@@ -618,11 +618,6 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 if (DirFileHelper.IsExistDirectory(path))
                 {
                     FileData.Load(path);
-                    // GetShpConfigs is async void and is not awaited: shapefile shapes are added
-                    // to mapDefine.ListShapes after the server call returns, which can be after
-                    // AppendMapDefine and GetMapDefine have already returned. Code reading
-                    // ListShapes right after this call may not see them yet, and exceptions
-                    // outside the per-file try block cannot be caught by the caller.
                     GetShpConfigs(mapDefine);
                 }
             }
