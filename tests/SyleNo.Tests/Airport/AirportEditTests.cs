@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using MapCore;
@@ -89,6 +90,18 @@ namespace SyleNo.Tests.Airport
             lead.ModifyToSource(map, StateType.Delete, OperateType.Delete, dc);
             Assert.DoesNotContain(lead, map.RoadInfos);
             Assert.DoesNotContain(lead, dc.ListShapes);
+
+            // Cancelling the second of two new elements takes only its own shape off the canvas.
+            foreach (Func<dynamic> make in new Func<dynamic>[] { () => new AirportStandsInfo().Add(map), () => new RoadInfo().Add(map),
+                () => new VehicleParkInfo().Add(map), () => new AuxiliaryInfo().Add(map), () => new LampLineInfo(), () => new OrderLampInfo() })
+            {
+                dynamic first = make(), second = make();
+                first.ModifyToSource(map, StateType.Add, OperateType.Add, dc);
+                second.ModifyToSource(map, StateType.Add, OperateType.Add, dc);
+                second.ModifyToSource(map, StateType.Add, OperateType.Cancel, dc);
+                Assert.Contains((BaseShape)first, dc.ListShapes);
+                Assert.DoesNotContain((BaseShape)second, dc.ListShapes);
+            }
         }
 
         [Fact]

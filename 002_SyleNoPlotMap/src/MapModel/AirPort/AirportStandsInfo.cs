@@ -593,8 +593,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 AirPortData dbMap = source as AirPortData;
                 // Finds the stored entry with the same Key (the stand id as text). For a new stand
-                // with no id, Key is null and this can match another unsaved stand; it can also be
-                // null, so the cancel-of-new branch depends on a match existing.
+                // with no id, Key is null and this can match another unsaved stand.
                 AirportStandsInfo oldInfo = dbMap.AirportStandsInfos.Where(w => w.Key == Key).FirstOrDefault();
                 if (operate == OperateType.Add)
                 {
@@ -620,9 +619,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     if (state == StateType.Add)
                     {
                         dbMap.AirportStandsInfos.Remove(this);
-                        // Deletes by the shape id of the stored entry found above, not this
-                        // instance, so the shape that is actually on the map is removed.
-                        dc.DeleteShape(oldInfo.ShapeID);
+                        dc.DeleteShape(ShapeID);
                     }
                     else
                     {

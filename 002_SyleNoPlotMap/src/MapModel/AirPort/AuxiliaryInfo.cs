@@ -425,12 +425,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 }
                 else if (operate == OperateType.Cancel)
                 {
-                    // Cancelling an add removes this record and the shape found by key from the
-                    // map.
+                    // Cancelling an add removes this record and its shape from the map.
                     if (state == StateType.Add)
                     {
                         airPortData.AuxiliaryInfos.Remove(this);
-                        dc.DeleteShape(findSource.ShapeID,0);
+                        dc.DeleteShape(ShapeID,0);
                     }
                     else
                     {

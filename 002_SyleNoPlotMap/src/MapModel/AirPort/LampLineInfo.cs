@@ -401,9 +401,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     if (state == StateType.Add)
                     {
                         list.LampLineInfos.Remove(this);
-                        // The shape is removed by the id of the matching entry found earlier,
-                        // which is null if no entry was matched.
-                        dc.DeleteShape(airportData.ShapeID);
+                        dc.DeleteShape(this.ShapeID);
                     }
                     else
                     {

@@ -237,10 +237,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         if (state == StateType.Add)
                         {
                             mapData.OrderLampInfos?.Remove(this);
-                            // selfLamp comes from the Key lookup above, so the shape deleted here
-                            // is that group's ShapeID; if the list has no such group, selfLamp is
-                            // null and this throws.
-                            dc.DeleteShape(selfLamp.ShapeID);
+                            dc.DeleteShape(ShapeID);
                         }
                         else
                         {

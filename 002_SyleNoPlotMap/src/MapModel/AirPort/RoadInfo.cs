@@ -694,8 +694,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 			if (source != null && source is AirPortData)
 			{
 				var airportData = source as AirPortData;
-				// The road is looked up by Key before the list changes, and the Cancel-of-Add
-				// branch deletes the shape by this entry's ShapeID.
+				// The road is looked up by Key before the list changes.
 				var roadInfo = airportData.RoadInfos.Where(w => w.Key == this.Key).FirstOrDefault();
 
 				if (operate == OperateType.Add)
@@ -716,7 +715,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 					if (state == StateType.Add)
 					{
 						airportData.RoadInfos.Remove(this);
-						dc.DeleteShape(roadInfo.ShapeID);
+						dc.DeleteShape(this.ShapeID);
 					}
 					else
 					{

@@ -513,12 +513,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 else if (operate == OperateType.Cancel)
                 {
                     // Undoing a delete of a spot that was only ever added locally removes it
-                    // outright; model is the spot with the same Key, which must exist here or the
-                    // call throws.
+                    // outright.
                     if (state == StateType.Add)
                     {
                         airport.VehicleParkInfos.Remove(this);
-                        dc.DeleteShape(model.ShapeID);
+                        dc.DeleteShape(ShapeID);
                     }
                     else
                     {
