@@ -10,6 +10,7 @@ using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.Model.Light;
+using SyleNo.PlotMap.Common.Enum;
 using SyleNo.PlotMap.MapModel;
 using SyleNo.PlotMap.MapModel.AirPort;
 using SyleNo.PlotMap.MapModel.Common;
@@ -86,6 +87,29 @@ namespace SyleNo.Tests.Airport
             lead.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
             Assert.Contains(stand.ListShapes.OfType<MultiLine>().SelectMany(s => s.Lines), l => l.End.X == 400400 || l.Start.X == 400400);
             Assert.Contains(stand, dc.ListShapes);
+            // Deleted or cancelled stands and parks no longer follow their roads; a park redraws
+            // with no point list.
+            RoadInfo busWay = map.RoadInfos.Single(s => s.RoadId == 2);
+            busWay.RoadType = RoadType.BusWay;
+            VehicleParkInfo park = map.VehicleParkInfos.Single(), newPark = new VehicleParkInfo().Add(map);
+            AirportStandsInfo newStand = new AirportStandsInfo().Add(map);
+            newStand.CiteRoad = lead;
+            newPark.RoadId = 2;
+            List<PointInfo> points = map.PointInfos;
+            map.PointInfos = null;
+            park.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
+            map.PointInfos = points;
+            Assert.Same(busWay, park.CiteRoad);
+            foreach (dynamic fresh in new object[] { newStand, newPark })
+            {
+                fresh.ModifyToSource(map, StateType.Add, OperateType.Add, dc);
+                fresh.ModifyToSource(map, StateType.Add, OperateType.Cancel, dc);
+            }
+            stand.ModifyToSource(map, StateType.Normal, OperateType.Delete, dc);
+            park.ModifyToSource(map, StateType.Normal, OperateType.Delete, dc);
+            lead.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
+            busWay.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
+            Assert.Empty(new BaseShape[] { stand, park, newStand, newPark }.Intersect(dc.ListShapes));
 
             lead.ModifyToSource(map, StateType.Delete, OperateType.Delete, dc);
             Assert.DoesNotContain(lead, map.RoadInfos);

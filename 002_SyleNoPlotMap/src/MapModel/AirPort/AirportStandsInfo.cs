@@ -610,6 +610,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 {
                     dbMap.AirportStandsInfos.Remove(this);
                     dc.DeleteShape(ShapeID);
+                    if (CiteRoad != null)
+                    {
+                        CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
+                    }
                 }
                 else if (operate == OperateType.Cancel)
                 {
@@ -620,6 +624,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     {
                         dbMap.AirportStandsInfos.Remove(this);
                         dc.DeleteShape(ShapeID);
+                        if (CiteRoad != null)
+                        {
+                            CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
+                        }
                     }
                     else
                     {

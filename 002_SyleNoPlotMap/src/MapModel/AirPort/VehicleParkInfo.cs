@@ -240,12 +240,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             if (baseMapData is AirPortData mapdata)
             {
                 var pointInfos = mapdata.PointInfos?.Where(w => w.State != StateType.Delete);
-                // pointInfos is null when PointInfos is null, and Where on it then throws; the ?.
-                // here does not guard that case.
-                var inpoint = pointInfos.Where(w => w.PointId == InPointId)?.FirstOrDefault();
+                var inpoint = pointInfos?.Where(w => w.PointId == InPointId)?.FirstOrDefault();
                 InPoint = inpoint;
 
-                var gatepoint = pointInfos.Where(w => w.PointId == GatePointId)?.FirstOrDefault();
+                var gatepoint = pointInfos?.Where(w => w.PointId == GatePointId)?.FirstOrDefault();
                 GatePoint = gatepoint;
 
                 var asinfo = mapdata.AirportStandsInfos?.Where(w => w.AirportStandsId == AirportStandsId)?.FirstOrDefault();
@@ -509,6 +507,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 {
                     airport.VehicleParkInfos.Remove(this);
                     dc.DeleteShape(ShapeID);
+                    if (CiteRoad != null) CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
                 }
                 else if (operate == OperateType.Cancel)
                 {
@@ -518,6 +517,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     {
                         airport.VehicleParkInfos.Remove(this);
                         dc.DeleteShape(ShapeID);
+                        if (CiteRoad != null) CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
                     }
                     else
                     {
