@@ -249,6 +249,10 @@ namespace SyleNo.Tests.Airport
             LightHelper.AddLightInfoToMapData(new LightModel { AirportId = 1, LampName = "L3", FlashFlag = 0 }, map, (l, st, op) => added.Add(l));
             Assert.Equal("L1b", map.LampInfos.Single(s => s.LampId == 1).LampName);
             Assert.Equal("L3", ((LampInfo)added.Single()).LampName);
+            // A sequence group whose relation carries no lamp record still builds its lamp.
+            var relations = new List<LampGroupRelationModel> { new LampGroupRelationModel { LampId = 2 } };
+            OrderLampInfo group = new OrderLampInfo().Add(new LightSequenceFlashGroupModel { LampGroupRelations = relations }, map);
+            Assert.Equal(2, group.LampInfos.Single().LampId);
         }
 
         [Fact]

@@ -180,19 +180,15 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     lamp.PositionLayer = new BaseLayer { LayerId = lampInfo?.LocationLayer?.LayerId, LayerName = lampInfo?.LocationLayer?.LayerName };
                     lamp.LampAttributeInfos = new List<LampAttributeInfo>();
 
-                    // These members are read without the null check used above, so a relation
-                    // whose LampInfo is null throws here.
-                    lamp.FirstLevel = lampInfo.FirstLevel;
-                    lamp.SecondLevel = lampInfo.SecondLevel;
-                    lamp.ThirdLevel = lampInfo.ThirdLevel;
-                    lamp.FourthLevel = lampInfo.FourthLevel;
-                    lamp.FifthLevel = lampInfo.FifthLevel;
-                    lamp.VisionType = lampInfo.VisionType;
-                    lamp.PointX = lampInfo.PointX;
-                    lamp.PointY = lampInfo.PointY;
-                    lamp.PointZ = lampInfo.PointZ;
-                    // Only this write is guarded; the reads just above have already assumed
-                    // lampInfo is not null.
+                    lamp.FirstLevel = lampInfo?.FirstLevel;
+                    lamp.SecondLevel = lampInfo?.SecondLevel;
+                    lamp.ThirdLevel = lampInfo?.ThirdLevel;
+                    lamp.FourthLevel = lampInfo?.FourthLevel;
+                    lamp.FifthLevel = lampInfo?.FifthLevel;
+                    lamp.VisionType = lampInfo?.VisionType;
+                    lamp.PointX = lampInfo?.PointX;
+                    lamp.PointY = lampInfo?.PointY;
+                    lamp.PointZ = lampInfo?.PointZ;
                     if (lampInfo != null)
                     {
                         // The source record is stamped with the new lamp's hash code, which ties
