@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using MapCore;
@@ -9,6 +10,7 @@ using SyleNo.Common.Http;
 using SyleNo.Common.InterfaceDal;
 using SyleNo.Common.Model;
 using SyleNo.Model.Light;
+using SyleNo.PlotMap.Common.Enum;
 using SyleNo.PlotMap.MapModel;
 using SyleNo.PlotMap.MapModel.AirPort;
 using SyleNo.PlotMap.MapModel.Common;
@@ -85,10 +87,45 @@ namespace SyleNo.Tests.Airport
             lead.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
             Assert.Contains(stand.ListShapes.OfType<MultiLine>().SelectMany(s => s.Lines), l => l.End.X == 400400 || l.Start.X == 400400);
             Assert.Contains(stand, dc.ListShapes);
+            // Deleted or cancelled stands and parks no longer follow their roads; a park redraws
+            // with no point list.
+            RoadInfo busWay = map.RoadInfos.Single(s => s.RoadId == 2);
+            busWay.RoadType = RoadType.BusWay;
+            VehicleParkInfo park = map.VehicleParkInfos.Single(), newPark = new VehicleParkInfo().Add(map);
+            AirportStandsInfo newStand = new AirportStandsInfo().Add(map);
+            newStand.CiteRoad = lead;
+            newPark.RoadId = 2;
+            List<PointInfo> points = map.PointInfos;
+            map.PointInfos = null;
+            park.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
+            map.PointInfos = points;
+            Assert.Same(busWay, park.CiteRoad);
+            foreach (dynamic fresh in new object[] { newStand, newPark })
+            {
+                fresh.ModifyToSource(map, StateType.Add, OperateType.Add, dc);
+                fresh.ModifyToSource(map, StateType.Add, OperateType.Cancel, dc);
+            }
+            stand.ModifyToSource(map, StateType.Normal, OperateType.Delete, dc);
+            park.ModifyToSource(map, StateType.Normal, OperateType.Delete, dc);
+            lead.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
+            busWay.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
+            Assert.Empty(new BaseShape[] { stand, park, newStand, newPark }.Intersect(dc.ListShapes));
 
             lead.ModifyToSource(map, StateType.Delete, OperateType.Delete, dc);
             Assert.DoesNotContain(lead, map.RoadInfos);
             Assert.DoesNotContain(lead, dc.ListShapes);
+
+            // Cancelling the second of two new elements takes only its own shape off the canvas.
+            foreach (Func<dynamic> make in new Func<dynamic>[] { () => new AirportStandsInfo().Add(map), () => new RoadInfo().Add(map),
+                () => new VehicleParkInfo().Add(map), () => new AuxiliaryInfo().Add(map), () => new LampLineInfo(), () => new OrderLampInfo() })
+            {
+                dynamic first = make(), second = make();
+                first.ModifyToSource(map, StateType.Add, OperateType.Add, dc);
+                second.ModifyToSource(map, StateType.Add, OperateType.Add, dc);
+                second.ModifyToSource(map, StateType.Add, OperateType.Cancel, dc);
+                Assert.Contains((BaseShape)first, dc.ListShapes);
+                Assert.DoesNotContain((BaseShape)second, dc.ListShapes);
+            }
         }
 
         [Fact]
@@ -212,6 +249,10 @@ namespace SyleNo.Tests.Airport
             LightHelper.AddLightInfoToMapData(new LightModel { AirportId = 1, LampName = "L3", FlashFlag = 0 }, map, (l, st, op) => added.Add(l));
             Assert.Equal("L1b", map.LampInfos.Single(s => s.LampId == 1).LampName);
             Assert.Equal("L3", ((LampInfo)added.Single()).LampName);
+            // A sequence group whose relation carries no lamp record still builds its lamp.
+            var relations = new List<LampGroupRelationModel> { new LampGroupRelationModel { LampId = 2 } };
+            OrderLampInfo group = new OrderLampInfo().Add(new LightSequenceFlashGroupModel { LampGroupRelations = relations }, map);
+            Assert.Equal(2, group.LampInfos.Single().LampId);
         }
 
         [Fact]

@@ -593,8 +593,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 AirPortData dbMap = source as AirPortData;
                 // Finds the stored entry with the same Key (the stand id as text). For a new stand
-                // with no id, Key is null and this can match another unsaved stand; it can also be
-                // null, so the cancel-of-new branch depends on a match existing.
+                // with no id, Key is null and this can match another unsaved stand.
                 AirportStandsInfo oldInfo = dbMap.AirportStandsInfos.Where(w => w.Key == Key).FirstOrDefault();
                 if (operate == OperateType.Add)
                 {
@@ -611,6 +610,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 {
                     dbMap.AirportStandsInfos.Remove(this);
                     dc.DeleteShape(ShapeID);
+                    if (CiteRoad != null)
+                    {
+                        CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
+                    }
                 }
                 else if (operate == OperateType.Cancel)
                 {
@@ -620,9 +623,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     if (state == StateType.Add)
                     {
                         dbMap.AirportStandsInfos.Remove(this);
-                        // Deletes by the shape id of the stored entry found above, not this
-                        // instance, so the shape that is actually on the map is removed.
-                        dc.DeleteShape(oldInfo.ShapeID);
+                        dc.DeleteShape(ShapeID);
+                        if (CiteRoad != null)
+                        {
+                            CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
+                        }
                     }
                     else
                     {
