@@ -107,9 +107,12 @@ namespace SyleNo.Tests.Airport
             }
             stand.ModifyToSource(map, StateType.Normal, OperateType.Delete, dc);
             park.ModifyToSource(map, StateType.Normal, OperateType.Delete, dc);
+            RunwayConfig runway = map.RunwayConfigs.Single();
+            runway.ModifyToSource(map, StateType.Normal, OperateType.Delete, dc);
             lead.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
             busWay.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
-            Assert.Empty(new BaseShape[] { stand, park, newStand, newPark }.Intersect(dc.ListShapes));
+            runway.CiteRoad.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
+            Assert.Empty(new BaseShape[] { stand, park, newStand, newPark, runway }.Intersect(dc.ListShapes));
 
             lead.ModifyToSource(map, StateType.Delete, OperateType.Delete, dc);
             Assert.DoesNotContain(lead, map.RoadInfos);

@@ -960,6 +960,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     {
                         airPortData.RunwayConfigs.Remove(this);
                         dc.DeleteShape(this.ShapeID);
+                        if (this.CiteRoad != null)
+                        {
+                            this.CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
+                        }
                     }
                     else if (operate == OperateType.Cancel)
                     {
@@ -967,6 +971,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         {
                             airPortData.RunwayConfigs.Remove(this);
                             dc.DeleteShape(this.ShapeID);
+                            if (this.CiteRoad != null)
+                            {
+                                this.CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
+                            }
                         }
                         else
                         {

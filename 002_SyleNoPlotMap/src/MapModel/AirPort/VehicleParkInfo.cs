@@ -507,7 +507,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 {
                     airport.VehicleParkInfos.Remove(this);
                     dc.DeleteShape(ShapeID);
-                    if (CiteRoad != null) CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
+                    if (CiteRoad != null)
+                    {
+                        CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
+                    }
                 }
                 else if (operate == OperateType.Cancel)
                 {
@@ -517,7 +520,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     {
                         airport.VehicleParkInfos.Remove(this);
                         dc.DeleteShape(ShapeID);
-                        if (CiteRoad != null) CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
+                        if (CiteRoad != null)
+                        {
+                            CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
+                        }
                     }
                     else
                     {
