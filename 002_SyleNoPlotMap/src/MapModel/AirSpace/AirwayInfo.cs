@@ -175,7 +175,6 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             List<RountPoint> tempRountPoints = new List<RountPoint>();
             if (RountPoints != null && RountPoints.Count > 0)
             {
-                ListShapes.Clear();
                 RountPoints.OrderBy(o => o.SeqNo).ToList().ForEach(f =>
                 {
                     BasePointInfo basePointInfo = pointInfos.Where(w => f.AirspacePointId.HasValue && f.AirspacePointId == w.PointId)?.FirstOrDefault();
@@ -192,7 +191,6 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             }
             if (tempRountPoints != null && tempRountPoints.Count() > 0)
             {
-                ListShapes.Clear();
                 // N matched points produce N-1 segments, so a single point draws nothing. The
                 // radian and direction stored on each point describe the segment that leaves it.
                 for (int i = 0; i < tempRountPoints.Count - 1; i++)
