@@ -765,7 +765,7 @@ namespace SyleNo.PlotMap.MapModel
         {
             // Index 0 is longitude and index 1 is latitude. The stored values keep their sign.
             // Zero counts as East or North.
-            double[] resArray = GadlHelper.GetLanAndLon(this.PointX, this.PointY);
+            double[] resArray = GdalHelper.GetLanAndLon(this.PointX, this.PointY);
             double latValue = resArray[1];
             double lonValue = resArray[0];
 
@@ -782,7 +782,7 @@ namespace SyleNo.PlotMap.MapModel
         {
             // Null latitude or longitude is treated as 0. Only the signed values are read here;
             // LongitudeType and LatitudeType are ignored.
-            double[] res = GadlHelper.GetPoint(LongitudeValue?.ToDouble() ?? 0, LatitudeValue?.ToDouble() ?? 0);
+            double[] res = GdalHelper.GetPoint(LongitudeValue?.ToDouble() ?? 0, LatitudeValue?.ToDouble() ?? 0);
             this.X = res[0];
             this.Y = res[1];
         }

@@ -472,19 +472,19 @@ namespace SyleNo.PlotMap.MapModel
         {
             double[] pointdest;
             double x = X, y = Y;
-            // With a CoordinateSystem set, the point is first transformed into GadlHelper.geoCs;
+            // With a CoordinateSystem set, the point is first transformed into GdalHelper.geoCs;
             // the source point keeps its own X and Y.
             if (CoordinateSystem != null)
             {
                 List<double> ds;
-                GadlHelper.PtsToPts(CoordinateSystem, GadlHelper.geoCs, new[] { X, Y }, out ds);
+                GdalHelper.PtsToPts(CoordinateSystem, GdalHelper.geoCs, new[] { X, Y }, out ds);
                 x = ds[0];
                 y = ds[1];
             }
 
             // GetPoint is applied in every case. Without a CoordinateSystem the stored X and Y go
             // in unchanged.
-            pointdest = GadlHelper.GetPoint(x, y);
+            pointdest = GdalHelper.GetPoint(x, y);
             ShpPointD shape = new ShpPointD(pointdest[0], pointdest[1]);
             return shape;
         }

@@ -104,7 +104,7 @@ namespace SyleNo.Tests.Airport
 
             // The line layer is in longitude and latitude (WGS 84 .prj).
             Layer line = layers.Single(s => s.Name == "line");
-            double[] grid = GadlHelper.GetPoint(103.960, 29.750);
+            double[] grid = GdalHelper.GetPoint(103.960, 29.750);
             Assert.Equal(grid[0], line.PRJMBR.MinX, 3);
             Assert.Equal(grid[1], line.PRJMBR.MinY, 3);
             Assert.Equal(grid[0], ((ShpMultiPolyLine)line.Records.Rows[0][2]).PolyLines[0].Points[0].X, 3);
@@ -124,7 +124,7 @@ namespace SyleNo.Tests.Airport
             Assert.Equal(400100, ((ShpPointD)row[2]).X, 3);
             System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(shp) + ".*").ToList().ForEach(System.IO.File.Delete);
 
-            var multi = new ShpMultiPointD(new List<ShpPointD> { new ShpPointD(400100, 3300000) }) { CoordinateSystem = GadlHelper.utm48 };
+            var multi = new ShpMultiPointD(new List<ShpPointD> { new ShpPointD(400100, 3300000) }) { CoordinateSystem = GdalHelper.utm48 };
             var prj = (ShpMultiPointD)multi.ConvertToPrj();
             Assert.Equal((400100, 3300000, 400100), (Math.Round(prj.Points[0].X, 3), Math.Round(prj.Points[0].Y, 3), Math.Round(prj.MBR.MinX, 3)));
 

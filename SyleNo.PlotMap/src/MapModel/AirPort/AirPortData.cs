@@ -543,8 +543,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
             // Points are stored in the server's utm48 grid. They are first converted to geographic
             // coordinates, then to the target system, so the target must be reachable from geoCs.
-            GadlHelper.PtsToPts(GadlHelper.utm48, GadlHelper.geoCs, new double[] { point.X, point.Y }, out var gridspoint);
-            GadlHelper.PtsToPts(GadlHelper.geoCs, coordinate, new double[] { gridspoint[0], gridspoint[1] }, out var pointsgeten);
+            GdalHelper.PtsToPts(GdalHelper.utm48, GdalHelper.geoCs, new double[] { point.X, point.Y }, out var gridspoint);
+            GdalHelper.PtsToPts(GdalHelper.geoCs, coordinate, new double[] { gridspoint[0], gridspoint[1] }, out var pointsgeten);
             point.X = pointsgeten[0];
             point.Y = pointsgeten[1];
         }

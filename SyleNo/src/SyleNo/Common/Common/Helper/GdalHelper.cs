@@ -7,7 +7,7 @@ namespace SyleNo.Common.Common.Helper
     /// <summary>
     /// 坐标系转换：WGS84经纬度与UTM 48N平面坐标
     /// </summary>
-    public static class GadlHelper
+    public static class GdalHelper
     {
         /// <summary>
         /// WGS84地理坐标系
