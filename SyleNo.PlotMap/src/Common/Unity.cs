@@ -45,10 +45,9 @@ namespace SyleNo.PlotMap.Common
         /// </summary>
         /// <param name="cd"></param>
         /// <returns></returns>
-        public static BasePointInfo TranslatePointInfoToCoordinate(this Coordinate cd)
+        public static BasePointInfo TranslateCoordinateToPointInfo(this Coordinate cd)
         {
-            // This overload shares its name with the one above but converts in the other
-            // direction. Here null input returns null rather than an origin point.
+            // Unlike the conversion above, null input returns null rather than an origin point.
             if (cd == null)
             {
                 return null;

@@ -163,8 +163,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 
             // The arc runs from the touch point on the guide point 1 line to the one on the guide
             // point 2 line, sweeping 180 less the included angle at the turning radius.
-            Start = pointIntersection1Normalpoint.TranslatePointInfoToCoordinate();
-            End = pointIntersection2Normalpoint.TranslatePointInfoToCoordinate();
+            Start = pointIntersection1Normalpoint.TranslateCoordinateToPointInfo();
+            End = pointIntersection2Normalpoint.TranslateCoordinateToPointInfo();
             Degrees = 180 - intersectionAngle;
             Radius = TurningRadius.Value;
             IntersectionAngle = intersectionAngle;
