@@ -628,7 +628,7 @@ namespace SyleNo.PlotMap.MapModel
         /// Returns null when the map is not AirPortData. Direction 2 adds a second point at the
         /// opposite bearing and the same distance, numbered one higher.
         /// </summary>
-        public virtual List<BasePointInfo> Add(BaseMapData map, IBaseDal Type, BasePointInfo start, double angle, double distancd, int direction)
+        public virtual List<BasePointInfo> Add(BaseMapData map, IBaseDal pointType, BasePointInfo start, double angle, double distancd, int direction)
         {
             if (map is AirPortData)
             {
@@ -649,10 +649,10 @@ namespace SyleNo.PlotMap.MapModel
                     State = StateType.Add,
 
                 };
-                // Type and layers come from Type, or from the map defaults when Type is not a
+                // Type and layers come from pointType, or from the map defaults when it is not a
                 // PointTypeInfo. Latitude and longitude are derived from the X/Y already set in
                 // the initializer.
-                item.InitPointType(Type, map);
+                item.InitPointType(pointType, map);
                 item.ConverteToLatAndLon();
                 pointInfos.Add(item);
                 PointInfo data = null;
@@ -673,7 +673,7 @@ namespace SyleNo.PlotMap.MapModel
                         State = StateType.Add,
 
                     };
-                    data.InitPointType(Type, map);
+                    data.InitPointType(pointType, map);
                     data.ConverteToLatAndLon();
                     pointInfos.Add(data);
 

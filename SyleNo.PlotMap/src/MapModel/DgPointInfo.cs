@@ -125,13 +125,13 @@ namespace SyleNo.PlotMap.MapModel
         ///     增加
         /// </summary>
         /// <param name="map"></param>
-        /// <param name="Type"></param>
+        /// <param name="pointType"></param>
         /// <param name="start"></param>
         /// <param name="angle"></param>
         /// <param name="distancd"></param>
         /// <param name="direction"></param>
         /// <returns></returns>
-        public override List<BasePointInfo> Add(BaseMapData map, IBaseDal Type, BasePointInfo start, double angle,
+        public override List<BasePointInfo> Add(BaseMapData map, IBaseDal pointType, BasePointInfo start, double angle,
             double distancd, int direction)
         {
             var list = new List<DgPointInfo>();

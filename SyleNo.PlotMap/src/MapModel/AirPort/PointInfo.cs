@@ -122,7 +122,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// Creates one point at the given angle and distance from start, and when direction is 2 a
         /// second point on the opposite side; the second point's name is one higher than the first.
         /// </summary>
-        public override List<BasePointInfo> Add(BaseMapData map, IBaseDal Type, BasePointInfo start, double angle, double distancd, int direction)
+        public override List<BasePointInfo> Add(BaseMapData map, IBaseDal pointType, BasePointInfo start, double angle, double distancd, int direction)
         {
             // map is cast without a check, so a map that is not AirPortData makes airPort null and
             // the lines below throw.
@@ -143,7 +143,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 State = StateType.Add
             };
 
-            newPoint.InitPointType(Type, map);
+            newPoint.InitPointType(pointType, map);
             newPoint.ConverteToLatAndLon();
             pointInfos.Add(newPoint);
             PointInfo point2 = null;
@@ -165,7 +165,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     State = StateType.Add
                 };
                 //添加类型关系
-                point2.InitPointType(Type, map);
+                point2.InitPointType(pointType, map);
                 point2.ConverteToLatAndLon();
                 pointInfos.Add(point2);
             }

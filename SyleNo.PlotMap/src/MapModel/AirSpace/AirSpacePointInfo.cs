@@ -407,7 +407,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
 
         #region 添加
 
-        public override List<BasePointInfo> Add(BaseMapData map, IBaseDal Type, BasePointInfo start, double angle, double distancd, int direction)
+        public override List<BasePointInfo> Add(BaseMapData map, IBaseDal pointType, BasePointInfo start, double angle, double distancd, int direction)
         {
             var data = map as AirSpaceData;
             List<AirSpacePointInfo> result = new List<AirSpacePointInfo>();
@@ -425,7 +425,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 CreateDate = DateTime.Now,
                 State = StateType.Add,
             };
-            po.InitPointType(Type, map);
+            po.InitPointType(pointType, map);
             po.ConverteToLatAndLon();
             result.Add(po);
             //双向的
@@ -442,7 +442,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     CreateDate = DateTime.Now,
                     State = StateType.Add
                 };
-                po2.InitPointType(Type, map);
+                po2.InitPointType(pointType, map);
                 po2.ConverteToLatAndLon();
 
                 result.Add(po2);
