@@ -116,7 +116,7 @@ namespace System.Collections.Generic
         /// <returns>返回修改的新 时间</returns> 
         private DateTime RefreshAccessTime(TKey key)
         {
-            DateTime earliestTime = DateTime.MinValue;
+            DateTime latestTime = DateTime.MinValue;
             DateTime newTime = DateTime.Now;
             int count = this._CacheKeys.Count;
             if (count > 0)
@@ -124,12 +124,12 @@ namespace System.Collections.Generic
                 // Keys[count - 1] is the latest recorded time, because SortedList sorts ascending.
                 // Example: a last time of 10:00:00.005 and Now of 10:00:00.003 give 10:00:00.006,
                 // so times stay unique and increasing.
-                earliestTime = this._CacheKeys.Keys[count - 1];
+                latestTime = this._CacheKeys.Keys[count - 1];
                 //当前时间小于缓存中记录的最后时间时，以缓存中最后时间为准 
-                if (newTime <= earliestTime)
+                if (newTime <= latestTime)
                 {
                     //这里添加一个极小的时间，确保时间值的唯一性 
-                    newTime = earliestTime.AddMilliseconds(1);
+                    newTime = latestTime.AddMilliseconds(1);
                 }
             }
             // Linear search of the values. When the key is found, _CacheItems must also hold it,
