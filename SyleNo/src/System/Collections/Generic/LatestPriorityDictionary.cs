@@ -176,9 +176,9 @@ namespace System.Collections.Generic
             {
                 if (this._CacheItems.ContainsKey(key))
                 {
-                    CacheItem value = this._CacheItems[key];
+                    CacheItem cacheItem = this._CacheItems[key];
                     // && skips removing the time when the dictionary removal fails.
-                    return this._CacheItems.Remove(key) && this._CacheKeys.Remove(value.AccessTime);
+                    return this._CacheItems.Remove(key) && this._CacheKeys.Remove(cacheItem.AccessTime);
                 }
                 return false;
             }
