@@ -49,12 +49,12 @@ namespace System.Collections
                 }
                 // The size is read under the lock, so other holders of monitor cannot change count
                 // between sizing and draining.
-                object[] objArray = new object[this.count];
-                for (int i = 0; i < objArray.Length; i++)
+                object[] items = new object[this.count];
+                for (int i = 0; i < items.Length; i++)
                 {
-                    objArray[i] = this.Remove();
+                    items[i] = this.Remove();
                 }
-                return objArray;
+                return items;
             }
         }
 
@@ -64,9 +64,9 @@ namespace System.Collections
             {
                 // Close is called for its effect on waiting threads. The saved flag is then
                 // restored, so the open state is unchanged.
-                bool flag = this.isOpen;
+                bool wasOpen = this.isOpen;
                 this.Close();
-                this.isOpen = flag;
+                this.isOpen = wasOpen;
             }
         }
 
@@ -82,12 +82,10 @@ namespace System.Collections
         {
             get
             {
-                bool flag;
                 lock (this.monitor)
                 {
-                    flag = this.isOpen;
+                    return this.isOpen;
                 }
-                return flag;
             }
         }
 
@@ -95,12 +93,10 @@ namespace System.Collections
         {
             get
             {
-                int num;
                 lock (this.monitor)
                 {
-                    num = this.count;
+                    return this.count;
                 }
-                return num;
             }
         }
 
@@ -108,12 +104,10 @@ namespace System.Collections
         {
             get
             {
-                bool flag;
                 lock (this.monitor)
                 {
-                    flag = this.isNullAllowed;
+                    return this.isNullAllowed;
                 }
-                return flag;
             }
             set
             {
