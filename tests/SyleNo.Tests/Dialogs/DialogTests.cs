@@ -44,7 +44,7 @@ namespace SyleNo.Tests.Dialogs
                 _OriginData = new Rec();
             }
 
-            public void Load1()
+            public void LoadRecord()
             {
                 OnDelayed<Rec>();
                 InitValue("Name", ((Rec)_OriginData).Name);
@@ -87,7 +87,7 @@ namespace SyleNo.Tests.Dialogs
             using (var form = new EditForm())
             {
                 form.Show();
-                form.Load1();
+                form.LoadRecord();
                 Assert.Equal("首都机场", form.TxtName.Text);
                 Assert.False(form.Changed);
 
