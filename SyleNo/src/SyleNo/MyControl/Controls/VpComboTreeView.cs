@@ -309,14 +309,14 @@ namespace SyleNo.MyControl.Controls
         {
             this.DoubleBuffered = true;
             TreeView tv = sender as TreeView;
-            p = e.Bounds.Location;
-            p.X = p.X - 12;
-            p.Y = p.Y + 3;
+            checkBoxLocation = e.Bounds.Location;
+            checkBoxLocation.X = checkBoxLocation.X - 12;
+            checkBoxLocation.Y = checkBoxLocation.Y + 3;
 
             brush = Brushes.Black;
             if (e.Node.ForeColor == Color.Gray)
             {
-                CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedDisabled);
+                CheckBoxRenderer.DrawCheckBox(e.Graphics, checkBoxLocation, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedDisabled);
                 brush = Brushes.Gray;
             }
             // A child of a locked node is drawn as locked. The check in TreeView_BeforeCheck looks
@@ -325,37 +325,37 @@ namespace SyleNo.MyControl.Controls
             {
                 if (e.Node.Parent.ForeColor == Color.Gray)
                 {
-                    CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedDisabled);
+                    CheckBoxRenderer.DrawCheckBox(e.Graphics, checkBoxLocation, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedDisabled);
                     brush = Brushes.Gray;
                 }
             }
             //绘制子节点的复选框
             if (e.Node.Nodes.Count > 0)
             {
-                index = 0;
+                checkedChildCount = 0;
                 foreach (TreeNode node in e.Node.Nodes)
                 {
                     // Each child counts by its first leaf. With 3 children and 1 counted as
                     // ticked, the box is drawn mixed.
                     if (this.FindNode(node).Checked)
                     {
-                        index++;
+                        checkedChildCount++;
                     }
                 }
-                if (index > 0)
+                if (checkedChildCount > 0)
                 {
-                    if (index < e.Node.Nodes.Count)
+                    if (checkedChildCount < e.Node.Nodes.Count)
                     {
-                        CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal);
+                        CheckBoxRenderer.DrawCheckBox(e.Graphics, checkBoxLocation, System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal);
                     }
-                    else if (index == e.Node.Nodes.Count)
+                    else if (checkedChildCount == e.Node.Nodes.Count)
                     {
-                        CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal);
+                        CheckBoxRenderer.DrawCheckBox(e.Graphics, checkBoxLocation, System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal);
                     }
                 }
                 else
                 {
-                    CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+                    CheckBoxRenderer.DrawCheckBox(e.Graphics, checkBoxLocation, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
                 }
             }
             //绘制展示文字
@@ -990,9 +990,9 @@ namespace SyleNo.MyControl.Controls
         public abstract List<T> GetTreeNodeDatas(List<TreeNode> nodes);
         private Brush brush;
 
-        private Point p;
+        private Point checkBoxLocation;
 
-        private int index;
+        private int checkedChildCount;
 
         /// <summary>
         /// Last committed set of ticked leaves. It is null until the first change is committed.
