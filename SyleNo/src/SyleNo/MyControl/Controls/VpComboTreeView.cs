@@ -421,8 +421,7 @@ namespace SyleNo.MyControl.Controls
             get
             {
                 // Null when the combo is empty. An item that is not a T throws on the cast.
-                T data = (T)base.SelectedItem;
-                return data;
+                return (T)base.SelectedItem;
             }
             set
             {
@@ -477,8 +476,7 @@ namespace SyleNo.MyControl.Controls
             }
             // Re-read from the tree so that data with no matching node drops out of the
             // notification.
-            var selectedNode = SelectedNodes;
-            WhenTreeNodeChanged(selectedNode);
+            WhenTreeNodeChanged(SelectedNodes);
         }
 
         /// <summary>
@@ -693,8 +691,7 @@ namespace SyleNo.MyControl.Controls
             if (treeView.CheckBoxes)
             {
                 //选择和获取到所有被选中的子节点
-                var selectedNode = this.SelectedNodes;
-                WhenTreeNodeChanged(selectedNode);
+                WhenTreeNodeChanged(this.SelectedNodes);
             }
             else
             {
