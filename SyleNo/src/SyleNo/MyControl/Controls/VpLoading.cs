@@ -120,22 +120,22 @@ namespace SyleNo.MyControl.Controls
         /// </summary>
         private Color GetRandomColor()
         {
-            int aa = 248;
-            int bb = 204;
+            int redMax = 248;
+            int redMin = 204;
 
-            int cc = 250; int dd = 215;
+            int greenMax = 250; int greenMin = 215;
 
-            int ee = 250; int ff = 240;
+            int blueMax = 250; int blueMin = 240;
 
             // Pen and brush calls within one millisecond share a seed and get the same colour. The
             // upper bounds are exclusive: red 204–247, green 215–249, blue 240–249.
             Random r = new Random(DateTime.Now.Millisecond);
 
-            int iRed = r.Next(bb, aa);
+            int iRed = r.Next(redMin, redMax);
 
-            int iGreen = r.Next(dd, cc);
+            int iGreen = r.Next(greenMin, greenMax);
 
-            int iBlue = r.Next(ff, ee);
+            int iBlue = r.Next(blueMin, blueMax);
 
             return Color.FromArgb(iRed, iGreen, iBlue);
 
