@@ -103,7 +103,7 @@ namespace SyleNo.MyControl.Common.Helper
             double.TryParse(Seconds, out m_Seconds);
             // Unparsable parts count as 0. Example: "10", "15", "36" gives 10 + 0.25 + 0.01 =
             // 10.26.
-            return m_Degrees + (double)m_Minutes / 60 + (double)m_Seconds / 3600;
+            return m_Degrees + m_Minutes / 60 + m_Seconds / 3600;
         }
         
         /// <summary>
@@ -122,7 +122,7 @@ namespace SyleNo.MyControl.Common.Helper
             double m_Seconds = 0d;
             double.TryParse(Seconds, out m_Seconds);
             // This is the same computation as TimeToValue.
-            return m_Degrees + (double)m_Minutes / 60 + (double)m_Seconds / 3600;
+            return m_Degrees + m_Minutes / 60 + m_Seconds / 3600;
         }
         
         /// <summary>
