@@ -16,7 +16,7 @@ namespace SyleNo.MyControl.Common.Helper
         /// <returns></returns>
         public static string GetLongitudeValue(double value)
         {
-            var arr = LgetValid(value);
+            var arr = GetDegreeMinuteSecond(value);
             if (arr == null)
             {
                 return string.Empty;
@@ -37,7 +37,7 @@ namespace SyleNo.MyControl.Common.Helper
         /// <returns></returns>
         public static string GetLatitudeValue(double value)
         {
-            var arr = LgetValid(value);
+            var arr = GetDegreeMinuteSecond(value);
             if (arr == null)
             {
                 return string.Empty;
@@ -55,7 +55,7 @@ namespace SyleNo.MyControl.Common.Helper
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public static ArrayList LgetValid(double value)
+        public static ArrayList GetDegreeMinuteSecond(double value)
         {
             ArrayList arrayList = new ArrayList();
             // ChangeValue always yields three '|'-separated parts, so indexes 0 to 2 exist.
