@@ -1,4 +1,4 @@
-using Event = System.Windows.Forms;
+using System.Windows.Forms;
 
 namespace SyleNo.MyControl.Controls
 {
@@ -6,7 +6,7 @@ namespace SyleNo.MyControl.Controls
     /// Paint data for an up/down button. The three mouse flags are fixed when the object is built
     /// and are read-only, so a changed mouse state needs a new instance.
     /// </summary>
-    public class UpDownButtonPaintEventArgs : Event.PaintEventArgs
+    public class UpDownButtonPaintEventArgs : PaintEventArgs
     {
         private bool _mouseOver;
         private bool _mousePress;
