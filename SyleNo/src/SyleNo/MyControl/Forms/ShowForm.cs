@@ -127,10 +127,8 @@ namespace SyleNo.MyControl.Forms
         /// </summary>
         protected virtual bool  LoadData<TModel>()
         {
-            BaseResultEnt result = new BaseResultEnt();
-            // _OriginData must already be set before this call. _node must also implement IBaseDal
-            // at runtime, or the cast throws InvalidCastException.
-            result = _OriginData.GetDataList<TModel>((IBaseDal)_node);
+            // _OriginData must already be set before this call.
+            BaseResultEnt result = _OriginData.GetDataList<TModel>(_node);
             if (!result.ResultFlg)
             {
                 SyleNo.MyControl.Common.Helper.MessageHelper.Intance.Error("错误提示", "获取【" + _node.Value + "】数据失败！", FindForm());
