@@ -21,16 +21,16 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
         /// <summary>
         /// Starting size of the thread's rendering bitmap; Paint enlarges it for larger cells.
         /// </summary>
-        private const int DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapWidth = 100;
-        private const int DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapHeight = 22;
+        private const int DefaultRenderingBitmapWidth = 100;
+        private const int DefaultRenderingBitmapHeight = 22;
         /// <summary>
         /// By default items are read through properties named "Value" (shown) and "Key" (stored).
         /// </summary>
-        internal const string DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayMember = "Value";
-        internal const string DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayValue = "Key";
-        private string _displayMember = DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayMember;
+        internal const string DefaultDisplayMember = "Value";
+        internal const string DefaultValueMember = "Key";
+        private string _displayMember = DefaultDisplayMember;
 
-        private string _valueMember = DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayValue;
+        private string _valueMember = DefaultValueMember;
         private object _dataSource;
         private object _selectedValue;
         private int _selectedIndex = -1;
@@ -111,7 +111,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                 }
             }
         }
-        [System.ComponentModel.DefaultValue(DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayMember)]
+        [System.ComponentModel.DefaultValue(DefaultDisplayMember)]
         public override string DisplayMember
         {
             get { return _displayMember; }
@@ -124,7 +124,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                 }
             }
         }
-        [System.ComponentModel.DefaultValue(DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayValue)]
+        [System.ComponentModel.DefaultValue(DefaultValueMember)]
         public override string ValueMember
         {
             get { return _valueMember; }
@@ -205,7 +205,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
             // The painting control is created only once per thread, or again after it has been
             // disposed.
             renderingBitmap?.Dispose();
-            renderingBitmap = new Bitmap(DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapWidth, DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapHeight);
+            renderingBitmap = new Bitmap(DefaultRenderingBitmapWidth, DefaultRenderingBitmapHeight);
             if (paintingComboboxList == null || paintingComboboxList.IsDisposed)
             {
                 paintingComboboxList = new UCComboboxEx.UCComboboxList();
@@ -213,8 +213,8 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                 paintingComboboxList.DropDownStyle = UCDrapItem.UIDropDownStyle.DropDownList;
             }
             this._dataSource = null;
-            _displayMember = DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayMember;
-            _valueMember = DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayValue;
+            _displayMember = DefaultDisplayMember;
+            _valueMember = DefaultValueMember;
         }
 
         #region 重写方法
@@ -497,7 +497,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                         paintingComboboxList.Width = valBounds.Width;
                         // Keeps the painting control off-screen above the grid: y = -(height +
                         // 100). For example, a content height of 21 gives y = -121.
-                        paintingComboboxList.Location = new Point(0, -valBounds.Height - DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapWidth);
+                        paintingComboboxList.Location = new Point(0, -valBounds.Height - DefaultRenderingBitmapWidth);
                         paintingComboboxList.Text = formattedValue as string;
                         Color displayColor;
                         if (PartPainted(paintParts, DataGridViewPaintParts.SelectionBackground) && cellSelected)
