@@ -233,32 +233,32 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
         {
             // Bindings are copied through the setters. The clone is not yet in a grid, so no
             // editor update or repaint happens.
-            DataGridViewSearchListCell T = base.Clone() as DataGridViewSearchListCell;
-            if (T != null)
+            DataGridViewSearchListCell clone = base.Clone() as DataGridViewSearchListCell;
+            if (clone != null)
             {
-                T.DataSource = DataSource;
-                T.DisplayMember = DisplayMember;
-                T.ValueMember = ValueMember;
+                clone.DataSource = DataSource;
+                clone.DisplayMember = DisplayMember;
+                clone.ValueMember = ValueMember;
             }
-            return T;
+            return clone;
         }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public override void DetachEditingControl()
         {
-            DataGridView V = DataGridView;
+            DataGridView dataGridView = DataGridView;
             // Requires an attached grid with an active editing control; otherwise it throws before
             // the base detaches anything.
-            if (V == null || V.EditingControl == null)
+            if (dataGridView == null || dataGridView.EditingControl == null)
             {
                 throw new InvalidOperationException("Cell is detached or its grid has no editing control.");
             }
             // The cached items are cleared only when the grid's editing control is a
             // UCComboboxList.
-            var c = V.EditingControl as UCComboboxList;
-            if (c != null&&c==V.EditingControl)
+            var editingList = dataGridView.EditingControl as UCComboboxList;
+            if (editingList != null&&editingList==dataGridView.EditingControl)
             {
-                c.ClearControlCache();
+                editingList.ClearControlCache();
             }
             base.DetachEditingControl();
         }
@@ -405,13 +405,13 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                     ctl.DisplayMember = DisplayMember;
                     ctl.ValueMember = ValueMember;
                 }
-                string FV = initialFormattedValue as string;
-                if (FV == null)
+                string initialText = initialFormattedValue as string;
+                if (initialText == null)
                 {
                     ctl.Text = string.Empty;
                     return;
                 }
-                ctl.Text = FV;
+                ctl.Text = initialText;
             }
         }
         [ComVisible(false)]
@@ -452,13 +452,13 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                     if (PartPainted(paintParts, DataGridViewPaintParts.ContentForeground))
                     {
                         // Paint the potential DropDown button and the potential error icon on top of the selection backcolor
-                        Rectangle resizedCellBounds = BorderWidths(advancedBorderStyle);
+                        Rectangle borderWidths = BorderWidths(advancedBorderStyle);
                         // Content area = cell minus borders. For example, a 100x22 cell with 1 px
                         // right and bottom borders gives 99x21.
                         Rectangle valBounds = cellBounds;
-                        valBounds.Offset(resizedCellBounds.X, resizedCellBounds.Y);
-                        valBounds.Width -= resizedCellBounds.Right;
-                        valBounds.Height -= resizedCellBounds.Bottom;
+                        valBounds.Offset(borderWidths.X, borderWidths.Y);
+                        valBounds.Width -= borderWidths.Right;
+                        valBounds.Height -= borderWidths.Bottom;
                         // If the cell has insets, adjust the valBounds.
                         if (cellStyle.Padding != Padding.Empty)
                         {
