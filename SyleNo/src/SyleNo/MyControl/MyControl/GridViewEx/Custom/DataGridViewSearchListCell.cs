@@ -307,7 +307,6 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                 // If DataSource is not a non-empty IList, or nothing matches, the value's string
                 // form is returned. A matched item with a null display value gives "".
                 object formattedstring = value?.ToString();
-                string FormattedValue = value?.ToString();
                 if (value != null && DataSource != null)
                 {
                     IList list = DataSource as IList;
