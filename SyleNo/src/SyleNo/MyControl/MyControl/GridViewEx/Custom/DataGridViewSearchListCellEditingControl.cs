@@ -64,9 +64,9 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
             // because the control is a separate window.
             if (dataGridViewCellStyle.BackColor.A < 255)
             {
-                Color S = Color.FromArgb(255, dataGridViewCellStyle.BackColor);
-                this.BackColor = S;
-                dataGridView.EditingPanel.BackColor = S;
+                Color opaqueBackColor = Color.FromArgb(255, dataGridViewCellStyle.BackColor);
+                this.BackColor = opaqueBackColor;
+                dataGridView.EditingPanel.BackColor = opaqueBackColor;
             }
             else
             {
