@@ -46,22 +46,22 @@ namespace SyleNo.MyControl.MyControl {
         private void DgvMain_CellContentClick(object sender,DataGridViewCellEventArgs e) {
             // Only the tick box column is handled. Row index -1 is the header row.
             if(e.ColumnIndex == 0&&e.RowIndex>-1) {
-                var oldVal=dgvMain.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                var cell=dgvMain.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 // FormattedValue still holds the state before the click. EditedFormattedValue
                 // holds the pending state, because the click has not been committed to Value yet.
-                var oldValObj=(bool)oldVal.FormattedValue;
-                var newValObj=(bool)oldVal.EditedFormattedValue;
+                var wasChecked=(bool)cell.FormattedValue;
+                var isChecked=(bool)cell.EditedFormattedValue;
                 if(_SelectedList==null) {
                     _SelectedList=new List<IBaseDal>();
                 }
                 // The cell Tag is the same item that InitDataRows stored, so Remove finds it among
                 // the selected items.
-                var row=oldVal.Tag as IBaseDal;
-                if(newValObj) {
-                    _SelectedList.Add(row);
+                var item=cell.Tag as IBaseDal;
+                if(isChecked) {
+                    _SelectedList.Add(item);
                 }
                 else {
-                    _SelectedList.Remove(row);
+                    _SelectedList.Remove(item);
                 }
                 lbMsg.Text=$"共有{_TypeName}: {dgvMain.Rows?.Count??0} 项,已选{_TypeName}: {_SelectedList?.Count??0} 项";
             }
