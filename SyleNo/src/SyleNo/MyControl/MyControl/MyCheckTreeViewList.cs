@@ -14,7 +14,7 @@ namespace SyleNo.MyControl.MyControl
     /// </summary>
     public class MyCheckTreeViewList : UserControl
     {
-        private int index;
+        private int checkedCount;
         private string _TypeName = "停机位";
         /// <summary>
         /// 画刷
@@ -23,7 +23,7 @@ namespace SyleNo.MyControl.MyControl
         /// <summary>
         /// 点
         /// </summary>
-        private Point p;
+        private Point checkBoxLocation;
 
         private System.ComponentModel.IContainer components;
         private SyleNo.MyControl.Controls.VpTableLayoutPanel vpTableLayoutPanel1;
@@ -95,8 +95,8 @@ namespace SyleNo.MyControl.MyControl
         {
             // With searchAllChildren set to true, every level is matched on TreeNode.Name. If
             // several nodes share the key, the first match wins.
-            var cc = tvMain.Nodes.Find(key, true);
-            return cc != null && cc.Length != 0 ? cc[0] : null;
+            var matches = tvMain.Nodes.Find(key, true);
+            return matches != null && matches.Length != 0 ? matches[0] : null;
         }
         public void SetNodeEnabled(bool state,TreeNode node)
         {
@@ -143,10 +143,10 @@ namespace SyleNo.MyControl.MyControl
             // the native box.
             if (e.Node.ForeColor == Color.Gray)
             {
-                p = e.Bounds.Location;
-                p.X -= 12;
-                p.Y += 5;
-                CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedDisabled);
+                checkBoxLocation = e.Bounds.Location;
+                checkBoxLocation.X -= 12;
+                checkBoxLocation.Y += 5;
+                CheckBoxRenderer.DrawCheckBox(e.Graphics, checkBoxLocation, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedDisabled);
                 brush = Brushes.Gray;
             }
 
@@ -155,7 +155,7 @@ namespace SyleNo.MyControl.MyControl
             if (e.Node.Nodes.Count > 0)
             {
 
-                index = 0;
+                checkedCount = 0;
                 int count = 0;
                 List<TreeNode> leaves = GetLeafNodes(e.Node).ToList();
                 foreach (TreeNode node in leaves)
@@ -166,29 +166,29 @@ namespace SyleNo.MyControl.MyControl
                     }
                     if (node.Checked)
                     {
-                        index++;
+                        checkedCount++;
                     }
                 }
-                p = e.Bounds.Location;
-                p.X -= 12;
-                p.Y += 5;
-                if (index > 0)
+                checkBoxLocation = e.Bounds.Location;
+                checkBoxLocation.X -= 12;
+                checkBoxLocation.Y += 5;
+                if (checkedCount > 0)
                 {
-                    if (index < leaves.Count)
+                    if (checkedCount < leaves.Count)
                     {
                         //子节点被部分选中
-                        CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal);
+                        CheckBoxRenderer.DrawCheckBox(e.Graphics, checkBoxLocation, System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal);
                     }
-                    else if (index == leaves.Count)
+                    else if (checkedCount == leaves.Count)
                     {
                         //子节点均被选中
-                        CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal);
+                        CheckBoxRenderer.DrawCheckBox(e.Graphics, checkBoxLocation, System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal);
                     }
                 }
                 else
                 {
                     //均不选中的样式
-                    CheckBoxRenderer.DrawCheckBox(e.Graphics, p, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+                    CheckBoxRenderer.DrawCheckBox(e.Graphics, checkBoxLocation, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
                 }
                 // Once every leaf below it is gray, the parent turns gray too, and the Before*
                 // handlers then block it.
@@ -409,25 +409,25 @@ namespace SyleNo.MyControl.MyControl
         }
 
         /// <summary>
-        /// Sets the node and all its descendants to flg. For each node with a Tag, the list follows
+        /// Sets the node and all its descendants to isChecked. For each node with a Tag, the list follows
         /// the node's tick by Key: a ticked node is added once, an unticked one removed. A disabled
         /// node keeps its tick, because BeforeCheck cancels the change.
         /// </summary>
-        private void SetNodeChecked(bool flg, TreeNode node, ref List<IBaseDal> list)
+        private void SetNodeChecked(bool isChecked, TreeNode node, ref List<IBaseDal> list)
         {
             //递归向下，设置子节点的状态
             if (node != null)
             {
-                node.Checked = flg;
+                node.Checked = isChecked;
                 if (node.Tag != null)
                 {
                     // Entries are matched by Key, not by reference. Tag must be an IBaseDal.
-                    var cc = list?.FindIndex(t => t.Key == (node.Tag as IBaseDal).Key) ?? -1;
-                    if (cc > -1 && !node.Checked)
+                    var listIndex = list?.FindIndex(t => t.Key == (node.Tag as IBaseDal).Key) ?? -1;
+                    if (listIndex > -1 && !node.Checked)
                     {
-                        list.RemoveAt(cc);
+                        list.RemoveAt(listIndex);
                     }
-                    else if (cc == -1 && node.Checked)
+                    else if (listIndex == -1 && node.Checked)
                     {
                         list.Add(node.Tag as IBaseDal);
                     }
@@ -437,7 +437,7 @@ namespace SyleNo.MyControl.MyControl
             {
                 foreach (TreeNode item in node.Nodes)
                 {
-                    SetNodeChecked(flg, item, ref list);
+                    SetNodeChecked(isChecked, item, ref list);
                 }
             }
         }
