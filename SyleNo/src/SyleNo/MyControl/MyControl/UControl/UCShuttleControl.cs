@@ -144,16 +144,16 @@ namespace SyleNo.MyControl.MyControl.UControl
         /// <summary>
         /// 初始化选项
         /// </summary>
-        /// <param name="dals"></param>
+        /// <param name="boxes"></param>
         /// <param name="panel"></param>
-        private void InitItem(List<CheckBox> dals, FlowLayoutPanel panel)
+        private void InitItem(List<CheckBox> boxes, FlowLayoutPanel panel)
         {
             panel.Controls.Clear();
-            if (dals != null && dals.Count > 0)
+            if (boxes != null && boxes.Count > 0)
             {
-                for (int i = 0; i < dals.Count; i++)
+                for (int i = 0; i < boxes.Count; i++)
                 {
-                    var item = dals[i];
+                    var item = boxes[i];
                     panel.Controls.Add(item);
                     panel.Controls.SetChildIndex(item, i + 1);
                     // A flow break after every box puts each item on its own row.
