@@ -39,10 +39,10 @@ namespace SyleNo.MyControl.MyControl.LayoutPanel
                              select o;
                 foreach (var g in groups)
                 {
-                    var lls = from s in g
-                              orderby s.Index
-                              select s;
-                    foreach (var child in lls)
+                    var orderedChildren = from s in g
+                                          orderby s.Index
+                                          select s;
+                    foreach (var child in orderedChildren)
                     {
                         // TopLevel must be false before Controls.Add, because WinForms rejects
                         // adding a top-level form as a child.
