@@ -252,7 +252,7 @@ namespace SyleNo.MyControl.MyControl.Map
                     // Centres the form horizontally on the cursor with its top at the cursor.
                     // Coordinates are converted to map client space because the form becomes a
                     // child of the map.
-                    var frmLocation = (sender as UCMap).PointToClient(new Point(Control.MousePosition.X - form.Width / 2, Control.MousePosition.Y));
+                    var frmLocation = map.PointToClient(new Point(Control.MousePosition.X - form.Width / 2, Control.MousePosition.Y));
                     // A top-level form cannot be a child control, so TopLevel must be false before
                     // Parent is set.
                     form.TopLevel = false;
