@@ -163,7 +163,7 @@ namespace SyleNo.MyControl.MyControl.Map
                 {
                     // Method receives the map as sender. The clicked menu item goes into
                     // ExtemdEventArgs.Control, and Param goes into Params.
-                    item.Click += (ee, ss) => { menu.Method(_map, new ExtemdEventArgs(menu.Param, ee)); };
+                    item.Click += (clickedItem, args) => { menu.Method(_map, new ExtemdEventArgs(menu.Param, clickedItem)); };
                 }
 
                 _contextMenuStrip.Items.Add(item);
@@ -205,7 +205,7 @@ namespace SyleNo.MyControl.MyControl.Map
                 }
                 else if (menu.Method != null)
                 {
-                    child.Click += (ee, ss) => { menu.Method(_map, new ExtemdEventArgs(menu.Param, ee)); };
+                    child.Click += (clickedItem, args) => { menu.Method(_map, new ExtemdEventArgs(menu.Param, clickedItem)); };
                 }
 
                 parent.DropDownItems.Add(child);
