@@ -483,11 +483,11 @@ namespace SyleNo.MyControl.MyControl
         {
             float X0 = 0;
             float Y0 = 0;
-            float wid = (float)Width;
-            float hi = (float)Height;
+            float wid = Width;
+            float hi = Height;
 
             // Scales against a 200 px dial, so 100×100 gives 0.5. A zero size falls back to 1.
-            drawRatio = (float)((Math.Min(wid, hi) / 200));
+            drawRatio = Math.Min(wid, hi) / 200;
             if (drawRatio < 0.00000001)
                 drawRatio = 1;
 
