@@ -267,10 +267,10 @@ namespace SyleNo.MyControl.MyControl.ListEx
         /// <summary>
         /// 设置选中
         /// </summary>
-        /// <param name="bln"></param>
-        public void SetSelect(bool bln)
+        /// <param name="selected"></param>
+        public void SetSelect(bool selected)
         {
-            if (bln)
+            if (selected)
             {
                 this.lblTitle.ForeColor = Color.FromArgb(255, fontColor);
                 this.mySplitLine_H1.Visible = true;
@@ -287,9 +287,9 @@ namespace SyleNo.MyControl.MyControl.ListEx
             }
             if (IsDelete)
             {
-                this.btnDel.Visible = bln;
+                this.btnDel.Visible = selected;
             }
-            IsSelect = bln;
+            IsSelect = selected;
         }
 
         /// <summary>
