@@ -16,7 +16,7 @@ namespace SyleNo.MyControl.Common.Helper
         /// <returns></returns>
         public static string GetLongitudeValue(double value)
         {
-            var arr = LgetValid(value);
+            var arr = GetDegreeMinuteSecond(value);
             if (arr == null)
             {
                 return string.Empty;
@@ -37,7 +37,7 @@ namespace SyleNo.MyControl.Common.Helper
         /// <returns></returns>
         public static string GetLatitudeValue(double value)
         {
-            var arr = LgetValid(value);
+            var arr = GetDegreeMinuteSecond(value);
             if (arr == null)
             {
                 return string.Empty;
@@ -55,7 +55,7 @@ namespace SyleNo.MyControl.Common.Helper
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public static ArrayList LgetValid(double value)
+        public static ArrayList GetDegreeMinuteSecond(double value)
         {
             ArrayList arrayList = new ArrayList();
             // ChangeValue always yields three '|'-separated parts, so indexes 0 to 2 exist.
@@ -103,7 +103,7 @@ namespace SyleNo.MyControl.Common.Helper
             double.TryParse(Seconds, out m_Seconds);
             // Unparsable parts count as 0. Example: "10", "15", "36" gives 10 + 0.25 + 0.01 =
             // 10.26.
-            return m_Degrees + (double)m_Minutes / 60 + (double)m_Seconds / 3600;
+            return m_Degrees + m_Minutes / 60 + m_Seconds / 3600;
         }
         
         /// <summary>
@@ -122,7 +122,7 @@ namespace SyleNo.MyControl.Common.Helper
             double m_Seconds = 0d;
             double.TryParse(Seconds, out m_Seconds);
             // This is the same computation as TimeToValue.
-            return m_Degrees + (double)m_Minutes / 60 + (double)m_Seconds / 3600;
+            return m_Degrees + m_Minutes / 60 + m_Seconds / 3600;
         }
         
         /// <summary>

@@ -21,16 +21,16 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
         /// <summary>
         /// Starting size of the thread's rendering bitmap; Paint enlarges it for larger cells.
         /// </summary>
-        private const int DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapWidth = 100;
-        private const int DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapHeight = 22;
+        private const int DefaultRenderingBitmapWidth = 100;
+        private const int DefaultRenderingBitmapHeight = 22;
         /// <summary>
         /// By default items are read through properties named "Value" (shown) and "Key" (stored).
         /// </summary>
-        internal const string DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayMember = "Value";
-        internal const string DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayValue = "Key";
-        private string _displayMember = DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayMember;
+        internal const string DefaultDisplayMember = "Value";
+        internal const string DefaultValueMember = "Key";
+        private string _displayMember = DefaultDisplayMember;
 
-        private string _valueMember = DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayValue;
+        private string _valueMember = DefaultValueMember;
         private object _dataSource;
         private object _selectedValue;
         private int _selectedIndex = -1;
@@ -111,7 +111,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                 }
             }
         }
-        [System.ComponentModel.DefaultValue(DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayMember)]
+        [System.ComponentModel.DefaultValue(DefaultDisplayMember)]
         public override string DisplayMember
         {
             get { return _displayMember; }
@@ -124,7 +124,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                 }
             }
         }
-        [System.ComponentModel.DefaultValue(DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayValue)]
+        [System.ComponentModel.DefaultValue(DefaultValueMember)]
         public override string ValueMember
         {
             get { return _valueMember; }
@@ -205,7 +205,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
             // The painting control is created only once per thread, or again after it has been
             // disposed.
             renderingBitmap?.Dispose();
-            renderingBitmap = new Bitmap(DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapWidth, DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapHeight);
+            renderingBitmap = new Bitmap(DefaultRenderingBitmapWidth, DefaultRenderingBitmapHeight);
             if (paintingComboboxList == null || paintingComboboxList.IsDisposed)
             {
                 paintingComboboxList = new UCComboboxEx.UCComboboxList();
@@ -213,8 +213,8 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                 paintingComboboxList.DropDownStyle = UCDrapItem.UIDropDownStyle.DropDownList;
             }
             this._dataSource = null;
-            _displayMember = DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayMember;
-            _valueMember = DATAGRIDVIEWNUMERICUPDOWNCELL_defaultDisplayValue;
+            _displayMember = DefaultDisplayMember;
+            _valueMember = DefaultValueMember;
         }
 
         #region 重写方法
@@ -233,32 +233,32 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
         {
             // Bindings are copied through the setters. The clone is not yet in a grid, so no
             // editor update or repaint happens.
-            DataGridViewSearchListCell T = base.Clone() as DataGridViewSearchListCell;
-            if (T != null)
+            DataGridViewSearchListCell clone = base.Clone() as DataGridViewSearchListCell;
+            if (clone != null)
             {
-                T.DataSource = DataSource;
-                T.DisplayMember = DisplayMember;
-                T.ValueMember = ValueMember;
+                clone.DataSource = DataSource;
+                clone.DisplayMember = DisplayMember;
+                clone.ValueMember = ValueMember;
             }
-            return T;
+            return clone;
         }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public override void DetachEditingControl()
         {
-            DataGridView V = DataGridView;
+            DataGridView dataGridView = DataGridView;
             // Requires an attached grid with an active editing control; otherwise it throws before
             // the base detaches anything.
-            if (V == null || V.EditingControl == null)
+            if (dataGridView == null || dataGridView.EditingControl == null)
             {
                 throw new InvalidOperationException("Cell is detached or its grid has no editing control.");
             }
             // The cached items are cleared only when the grid's editing control is a
             // UCComboboxList.
-            var c = V.EditingControl as UCComboboxList;
-            if (c != null&&c==V.EditingControl)
+            var editingList = dataGridView.EditingControl as UCComboboxList;
+            if (editingList != null&&editingList==dataGridView.EditingControl)
             {
-                c.ClearControlCache();
+                editingList.ClearControlCache();
             }
             base.DetachEditingControl();
         }
@@ -307,7 +307,6 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                 // If DataSource is not a non-empty IList, or nothing matches, the value's string
                 // form is returned. A matched item with a null display value gives "".
                 object formattedstring = value?.ToString();
-                string FormattedValue = value?.ToString();
                 if (value != null && DataSource != null)
                 {
                     IList list = DataSource as IList;
@@ -405,13 +404,13 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                     ctl.DisplayMember = DisplayMember;
                     ctl.ValueMember = ValueMember;
                 }
-                string FV = initialFormattedValue as string;
-                if (FV == null)
+                string initialText = initialFormattedValue as string;
+                if (initialText == null)
                 {
                     ctl.Text = string.Empty;
                     return;
                 }
-                ctl.Text = FV;
+                ctl.Text = initialText;
             }
         }
         [ComVisible(false)]
@@ -452,13 +451,13 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                     if (PartPainted(paintParts, DataGridViewPaintParts.ContentForeground))
                     {
                         // Paint the potential DropDown button and the potential error icon on top of the selection backcolor
-                        Rectangle resizedCellBounds = BorderWidths(advancedBorderStyle);
+                        Rectangle borderWidths = BorderWidths(advancedBorderStyle);
                         // Content area = cell minus borders. For example, a 100x22 cell with 1 px
                         // right and bottom borders gives 99x21.
                         Rectangle valBounds = cellBounds;
-                        valBounds.Offset(resizedCellBounds.X, resizedCellBounds.Y);
-                        valBounds.Width -= resizedCellBounds.Right;
-                        valBounds.Height -= resizedCellBounds.Bottom;
+                        valBounds.Offset(borderWidths.X, borderWidths.Y);
+                        valBounds.Width -= borderWidths.Right;
+                        valBounds.Height -= borderWidths.Bottom;
                         // If the cell has insets, adjust the valBounds.
                         if (cellStyle.Padding != Padding.Empty)
                         {
@@ -497,7 +496,7 @@ namespace SyleNo.MyControl.MyControl.GridViewEx.Custom
                         paintingComboboxList.Width = valBounds.Width;
                         // Keeps the painting control off-screen above the grid: y = -(height +
                         // 100). For example, a content height of 21 gives y = -121.
-                        paintingComboboxList.Location = new Point(0, -valBounds.Height - DATAGRIDVIEWNUMERICUPDOWNCELL_defaultRenderingBitmapWidth);
+                        paintingComboboxList.Location = new Point(0, -valBounds.Height - DefaultRenderingBitmapWidth);
                         paintingComboboxList.Text = formattedValue as string;
                         Color displayColor;
                         if (PartPainted(paintParts, DataGridViewPaintParts.SelectionBackground) && cellSelected)
