@@ -271,20 +271,20 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 info.ConverteToLatAndLon();
                 // Every entry of LayerInfos must be an AirspaceLayerInfo, or Cast throws. This
                 // list takes the name-related layer types and feeds LabelLayer.
-                var locationLayer = airPortData?.LayerInfos?.Cast<AirspaceLayerInfo>()?.Where(t => t.LayerType == LayerRelationTypeEnum.TypeAll || t.LayerType == LayerRelationTypeEnum.TypePointName || t.LayerType == LayerRelationTypeEnum.TypePointAll)?.ToList();
+                var labelLayers = airPortData?.LayerInfos?.Cast<AirspaceLayerInfo>()?.Where(t => t.LayerType == LayerRelationTypeEnum.TypeAll || t.LayerType == LayerRelationTypeEnum.TypePointName || t.LayerType == LayerRelationTypeEnum.TypePointAll)?.ToList();
                 // This list takes the location-related layer types and feeds PositionLayer.
-                var nameLayer = airPortData?.LayerInfos?.Cast<AirspaceLayerInfo>()?.Where(t => t.LayerType == LayerRelationTypeEnum.TypeAll || t.LayerType == LayerRelationTypeEnum.TypeLocation || t.LayerType == LayerRelationTypeEnum.TypePointLocation)?.ToList();
+                var positionLayers = airPortData?.LayerInfos?.Cast<AirspaceLayerInfo>()?.Where(t => t.LayerType == LayerRelationTypeEnum.TypeAll || t.LayerType == LayerRelationTypeEnum.TypeLocation || t.LayerType == LayerRelationTypeEnum.TypePointLocation)?.ToList();
 
                 // Each layer is set only when a matching layer exists; otherwise it keeps the null
                 // default.
-                if (locationLayer?.FirstOrDefault() is AirspaceLayerInfo t2)
+                if (labelLayers?.FirstOrDefault() is AirspaceLayerInfo labelLayer)
                 {
-                    info.LabelLayer = t2;
+                    info.LabelLayer = labelLayer;
                 }
 
-                if (nameLayer?.FirstOrDefault() is AirspaceLayerInfo info2)
+                if (positionLayers?.FirstOrDefault() is AirspaceLayerInfo positionLayer)
                 {
-                    info.PositionLayer = info2;
+                    info.PositionLayer = positionLayer;
                 }
 
                 return info;
