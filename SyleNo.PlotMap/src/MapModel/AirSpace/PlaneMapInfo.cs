@@ -369,11 +369,11 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         {
                             if (lastPoint.Radian == 0.0)
                             {
-                                BaseLine obj = new BaseLine(lastPoint.PointInfo, firstPoint.PointInfo);
-                                obj.name = this.MapName;
-                                obj.ShapeColor = color;
-                                obj.ShapeNameColor = nameColor;
-                                this.ListShapes.Add(obj);
+                                BaseLine closingLine = new BaseLine(lastPoint.PointInfo, firstPoint.PointInfo);
+                                closingLine.name = this.MapName;
+                                closingLine.ShapeColor = color;
+                                closingLine.ShapeNameColor = nameColor;
+                                this.ListShapes.Add(closingLine);
                             }
                             else
                             {
