@@ -407,7 +407,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     double centerY = MapBoundarySector.AirspacePointY.GetValueOrDefault();
                     double radius = MapBoundarySector.Radius.GetValueOrDefault();
                     // A sector without a direction is treated as clockwise.
-                    var flag = MapBoundarySector.ClockwiseFlag == null ? RotationType.Clockwise : MapBoundarySector.ClockwiseFlag.GetValueOrDefault();
+                    var rotation = MapBoundarySector.ClockwiseFlag == null ? RotationType.Clockwise : MapBoundarySector.ClockwiseFlag.GetValueOrDefault();
                     float startAngle = MapBoundarySector.StartAngle.GetValueOrDefault();
                     float endAngle = MapBoundarySector.EndAngle.GetValueOrDefault();
                     float tempAngle = endAngle - startAngle;
@@ -431,7 +431,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                             Coordinate endCoor = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(centerX, centerY), endAngle, radius);
 
                             BaseArc baseArc;
-                            if (flag == RotationType.Clockwise)
+                            if (rotation == RotationType.Clockwise)
                             {
                                 baseArc = new BaseArc(new BasePoint(startCoor.X, startCoor.Y), new BasePoint(endCoor.X, endCoor.Y), radius);
                             }
