@@ -268,11 +268,11 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             var list = new List<dynamic>();
             foreach (var item in objs)
             {
-                var obj = item as AirSpaceLineInfo;
-                dynamic indiser = new System.Dynamic.ExpandoObject();
-                indiser.airspaceLineId = obj.AirspaceLineId;
-                indiser.airspaceLineType = obj.AirspaceLineType;
-                list.Add(indiser);
+                var line = item as AirSpaceLineInfo;
+                dynamic lineKey = new System.Dynamic.ExpandoObject();
+                lineKey.airspaceLineId = line.AirspaceLineId;
+                lineKey.airspaceLineType = line.AirspaceLineType;
+                list.Add(lineKey);
             }
 
             var json = list.ConvertToString();
