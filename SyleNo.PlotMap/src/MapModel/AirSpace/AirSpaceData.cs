@@ -196,12 +196,12 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 // The result is discarded, so the call only matters if ToInt32 throws on a
                 // non-numeric key.
                 param.Key.ToInt32();
-                dynamic obj1 = new ExpandoObject();
+                dynamic query = new ExpandoObject();
                 // The key is sent as airspaceId, not airportId, to the multiple-airspace read
                 // endpoint.
-                obj1.airspaceId = param.Key;
+                query.airspaceId = param.Key;
                 string url = $"{SystemConfig.Instance.SystemServerInfo.ServerApi.ReadAirportAirspaceMultiple}";
-                result = HttpResponse<AirSpaceData>.GetModel(url, obj1);
+                result = HttpResponse<AirSpaceData>.GetModel(url, query);
             }
             catch (Exception ex)
             {
