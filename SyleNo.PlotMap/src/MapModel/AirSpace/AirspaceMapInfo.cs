@@ -254,7 +254,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             if (mapData is AirSpaceData asd)
             {
-                var newAirPort = new AirspaceMapInfo
+                var newMap = new AirspaceMapInfo
                 {
                     MapName = $"NewMap{GetMaxId(asd)}",
                     State = StateType.Add,
@@ -267,14 +267,14 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 var layerInfo = airspaceLayerInfo?.FirstOrDefault();
                 if (layerInfo != null)
                 {
-                    newAirPort.LabelLayer = new BaseLayer() { LayerId = layerInfo.LayerId, LayerName = layerInfo.LayerName };
+                    newMap.LabelLayer = new BaseLayer() { LayerId = layerInfo.LayerId, LayerName = layerInfo.LayerName };
                 }
                 layerInfo = positionLayerInfo?.FirstOrDefault();
                 if (layerInfo != null)
                 {
-                    newAirPort.PositionLayer = new BaseLayer() { LayerId = layerInfo.LayerId, LayerName = layerInfo.LayerName };
+                    newMap.PositionLayer = new BaseLayer() { LayerId = layerInfo.LayerId, LayerName = layerInfo.LayerName };
                 }
-                return newAirPort;
+                return newMap;
             }
             return new AirspaceMapInfo
             {
