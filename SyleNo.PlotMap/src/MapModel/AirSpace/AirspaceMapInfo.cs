@@ -291,13 +291,13 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             if (airPortData?.PlaneMapInfos?.Count > 0)
             {
                 var maps = airPortData.PlaneMapInfos.Where(w => w.MapId is not null);
-                var topName = 0;
+                var maxNumber = 0;
                 if (maps is not null && maps.Count() > 0)
                 {
                     var goalMaps = maps.Where(w => w.MapName.ToUpper().StartsWith("New".ToUpper() + "Map".ToUpper()));
                     if (goalMaps.Any())
                     {
-                        topName = maps.Max(m =>
+                        maxNumber = maps.Max(m =>
                         {
                             Int32.TryParse(m.MapName.ToUpper().Replace("NewMap".ToUpper(), ""), out int number);
                             return number;
@@ -306,7 +306,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                 }
 
                 var count = airPortData.PlaneMapInfos.Where(w => w.State == StateType.Add).Count();
-                result = topName + count + 1;
+                result = maxNumber + count + 1;
             }
             return result;
         }
