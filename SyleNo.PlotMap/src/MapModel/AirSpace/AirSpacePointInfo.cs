@@ -395,12 +395,12 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         });
                     }
                 }
-                var num = airPortData.PointInfos.Where(w => w.State == StateType.Add).Count();
+                var newCount = airPortData.PointInfos.Where(w => w.State == StateType.Add).Count();
 
                 // Example: saved points NewPoint3 and NewPoint7 plus two unsaved points in Add
                 // state give 7 + 2 + 1 = 10. The unsaved points are counted because their PointId
                 // is null, so their names are left out of the maximum.
-                id = idMax + num + 1;
+                id = idMax + newCount + 1;
             }
             return id;
         }

@@ -122,8 +122,8 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     }
                 }
                 //正在编辑的航线
-                int e = airPortData.AirwayInfos.Where(w => w.State == StateType.Add).Count();
-                maxInt = jmax + e + 1;
+                int newCount = airPortData.AirwayInfos.Where(w => w.State == StateType.Add).Count();
+                maxInt = jmax + newCount + 1;
             }
             return maxInt;
         }
