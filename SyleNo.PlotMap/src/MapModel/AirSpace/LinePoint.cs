@@ -109,9 +109,9 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             // PointInfo is deep-copied. The remaining members are shallow, which is enough because
             // they are value types or strings.
-            LinePoint baseShape = (LinePoint)this.MemberwiseClone();
-            baseShape.PointInfo = PointInfo?.Clone<AirSpacePointInfo>();
-            return baseShape;
+            LinePoint clone = (LinePoint)this.MemberwiseClone();
+            clone.PointInfo = PointInfo?.Clone<AirSpacePointInfo>();
+            return clone;
         }
 
         /// <summary>
