@@ -79,14 +79,14 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     // Fixed 5000 by 2000 rectangle anchored at the wait point, with 500 corner
                     // radii; it does not use the angle, direction or leg values in the detail
                     // data.
-                    var Rectangle = new Rectangle(basePoint, 5000, 2000);
-                    Rectangle.name = RouteName;
-                    Rectangle.bRadius = true;
-                    Rectangle.radiusX = 500;
-                    Rectangle.radiusY = 500;
-                    Rectangle.ShapeColor = color;
-                    Rectangle.ShapeNameColor = nameColor;
-                    ListShapes.Add(Rectangle);
+                    var rectangle = new Rectangle(basePoint, 5000, 2000);
+                    rectangle.name = RouteName;
+                    rectangle.bRadius = true;
+                    rectangle.radiusX = 500;
+                    rectangle.radiusY = 500;
+                    rectangle.ShapeColor = color;
+                    rectangle.ShapeNameColor = nameColor;
+                    ListShapes.Add(rectangle);
                 }
             }
         }

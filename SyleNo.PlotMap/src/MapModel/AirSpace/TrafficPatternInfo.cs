@@ -171,15 +171,15 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     var point = new BasePoint(leftPoint.X, leftPoint.Y);
                     // The width is the runway length plus 1200 at each end; for example, a 3000
                     // runway gives 5400 by 2000.
-                    var Rectangle = new Rectangle(point, length + leftWidth * 2, downWidth);
-                    Rectangle.name = RouteName;
-                    Rectangle.Angle = angle;
-                    Rectangle.bRadius = true;
-                    Rectangle.radiusX = 200;
-                    Rectangle.radiusY = 200;
-                    Rectangle.ShapeColor = color;
-                    Rectangle.ShapeNameColor = nameColor;
-                    ListShapes.Add(Rectangle);
+                    var rectangle = new Rectangle(point, length + leftWidth * 2, downWidth);
+                    rectangle.name = RouteName;
+                    rectangle.Angle = angle;
+                    rectangle.bRadius = true;
+                    rectangle.radiusX = 200;
+                    rectangle.radiusY = 200;
+                    rectangle.ShapeColor = color;
+                    rectangle.ShapeNameColor = nameColor;
+                    ListShapes.Add(rectangle);
                     // Only the location visibility is refreshed here; the name visibility stays as
                     // the layer setters left it.
                     UpdateLocationShow(baseMapData.IsContainLayer(locationLayer));
