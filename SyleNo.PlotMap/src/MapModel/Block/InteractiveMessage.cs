@@ -24,11 +24,8 @@ namespace SyleNo.PlotMap.MapModel.Block
 
         private OverLay _over;
 
-        /// <summary>
-        /// The _width and _height parameters hide the constants of the same name.
-        /// </summary>
-        public InteractiveMessage(double _linkX, double _linkY, double _width, double _height, string msg, CControl _btnOk, CControl _btnCancle)
-        : base(_linkX, _linkY, _width, _height, msg, _btnOk, _btnCancle)
+        public InteractiveMessage(double linkX, double linkY, double width, double height, string msg, CControl btnOk, CControl btnCancle)
+        : base(linkX, linkY, width, height, msg, btnOk, btnCancle)
         {
             InitShapeId();
             classType = ClassifyShapeType.除TYPE_SECTORPAINT以外的;

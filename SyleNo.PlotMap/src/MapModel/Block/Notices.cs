@@ -25,8 +25,8 @@ namespace SyleNo.PlotMap.MapModel.Block
         private OverLay _over;
         private static object lockObj = new object();
 
-        public Notices(double _linkX, double _linkY)
-            : base(_linkX, _linkY, 100, 110)
+        public Notices(double linkX, double linkY)
+            : base(linkX, linkY, 100, 110)
         {
             InitShapeId();
             // One 22-unit cell per shown row plus one more. With ShowNum 4 this gives 110, the
@@ -34,19 +34,19 @@ namespace SyleNo.PlotMap.MapModel.Block
             this.Height = _cellHeight * (this.ShowNum + 1);
         }
 
-        public Notices(double _linkX, double _linkY, double _width, double _height)
-          : base(_linkX, _linkY, _width, _height)
+        public Notices(double linkX, double linkY, double width, double height)
+          : base(linkX, linkY, width, height)
         {
             InitShapeId();
             // Only this constructor sets Length; the two-argument one leaves it as the base sets
             // it.
             Length = _length;
-            this.Height = _height;
-            this.Width = _width;
+            this.Height = height;
+            this.Width = width;
         }
 
-        public Notices(double _linkX, double _linkY, double _width, double _height, int num, List<NoticeString> notice)
-            : this(_linkX, _linkY, _width, _height)
+        public Notices(double linkX, double linkY, double width, double height, int num, List<NoticeString> notice)
+            : this(linkX, linkY, width, height)
         {
             this.Notice = notice;
             this.ShowNum = num;
