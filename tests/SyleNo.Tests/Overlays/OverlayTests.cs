@@ -43,7 +43,7 @@ namespace SyleNo.Tests.Overlays
 
             var factory = new BarrierLayFactory();
             const string plan = "{\"otherMotionPlanId\":4,\"otherMotionPlanName\":\"B4\",\"otherMotionId\":1,\"visX\":100,\"visY\":100,\"angle\":90,\"distance\":50,\"initialOrientation\":30}";
-            BarrierImage a = factory.CreateOverLay1(plan), b = factory.CreateOverLay1(plan);
+            BarrierImage a = factory.CreateBarrierImage(plan), b = factory.CreateBarrierImage(plan);
             Assert.Equal(("B4", 4, 12f, 8f, 150d, 30d), (a.name, a.ObjId, a.width, a.height, System.Math.Round(a.X, 6), a.RotateAngle));
             var canvas = new DrawCore();
             canvas.AppendShape(new List<BaseShape> { a, b });
@@ -145,7 +145,7 @@ namespace SyleNo.Tests.Overlays
             Assert.Null(new FlightLayFactory().CreateOverLay("{bad"));
             Assert.Null(new FlightLayFactory().CreateOverLay("{\"initialHeight\":5}"));
             Assert.Null(new VehicleFactory().CreateOverLay("null"));
-            Assert.Null(new BarrierLayFactory().CreateOverLay1("[1]"));
+            Assert.Null(new BarrierLayFactory().CreateBarrierImage("[1]"));
             FlightLay flight = Flight(500);
             Assert.Null(new FlightLayFactory().CreateDescription(flight, "null", Color.Empty, Color.Empty, Color.Empty, 1, 5, Color.Empty));
 

@@ -157,7 +157,7 @@ namespace SyleNo.PlotMap.MapModel.Block
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
-        public BarrierImage CreateOverLay1(string data)
+        public BarrierImage CreateBarrierImage(string data)
         {
             try
             {
