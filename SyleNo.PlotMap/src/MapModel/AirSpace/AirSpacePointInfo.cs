@@ -242,9 +242,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
 
         public override MapCore.BasePoint GetCenter()
         {
-            var one = base.GetCenter();
-
-            return one;
+            return base.GetCenter();
         }
 
         /// <summary>
