@@ -155,8 +155,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             // The key is written straight into the JSON filter, so a null key produces
             // "airspaceId": with no value.
-            var result = HttpGetListHelper.GetDataListByWhere<ExtendedLineInfo>("ExtensionLineInfoModel", "{\"airspaceId\":" + key + "}");
-            return result;
+            return HttpGetListHelper.GetDataListByWhere<ExtendedLineInfo>("ExtensionLineInfoModel", "{\"airspaceId\":" + key + "}");
         }
 
         /// <summary>
@@ -478,8 +477,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             // node.Key is placed unquoted inside the JSON array, so it is sent as a number or as
             // nothing when ExtendedLineId is null.
-            var msg = HttpDeleteHelper.DeleteData("{\"datas\":[" + node.Key + "]}", "ExtensionLineInfoModel");
-            return msg;
+            return HttpDeleteHelper.DeleteData("{\"datas\":[" + node.Key + "]}", "ExtensionLineInfoModel");
         }
 
         public BaseResultEnt GetData<T>(string key)
@@ -518,8 +516,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
 
         public BaseResultEnt SaveData<T>(T data)
         {
-            var msg = HttpSaveDataHelper.SaveData<T>(data, "ExtensionLineInfoModel");
-            return msg;
+            return HttpSaveDataHelper.SaveData<T>(data, "ExtensionLineInfoModel");
         }
 
         public BaseResultEnt SaveList<T>(IEnumerable<T> list)
