@@ -44,12 +44,11 @@ namespace SyleNo.PlotMap.MapModel.Block
                 if (bordColor.IsEmpty)
                     bordColor = DescriptionResolving.DefaulBordColor;
                 //生成对象
-                FlightDescript ob = new FlightDescript(new BasePoint(vl.X, vl.Y),
+                return new FlightDescript(new BasePoint(vl.X, vl.Y),
                     munualColor.ColorToInt(), glintStartColor.ColorToInt(), glintEndColor.ColorToInt(), desc.Cast<ColorString>().ToList(), rowsCount, columnCount, bordColor.ColorToInt(), blink)
                 {
                     belongOver = vl.ImageType
                 };
-                return ob;
             }
             catch (Exception ex)
             {
