@@ -106,9 +106,8 @@ namespace SyleNo.PlotMap.MapModel.Block
             // non-negative for orientations down to -1800. For example, -90 gives 1710 % 360 =
             // 270. A null orientation makes the sum null, so the result is 0.
             degree = (baseDegree + orientation).GetValueOrDefault() % 360;
-            string rgbVIP = "";
             // A missing VisX or VisY places the marker at 0 on that axis.
-            return new VehicleLay(rgbVIP, vehicle.VisX == null ? 0 : (double)vehicle.VisX, vehicle.VisY == null ? 0 : (double)vehicle.VisY, degree)
+            return new VehicleLay("", vehicle.VisX == null ? 0 : (double)vehicle.VisX, vehicle.VisY == null ? 0 : (double)vehicle.VisY, degree)
             {
                 Name = vehicle.VehiclePlanName,
                 Id = vehicle.VehiclePlanId,
