@@ -158,8 +158,6 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// </summary>
         public override BaseResultEnt SaveLayersSwitch()
         {
-            var ent = new BaseResultEnt();
-
             var layers = "";
 
             if (LayerInfos != null)

@@ -542,7 +542,6 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
 
         public BaseResultEnt SaveData<T>(T data)
         {
-            var result = new BaseResultEnt();
             return HttpSaveDataHelper.SaveData<T>(data, "AirspaceLineInfo");
         }
 
