@@ -142,12 +142,10 @@ namespace SyleNo.PlotMap.MapModel.Block
         /// </summary>
         public void MovePosition(double x, double y, double angle)
         {
-            var tempX = X;
-            var tempY = Y;
             // The deltas must be taken before X and Y are overwritten, or they would come out as
             // zero.
-            var changeX = x - tempX;
-            var changeY = y - tempY;
+            var changeX = x - X;
+            var changeY = y - Y;
 
             X = x;
             Y = y;
