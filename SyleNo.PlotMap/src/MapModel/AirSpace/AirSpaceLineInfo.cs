@@ -224,8 +224,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// </summary>
         public AirSpaceLineInfo()
         {
-            var colour = Color.Blue;
-            ShapeColor = ColorHelper.ColorToInt(colour);
+            ShapeColor = ColorHelper.ColorToInt(Color.Blue);
             // A ShapeID that is still zero takes the hash code.
             InitShapeId();
             bLock = false;

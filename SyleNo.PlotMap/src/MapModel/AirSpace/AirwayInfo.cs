@@ -29,8 +29,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             // Default colour for a new airway is white, stored as the integer form used by
             // ShapeColor.
-            Color color = Color.White;
-            ShapeColor = color.ColorToInt();
+            ShapeColor = Color.White.ColorToInt();
         }
 
         /// <summary>

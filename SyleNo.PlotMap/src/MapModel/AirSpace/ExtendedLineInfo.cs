@@ -121,8 +121,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// </summary>
         public ExtendedLineInfo() : base()
         {
-            var color = Color.Red;
-            ShapeColor = ColorHelper.ColorToInt(color);
+            ShapeColor = ColorHelper.ColorToInt(Color.Red);
             this.bLock = true;
             this.bOrder = 20;
             InitShapeId();

@@ -26,8 +26,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// </summary>
         public RouteInfo() : base()
         {
-            var color = System.Drawing.Color.Blue;
-            ShapeColor = ColorHelper.ColorToInt(color);
+            ShapeColor = ColorHelper.ColorToInt(System.Drawing.Color.Blue);
             // Gives the shape an id from GetHashCode when it has none yet; setting RouteId later
             // calls this again but keeps an id once it is non-zero.
             InitShapeId();
