@@ -47,7 +47,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             // This is a shallow copy. All members are nullable value types, so the copy shares no
             // mutable state declared in this class.
-            return MemberwiseClone() as AirspaceMapBoundarySector;
+            return MemberwiseClone();
         }
         /// <summary>
         /// 扇形圆点

@@ -99,7 +99,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         public object Clone()
         {
             // A shallow copy is enough because all members are nullable values, enums or strings.
-            return (AlertMode)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
     }
 }

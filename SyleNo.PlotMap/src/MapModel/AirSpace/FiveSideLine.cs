@@ -553,7 +553,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
 
         public object Clone()
         {
-            return this.MemberwiseClone() as FiveSideLineConfig;
+            return this.MemberwiseClone();
         }
 
         #region 属性

@@ -85,7 +85,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         public object Clone()
         {
             // A shallow copy is enough because every member is an int? or a string.
-            return (MacrocmdManager)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
 
         /// <summary>

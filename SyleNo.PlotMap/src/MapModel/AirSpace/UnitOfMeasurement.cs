@@ -200,7 +200,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// </summary>
         public object Clone()
         {
-            return (UnitOfMeasurement)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
     }
 
@@ -257,7 +257,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             // Shallow copy. All fields are strings or a bool, so the clone does not share any
             // mutable state.
-            return (BusinessInfo)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
 
 
@@ -316,7 +316,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// </summary>
         public object Clone()
         {
-            return (UnitTypeRelationResponse)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
     }
     /// <summary>
@@ -371,7 +371,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         public object Clone()
         {
             // Shallow copy of string fields only.
-            return (UnitStatusInfo)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
 
     }
