@@ -30,7 +30,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         [JsonIgnore]
         public override string Value => RouteInfo != null
             ? RouteInfo.RouteName != null
-            ? RouteInfo.RouteName.ToString() : "" : "";
+            ? RouteInfo.RouteName : "" : "";
 
         /// <summary>
         /// 背景色

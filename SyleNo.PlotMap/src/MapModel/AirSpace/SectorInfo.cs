@@ -27,7 +27,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         public override string Key => SectorId?.ToString();
 
         [JsonIgnore]
-        public override string Value => RouteInfo?.RouteName?.ToString() ?? "";
+        public override string Value => RouteInfo?.RouteName ?? "";
 
         /// <summary>
         /// BackColor has no field of its own; it reads and writes RouteInfo.ShapeColor and is not
