@@ -116,7 +116,7 @@ namespace SyleNo.PlotMap.MapModel.Block
             // Without a size the box is 250 by 100. The border defaults to black and the
             // background to the system control colour.
             var im =
-                new InteractiveMessage(overLay.X, overLay.Y, width ?? 250.0f, height ?? 100.0f, msg, strOk, strCancle)
+                new InteractiveMessage(overLay.X, overLay.Y, width ?? InteractiveMessage._width, height ?? InteractiveMessage._height, msg, strOk, strCancle)
                 {
                     ShapeColor = shapeColor ?? ColorHelper.ColorToInt(Color.Black),
                     BackgroundColor = backgroundColor ?? ColorHelper.ColorToInt(SystemColors.Control),

@@ -12,8 +12,8 @@ namespace SyleNo.PlotMap.MapModel.Block
     public class InteractiveMessage : BoxMessage, IShape
     {
         /// <summary>
-        /// Default size used by FlightLayFactory when no width or height is given: 250 wide and 100
-        /// high.
+        /// Default size used by the overlay factories when no width or height is given: 250 wide
+        /// and 100 high.
         /// </summary>
         public const float _height = 100;
         public const float _width = 250;

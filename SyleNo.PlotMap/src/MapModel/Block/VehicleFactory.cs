@@ -63,7 +63,7 @@ namespace SyleNo.PlotMap.MapModel.Block
             CControl strOk, CControl strCancle)
         {
             // There is no catch here, so overLay must be non-null. Size defaults to 250 by 100.
-            InteractiveMessage result = new InteractiveMessage(overLay.X, overLay.Y, width ?? 250, height ?? 100, msg, strOk, strCancle)
+            InteractiveMessage result = new InteractiveMessage(overLay.X, overLay.Y, width ?? InteractiveMessage._width, height ?? InteractiveMessage._height, msg, strOk, strCancle)
             {
                 ShapeColor = shapeColor ?? (System.Drawing.Color.Black).ColorToInt(),
                 BackgroundColor = backgroundColor ?? (System.Drawing.SystemColors.Control).ColorToInt(),
