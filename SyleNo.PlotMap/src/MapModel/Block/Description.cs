@@ -88,7 +88,7 @@ namespace SyleNo.PlotMap.MapModel.Block
         /// <param name="columnCount">标牌内容元素行所占格子数</param>
         /// <param name="blink">是否闪烁</param>
         /// <param name="opacity">背景透明度</param>
-        public Description(BasePoint starPoint, int munualColor, int glintStartColor, int glintEndColor, List<ColorString> pads, int rowsCount = 1, int columnCount = 5, int bordColor = 0,bool blink = false, double length = 100, double angle = 45,int opacity = 1)
+        public Description(BasePoint starPoint, int munualColor, int glintStartColor, int glintEndColor, List<ColorString> pads, int rowsCount = 1, int columnCount = 5, int bordColor = 0,bool blink = false, double length = _leng, double angle = _angle,int opacity = 1)
             : base(starPoint, length, angle, bordColor, munualColor, glintStartColor, glintEndColor, rowsCount, columnCount, blink, opacity,pads)
         {
             InitShapeId();

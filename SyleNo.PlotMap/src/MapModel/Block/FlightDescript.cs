@@ -17,7 +17,7 @@ namespace SyleNo.PlotMap.MapModel.Block
             List<ColorString> pads, int rowsCount = 1, int columnCount = 5,
             int bordColor = 0,
             bool blink = false,
-            double length = 100, double angle = 45, int opacity = 1)
+            double length = _leng, double angle = _angle, int opacity = 1)
             : base(starPoint, munualColor, glintStartColor, glintEndColor, pads, rowsCount, columnCount, bordColor, blink, length, angle, opacity)
         {
         }
