@@ -26,7 +26,7 @@ namespace SyleNo.PlotMap.MapModel.Block
         private static object lockObj = new object();
 
         public Notices(double linkX, double linkY)
-            : base(linkX, linkY, 100, 110)
+            : base(linkX, linkY, _width, 110)
         {
             InitShapeId();
             // One 22-unit cell per shown row plus one more. With ShowNum 4 this gives 110, the
