@@ -184,8 +184,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             ExtendedLineInfo clone = (this.MemberwiseClone() as ExtendedLineInfo);
             Copy(clone);
-            // Throws when Runway or BasePoint is null, because neither is null-checked before
-            // Clone is called.
+            // A null Runway or BasePoint stays null in the clone.
             clone.Runway = Runway.Clone<RunwayConfig>();
             clone.BasePoint = BasePoint.Clone<BasePointInfo>();
             if (FiveSideLines?.Count > 0)

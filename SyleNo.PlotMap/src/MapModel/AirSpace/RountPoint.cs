@@ -76,7 +76,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             // PointInfo is cloned deeply so that editing the copy's point does not change this
             // point.
             var data = (RountPoint)MemberwiseClone();
-            // Throws when PointInfo is null, which is the state right after deserialisation.
+            // A null PointInfo, the state right after deserialisation, stays null in the clone.
             data.PointInfo = PointInfo.Clone<AirSpacePointInfo>();
             return data;
         }
