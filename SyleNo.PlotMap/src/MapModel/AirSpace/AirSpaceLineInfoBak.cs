@@ -265,7 +265,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// <returns></returns>
         public AirSpaceLineInfoBak Add(IBaseDal mapData)
         {
-            // A new line starts in Create state with type Ls, not the Vric default, and with an
+            // A new line starts in Add state with type Ls, not the Vric default, and with an
             // empty point list.
             var airport = mapData as AirSpaceData;
             if (airport != null)
@@ -333,8 +333,8 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     }
                 }
                 int c = airPortData.AirwayInfos.Where(w => w.State == StateType.Add)?.Count() ?? 0;
-                // Example: existing names "NewRoute3" and "NewRoute7" plus two items in Create
-                // state give 7 + 2 + 1 = 10. Counting Create-state items keeps several unsaved
+                // Example: existing names "NewRoute3" and "NewRoute7" plus two items in Add
+                // state give 7 + 2 + 1 = 10. Counting Add-state items keeps several unsaved
                 // additions from getting the same number.
                 result = max + c + 1;
             }
@@ -554,7 +554,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             if (airport != null)
             {
                 // This class has no State property set by default until the property further down,
-                // so Create is assigned here explicitly.
+                // so Add is assigned here explicitly.
                 AirSpaceLineInfoOld result = new AirSpaceLineInfoOld
                 {
                     RouteName = string.Format("NewLine{0}", GetMaxId(airport)),
@@ -602,7 +602,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         max = routes.Max(m => { int.TryParse(m.RouteName.ToUpper().Replace("NewRoute".ToUpper(), ""), out int id); return id; });
                     }
                 }
-                // Unsaved Create-state items are added to the maximum so that repeated additions
+                // Unsaved Add-state items are added to the maximum so that repeated additions
                 // get different numbers.
                 int c = airPortData.AirwayInfos.Where(w => w.State == StateType.Add)?.Count() ?? 0;
                 result = max + c + 1;

@@ -120,7 +120,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// <returns></returns>
         public LinePoint Add()
         {
-            // New line points default to clockwise and the New state, matching the property
+            // New line points default to clockwise and the Add state, matching the property
             // defaults.
             return new LinePoint
             {
