@@ -27,7 +27,7 @@ namespace SyleNo.PlotMap.MapModel.Block.BaseOver
         public DescriptionResolving() { }
 
         /// <summary>
-        /// The JSON name FiledName is kept as it stands so saved labels still load.
+        /// FiledName is the JSON name that saved labels use.
         /// </summary>
         [Description("字段属性"), JsonProperty("FiledName")]
         public string FiledName
