@@ -224,8 +224,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// </summary>
         public AirSpaceLineInfo()
         {
-            var colour = Color.Blue;
-            ShapeColor = ColorHelper.ColorToInt(colour);
+            ShapeColor = ColorHelper.ColorToInt(Color.Blue);
             // A ShapeID that is still zero takes the hash code.
             InitShapeId();
             bLock = false;
@@ -268,11 +267,11 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             var list = new List<dynamic>();
             foreach (var item in objs)
             {
-                var obj = item as AirSpaceLineInfo;
-                dynamic indiser = new System.Dynamic.ExpandoObject();
-                indiser.airspaceLineId = obj.AirspaceLineId;
-                indiser.airspaceLineType = obj.AirspaceLineType;
-                list.Add(indiser);
+                var line = item as AirSpaceLineInfo;
+                dynamic lineKey = new System.Dynamic.ExpandoObject();
+                lineKey.airspaceLineId = line.AirspaceLineId;
+                lineKey.airspaceLineType = line.AirspaceLineType;
+                list.Add(lineKey);
             }
 
             var json = list.ConvertToString();
@@ -542,7 +541,6 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
 
         public BaseResultEnt SaveData<T>(T data)
         {
-            var result = new BaseResultEnt();
             return HttpSaveDataHelper.SaveData<T>(data, "AirspaceLineInfo");
         }
 

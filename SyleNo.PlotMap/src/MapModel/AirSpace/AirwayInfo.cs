@@ -29,8 +29,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             // Default colour for a new airway is white, stored as the integer form used by
             // ShapeColor.
-            Color color = Color.White;
-            ShapeColor = color.ColorToInt();
+            ShapeColor = Color.White.ColorToInt();
         }
 
         /// <summary>
@@ -122,8 +121,8 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     }
                 }
                 //正在编辑的航线
-                int e = airPortData.AirwayInfos.Where(w => w.State == StateType.Add).Count();
-                maxInt = jmax + e + 1;
+                int newCount = airPortData.AirwayInfos.Where(w => w.State == StateType.Add).Count();
+                maxInt = jmax + newCount + 1;
             }
             return maxInt;
         }

@@ -121,8 +121,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// </summary>
         public ExtendedLineInfo() : base()
         {
-            var color = Color.Red;
-            ShapeColor = ColorHelper.ColorToInt(color);
+            ShapeColor = ColorHelper.ColorToInt(Color.Red);
             this.bLock = true;
             this.bOrder = 20;
             InitShapeId();
@@ -155,8 +154,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             // The key is written straight into the JSON filter, so a null key produces
             // "airspaceId": with no value.
-            var result = HttpGetListHelper.GetDataListByWhere<ExtendedLineInfo>("ExtensionLineInfoModel", "{\"airspaceId\":" + key + "}");
-            return result;
+            return HttpGetListHelper.GetDataListByWhere<ExtendedLineInfo>("ExtensionLineInfoModel", "{\"airspaceId\":" + key + "}");
         }
 
         /// <summary>
@@ -186,8 +184,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             ExtendedLineInfo clone = (this.MemberwiseClone() as ExtendedLineInfo);
             Copy(clone);
-            // Throws when Runway or BasePoint is null, because neither is null-checked before
-            // Clone is called.
+            // A null Runway or BasePoint stays null in the clone.
             clone.Runway = Runway.Clone<RunwayConfig>();
             clone.BasePoint = BasePoint.Clone<BasePointInfo>();
             if (FiveSideLines?.Count > 0)
@@ -478,8 +475,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             // node.Key is placed unquoted inside the JSON array, so it is sent as a number or as
             // nothing when ExtendedLineId is null.
-            var msg = HttpDeleteHelper.DeleteData("{\"datas\":[" + node.Key + "]}", "ExtensionLineInfoModel");
-            return msg;
+            return HttpDeleteHelper.DeleteData("{\"datas\":[" + node.Key + "]}", "ExtensionLineInfoModel");
         }
 
         public BaseResultEnt GetData<T>(string key)
@@ -518,8 +514,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
 
         public BaseResultEnt SaveData<T>(T data)
         {
-            var msg = HttpSaveDataHelper.SaveData<T>(data, "ExtensionLineInfoModel");
-            return msg;
+            return HttpSaveDataHelper.SaveData<T>(data, "ExtensionLineInfoModel");
         }
 
         public BaseResultEnt SaveList<T>(IEnumerable<T> list)

@@ -109,9 +109,9 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         {
             // PointInfo is deep-copied. The remaining members are shallow, which is enough because
             // they are value types or strings.
-            LinePoint baseShape = (LinePoint)this.MemberwiseClone();
-            baseShape.PointInfo = PointInfo?.Clone<AirSpacePointInfo>();
-            return baseShape;
+            LinePoint clone = (LinePoint)this.MemberwiseClone();
+            clone.PointInfo = PointInfo?.Clone<AirSpacePointInfo>();
+            return clone;
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// <returns></returns>
         public LinePoint Add()
         {
-            // New line points default to clockwise and the New state, matching the property
+            // New line points default to clockwise and the Add state, matching the property
             // defaults.
             return new LinePoint
             {

@@ -12,8 +12,8 @@ namespace SyleNo.PlotMap.MapModel.Block
     public class InteractiveMessage : BoxMessage, IShape
     {
         /// <summary>
-        /// Default size used by FlightLayFactory when no width or height is given: 250 wide and 100
-        /// high.
+        /// Default size used by the overlay factories when no width or height is given: 250 wide
+        /// and 100 high.
         /// </summary>
         public const float _height = 100;
         public const float _width = 250;
@@ -24,11 +24,8 @@ namespace SyleNo.PlotMap.MapModel.Block
 
         private OverLay _over;
 
-        /// <summary>
-        /// The _width and _height parameters hide the constants of the same name.
-        /// </summary>
-        public InteractiveMessage(double _linkX, double _linkY, double _width, double _height, string msg, CControl _btnOk, CControl _btnCancle)
-        : base(_linkX, _linkY, _width, _height, msg, _btnOk, _btnCancle)
+        public InteractiveMessage(double linkX, double linkY, double width, double height, string msg, CControl btnOk, CControl btnCancle)
+        : base(linkX, linkY, width, height, msg, btnOk, btnCancle)
         {
             InitShapeId();
             classType = ClassifyShapeType.除TYPE_SECTORPAINT以外的;

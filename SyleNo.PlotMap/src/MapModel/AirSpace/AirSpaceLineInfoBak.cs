@@ -265,7 +265,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// <returns></returns>
         public AirSpaceLineInfoBak Add(IBaseDal mapData)
         {
-            // A new line starts in Create state with type Ls, not the Vric default, and with an
+            // A new line starts in Add state with type Ls, not the Vric default, and with an
             // empty point list.
             var airport = mapData as AirSpaceData;
             if (airport != null)
@@ -333,8 +333,8 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                     }
                 }
                 int c = airPortData.AirwayInfos.Where(w => w.State == StateType.Add)?.Count() ?? 0;
-                // Example: existing names "NewRoute3" and "NewRoute7" plus two items in Create
-                // state give 7 + 2 + 1 = 10. Counting Create-state items keeps several unsaved
+                // Example: existing names "NewRoute3" and "NewRoute7" plus two items in Add
+                // state give 7 + 2 + 1 = 10. Counting Add-state items keeps several unsaved
                 // additions from getting the same number.
                 result = max + c + 1;
             }
@@ -554,7 +554,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
             if (airport != null)
             {
                 // This class has no State property set by default until the property further down,
-                // so Create is assigned here explicitly.
+                // so Add is assigned here explicitly.
                 AirSpaceLineInfoOld result = new AirSpaceLineInfoOld
                 {
                     RouteName = string.Format("NewLine{0}", GetMaxId(airport)),
@@ -602,7 +602,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
                         max = routes.Max(m => { int.TryParse(m.RouteName.ToUpper().Replace("NewRoute".ToUpper(), ""), out int id); return id; });
                     }
                 }
-                // Unsaved Create-state items are added to the maximum so that repeated additions
+                // Unsaved Add-state items are added to the maximum so that repeated additions
                 // get different numbers.
                 int c = airPortData.AirwayInfos.Where(w => w.State == StateType.Add)?.Count() ?? 0;
                 result = max + c + 1;
@@ -675,115 +675,5 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         [JsonProperty("clockwiseFlag")]
         public ClockwiseTypeEnum? ClockwiseFlag { get; set; } = ClockwiseTypeEnum.None;
 
-    }
-
-
-    /// <summary>
-    /// Holds the settings for a boundary sector, which is either a centre point chosen by id or by
-    /// X/Y, or an arc defined by angles and a radius.
-    /// </summary>
-    [Serializable]
-    [JsonObject(MemberSerialization.OptIn)]
-    public class AirspaceMapBoundarySector : BaseDal, ICloneable
-    {
-        /// <summary>
-        ///  扇区ID
-        /// </summary>
-        [JsonIgnore]
-        public override string Key => MapBoundarySectorId.ToString();
-
-        #region 属性
-        [JsonProperty("mapBoundarySectorId")]
-        public int? MapBoundarySectorId { get; set; }
-
-        [JsonProperty("mapId")]
-        public int? MapId { get; set; }
-
-        [JsonProperty("airspacePointId")]
-        [System.ComponentModel.Description("选择点信息")]
-        public int? AirspacePointId { get; set; }
-        /// <summary>
-        /// 选择点信息
-        /// </summary>
-        [JsonProperty("airspacePointX")]
-        public double? AirspacePointX { get; set; }
-        /// <summary>
-        /// 选择点信息
-        /// </summary>
-        [JsonProperty("airspacePointY")]
-        public double? AirspacePointY { get; set; }
-        #endregion
-
-        public object Clone()
-        {
-            // This is a shallow copy. All members are nullable value types, so the copy shares no
-            // mutable state declared in this class.
-            return MemberwiseClone() as AirspaceMapBoundarySector;
-        }
-        /// <summary>
-        /// 扇形圆点
-        /// </summary>
-        [JsonProperty("centralType")]
-        [System.ComponentModel.Description("扇形圆点获取方式(1:鼠标直接获取,2:VOR/DME定位获取点,3:空中点)")]
-        public MapSectorPointType? CentralType { get; set; } = MapSectorPointType.Point;
-
-        #region 外扇形数据
-        /// <summary>
-        /// 角度
-        /// </summary>
-        [JsonProperty("angle")]
-        [UnitAttribute(DefaultConvertRatio = 1, DefaultUnitName = "°")]
-        public float? Angle { get; set; } = 0;
-
-        /// <summary>
-        /// 方向
-        /// </summary>
-        [JsonProperty("clockwiseFlag")]
-        [System.ComponentModel.Description("方向(0:逆时针;1:顺时针)")]
-        public RotationType? ClockwiseFlag { get; set; } = RotationType.Clockwise;
-
-        /// <summary>
-        /// 1设计标准距离
-        /// </summary>
-        [JsonProperty("distance")]
-        [UnitAttribute(DefaultConvertRatio = 1, DefaultUnitName = "M")]
-        public double? Distance { get; set; } = 0;
-
-        /// <summary>
-        /// 2起始角度
-        /// </summary>
-        [JsonProperty("startAngle")]
-        [UnitAttribute(DefaultConvertRatio = 1, DefaultUnitName = "°")]
-        public float? StartAngle { get; set; } = 0;
-
-        /// <summary>
-        /// 3结束角度
-        /// </summary>
-        [JsonProperty("endAngle")]
-        [UnitAttribute(DefaultConvertRatio = 1, DefaultUnitName = "°")]
-        public float? EndAngle { get; set; } = 0;
-
-        /// <summary>
-        /// 3半径
-        /// </summary>
-        [JsonProperty("radius")]
-        [UnitAttribute(DefaultConvertRatio = 1.0 / 1000.0, DefaultUnitName = "KM")]
-        public double? Radius { get; set; } = 0;
-
-        #endregion
-
-
-    }
-
-    /// <summary>
-    /// Lets generic map code create the airspace variant without knowing the AirSpaceData type.
-    /// Each call returns a new, empty instance.
-    /// </summary>
-    public class AirSpaceMapDataFactory : BaseMapDataFactory
-    {
-        public override BaseMapData CreateMapData()
-        {
-            return new AirSpaceData();
-        }
     }
 }
