@@ -120,8 +120,7 @@ namespace SyleNo.PlotMap.MapModel.AirSpace
         /// <returns></returns>
         public LinePoint Add()
         {
-            // New line points default to clockwise and the Add state, matching the property
-            // defaults.
+            // New line points start clockwise, as the property default is, and in the Add state.
             return new LinePoint
             {
                 ClockwiseFlag = RotationType.Clockwise,
