@@ -544,7 +544,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         var rightBottom = CoordinateHelper.CalNextCoordinateByAngle(btmC, asp - 90, width);
                         var leftBottom = CoordinateHelper.CalNextCoordinateByAngle(topC, asp - 90, width);
 
-                        var rectpoints = new BasePoint
+                        var leftTopPoint = new BasePoint
                         {
                             X = leftTop.X,
                             Y = leftTop.Y,
@@ -553,7 +553,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                             bLock = true,
                         };
 
-                        var ppoints2 = new BasePoint
+                        var rightTopPoint = new BasePoint
                         {
                             X = rightTop.X,
                             Y = rightTop.Y,
@@ -562,7 +562,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                             bLock = true,
                         };
 
-                        var ppoints3 = new BasePoint
+                        var leftBottomPoint = new BasePoint
                         {
                             X = leftBottom.X,
                             Y = leftBottom.Y,
@@ -570,7 +570,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                             ShapeColor = this.ShapeColor,
                             bLock = true,
                         };
-                        var ppoints4 = new BasePoint
+                        var rightBottomPoint = new BasePoint
                         {
                             X = rightBottom.X,
                             Y = rightBottom.Y,
@@ -583,26 +583,26 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         // rightBottom-leftBottom and leftBottom-leftTop, which closes the
                         // rectangle. The corners are locked and hidden, so only the edges are
                         // drawn.
-                        MultiLine lineGroupb = new MultiLine();
-                        lineGroupb.bLock = true;
-                        lineGroupb.ShapeColor = color;
-                        var baseline = new BaseLine(rectpoints, ppoints2);
-                        baseline.bLock = true;
-                        baseline.ShapeColor = this.ShapeColor;
-                        lineGroupb.Lines.Add(baseline);
-                        var baseline211 = new BaseLine(ppoints2, ppoints4);
-                        baseline211.bLock = true;
-                        baseline211.ShapeColor = this.ShapeColor;
-                        lineGroupb.Lines.Add(baseline211);
-                        var baseline212 = new BaseLine(ppoints4, ppoints3);
-                        baseline212.bLock = true;
-                        baseline212.ShapeColor = this.ShapeColor;
-                        lineGroupb.Lines.Add(baseline212);
-                        var baseline22 = new BaseLine(rectpoints, ppoints3);
-                        baseline22.bLock = true;
-                        baseline22.ShapeColor = this.ShapeColor;
-                        lineGroupb.Lines.Add(baseline22);
-                        this.ListShapes.Add(lineGroupb);
+                        MultiLine outline = new MultiLine();
+                        outline.bLock = true;
+                        outline.ShapeColor = color;
+                        var topEdge = new BaseLine(leftTopPoint, rightTopPoint);
+                        topEdge.bLock = true;
+                        topEdge.ShapeColor = this.ShapeColor;
+                        outline.Lines.Add(topEdge);
+                        var rightEdge = new BaseLine(rightTopPoint, rightBottomPoint);
+                        rightEdge.bLock = true;
+                        rightEdge.ShapeColor = this.ShapeColor;
+                        outline.Lines.Add(rightEdge);
+                        var bottomEdge = new BaseLine(rightBottomPoint, leftBottomPoint);
+                        bottomEdge.bLock = true;
+                        bottomEdge.ShapeColor = this.ShapeColor;
+                        outline.Lines.Add(bottomEdge);
+                        var leftEdge = new BaseLine(leftTopPoint, leftBottomPoint);
+                        leftEdge.bLock = true;
+                        leftEdge.ShapeColor = this.ShapeColor;
+                        outline.Lines.Add(leftEdge);
+                        this.ListShapes.Add(outline);
                     }
                 }
 
