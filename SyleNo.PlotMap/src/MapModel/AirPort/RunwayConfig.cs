@@ -452,13 +452,13 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // Reads every road point, deleted ones included: the first end is the point with SeqNo
             // 1 and the last is the point whose SeqNo equals the point count, so the ends are
             // found only when sequence numbers run unbroken from 1.
-            var topCoor = this.CiteRoad?.RoadPoints?.Where(w => w.SeqNo == 1).FirstOrDefault();
-            var btmCoor = this.CiteRoad?.RoadPoints?.Where(w => w.SeqNo == this.CiteRoad.RoadPoints.Count).FirstOrDefault();
+            var topRoadPoint = this.CiteRoad?.RoadPoints?.Where(w => w.SeqNo == 1).FirstOrDefault();
+            var bottomRoadPoint = this.CiteRoad?.RoadPoints?.Where(w => w.SeqNo == this.CiteRoad.RoadPoints.Count).FirstOrDefault();
 
-            if (topCoor?.Point != null && btmCoor?.Point != null)
+            if (topRoadPoint?.Point != null && bottomRoadPoint?.Point != null)
             {
-                var topC = new Coordinate(topCoor.Point.X, topCoor.Point.Y);
-                var btmC = new Coordinate(btmCoor.Point.X, btmCoor.Point.Y);
+                var topC = new Coordinate(topRoadPoint.Point.X, topRoadPoint.Point.Y);
+                var btmC = new Coordinate(bottomRoadPoint.Point.X, bottomRoadPoint.Point.Y);
 
                 // Index 1 means the stored orientation matched the reciprocal angle, so the pair
                 // runs top to bottom. Otherwise it runs bottom to top, which is also what happens
@@ -529,13 +529,13 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     length = length / 2;
                     width = width / 2;
 
-                    var topCoor = this.CiteRoad.RoadPoints.Where(w => w.SeqNo == 1).FirstOrDefault();
-                    var btmCoor = this.CiteRoad.RoadPoints.Where(w => w.SeqNo == this.CiteRoad.RoadPoints.Count).FirstOrDefault();
+                    var topRoadPoint = this.CiteRoad.RoadPoints.Where(w => w.SeqNo == 1).FirstOrDefault();
+                    var bottomRoadPoint = this.CiteRoad.RoadPoints.Where(w => w.SeqNo == this.CiteRoad.RoadPoints.Count).FirstOrDefault();
 
-                    if (topCoor?.Point != null && btmCoor?.Point != null)
+                    if (topRoadPoint?.Point != null && bottomRoadPoint?.Point != null)
                     {
-                        var topC = new Coordinate(topCoor.Point.X, topCoor.Point.Y);
-                        var btmC = new Coordinate(btmCoor.Point.X, btmCoor.Point.Y);
+                        var topC = new Coordinate(topRoadPoint.Point.X, topRoadPoint.Point.Y);
+                        var btmC = new Coordinate(bottomRoadPoint.Point.X, bottomRoadPoint.Point.Y);
                         // Each end is pushed sideways by half the width, at right angles to the
                         // orientation. For example, Width 60 puts each corner 30 from the centre
                         // line, so the outline is 60 wide and as long as the linked road.
