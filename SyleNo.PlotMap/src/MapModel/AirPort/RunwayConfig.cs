@@ -424,20 +424,20 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // Index into GetOrientation's list: 0 is the start-to-end angle and 1 is its
             // reciprocal.
             var index = 0;
-            var asp = this.Orientation ?? 0D;
+            var orientationAngle = this.Orientation ?? 0D;
             var listOrientation = GetOrientation();
             if (listOrientation?.Count > 0)
             {
                 if (!Orientation.HasValue)
                 {
-                    asp = listOrientation.FirstOrDefault()?.Key.ToDouble() ?? 0D;
+                    orientationAngle = listOrientation.FirstOrDefault()?.Key.ToDouble() ?? 0D;
                 }
 
-                // No break, so if both angles compare equal to asp the later one wins and index
-                // ends up as 1.
+                // No break, so if both angles compare equal to orientationAngle the later one wins
+                // and index ends up as 1.
                 for (int i = 0; i < listOrientation.Count; i++)
                 {
-                    if (CoordinateHelper.IsSameDouble(asp, listOrientation[i].Key.ToDouble()))
+                    if (CoordinateHelper.IsSameDouble(orientationAngle, listOrientation[i].Key.ToDouble()))
                     {
                         index = i;
                     }
@@ -514,14 +514,14 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 if (this.CiteRoad?.RoadPoints?.Count > 1)
                 {
 
-                    var asp = this.Orientation ?? 0D;
+                    var orientationAngle = this.Orientation ?? 0D;
                     var listOrientation = GetOrientation();
                     if (listOrientation?.Count > 0)
                     {
                         // The first computed angle always replaces the stored Orientation here, so
                         // the outline follows the road's own direction and does not depend on
                         // which end the runway faces.
-                        asp = listOrientation.FirstOrDefault()?.Key.ToDouble() ?? 0D;
+                        orientationAngle = listOrientation.FirstOrDefault()?.Key.ToDouble() ?? 0D;
                     }
 
                     var length = Length ?? 0D;
@@ -539,10 +539,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         // Each end is pushed sideways by half the width, at right angles to the
                         // orientation. For example, Width 60 puts each corner 30 from the centre
                         // line, so the outline is 60 wide and as long as the linked road.
-                        var leftTop = CoordinateHelper.CalNextCoordinateByAngle(topC, asp + 90, width);
-                        var rightTop = CoordinateHelper.CalNextCoordinateByAngle(btmC, asp + 90, width);
-                        var rightBottom = CoordinateHelper.CalNextCoordinateByAngle(btmC, asp - 90, width);
-                        var leftBottom = CoordinateHelper.CalNextCoordinateByAngle(topC, asp - 90, width);
+                        var leftTop = CoordinateHelper.CalNextCoordinateByAngle(topC, orientationAngle + 90, width);
+                        var rightTop = CoordinateHelper.CalNextCoordinateByAngle(btmC, orientationAngle + 90, width);
+                        var rightBottom = CoordinateHelper.CalNextCoordinateByAngle(btmC, orientationAngle - 90, width);
+                        var leftBottom = CoordinateHelper.CalNextCoordinateByAngle(topC, orientationAngle - 90, width);
 
                         var leftTopPoint = new BasePoint
                         {
