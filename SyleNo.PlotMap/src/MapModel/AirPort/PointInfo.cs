@@ -202,12 +202,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         // The body takes the shape {"datas":[...]}.
                         dynamic datas = new System.Dynamic.ExpandoObject();
                         datas.datas = listPoints;
-                        string js = JsonConvert.SerializeObject(datas);
+                        string json = JsonConvert.SerializeObject(datas);
                         //请求删除
-                        string Msg;
-                        var Result = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), js, out Msg);
-                        result.ResultFlg = Result;
-                        result.ResultMsg = Msg;
+                        string msg;
+                        result.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out msg);
+                        result.ResultMsg = msg;
                     }
                     else
                     {
@@ -295,12 +294,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 {
                     var attr = attrs[0] as ApiNameAttribute;
                     // The key is written unquoted, so the service gets it as a JSON number.
-                    String js = "{\"" + attr.PrimaryKey + "\":" + obj.Key + "}";
+                    String json = "{\"" + attr.PrimaryKey + "\":" + obj.Key + "}";
                     //请求删除
-                    string Msg;
-                    var Result = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), js, out Msg);
-                    result.ResultFlg = Result;
-                    result.ResultMsg = Msg;
+                    string msg;
+                    result.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out msg);
+                    result.ResultMsg = msg;
                 }
                 else
                 {

@@ -466,8 +466,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 					// Builds a JSON body from the attribute's PrimaryKey and the object's Key. For
 					// this type, Key 12 gives {"roadId":12}. The value is written unquoted.
 					var key = "{\"" + apiNameAttribute.PrimaryKey + "\":" + obj.Key + "}";
-					var rst = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(apiNameAttribute.DeleteApiName), key, out var msg);
-					result.ResultFlg = rst;
+					result.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(apiNameAttribute.DeleteApiName), key, out var msg);
 					result.ResultMsg = msg;
 				}
 				else
@@ -633,8 +632,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 						};
 						var str = Newtonsoft.Json.JsonConvert.SerializeObject(datas);
 						//调用删除接口
-						var rst1 = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(apiNameAttribute.DeleteApiName), str, out var msg);
-						rst.ResultFlg = rst1;
+						rst.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(apiNameAttribute.DeleteApiName), str, out var msg);
 						rst.ResultMsg = msg;
 					}
 					else 

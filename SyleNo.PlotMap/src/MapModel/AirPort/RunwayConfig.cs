@@ -823,8 +823,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     // The key goes into the JSON unquoted, so a runway id of 12 gives
                     // {"runwayId":12}.
                     var json = "{\"" + attr.PrimaryKey + "\":" + obj.Key + "}";
-                    var b = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out var msg);
-                    ret.ResultFlg = b;
+                    ret.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out var msg);
                     ret.ResultMsg = msg;
                 }
                 else

@@ -412,8 +412,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         string json = JsonConvert.SerializeObject(obj);
                         // Sent as {"datas":[...]}; an empty list is still sent when every item was
                         // unsaved.
-                        bool flag = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out string msg);
-                        rent.ResultFlg = flag;
+                        rent.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out string msg);
                         rent.ResultMsg = msg;
                     }
                     else
