@@ -1013,9 +1013,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 
         public override BasePoint GetCenter()
         {
-            PointInfo BasePointInfo = this.BasePointInfo;
             // The centre is the base point, which may be null.
-            return BasePointInfo ?? null;
+            return this.BasePointInfo;
         }
 
         #endregion
