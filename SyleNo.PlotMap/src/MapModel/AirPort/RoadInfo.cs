@@ -433,7 +433,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 				// points index 2 (the upper middle). Exactly two points are averaged instead, e.g.
 				// (0,0) and (10,4) give (5,2). If either of the two has a null Point, it falls
 				// back to RoadPoints[1].Point.
-				var data = RoadPoints.Count / 2;
+				var middleIndex = RoadPoints.Count / 2;
 				if (RoadPoints.Count == 2)
 				{
 					if (RoadPoints[0].Point != null && RoadPoints[1].Point != null)
@@ -443,7 +443,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 						return new MapCore.BasePoint(x, y);
 					}
 				}
-				return RoadPoints[data].Point;
+				return RoadPoints[middleIndex].Point;
 			}
 			return null;
 		}
@@ -465,8 +465,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 					var apiNameAttribute = attributes[0] as ApiNameAttribute;
 					// Builds a JSON body from the attribute's PrimaryKey and the object's Key. For
 					// this type, Key 12 gives {"roadId":12}. The value is written unquoted.
-					var key = "{\"" + apiNameAttribute.PrimaryKey + "\":" + obj.Key + "}";
-					result.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(apiNameAttribute.DeleteApiName), key, out var msg);
+					var json = "{\"" + apiNameAttribute.PrimaryKey + "\":" + obj.Key + "}";
+					result.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(apiNameAttribute.DeleteApiName), json, out var msg);
 					result.ResultMsg = msg;
 				}
 				else
@@ -550,12 +550,12 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 				// MemberwiseClone shares reference members with the original. The layers and
 				// waypoints are then replaced with their own clones so edits to the copy do not
 				// reach them.
-				var b = (RoadInfo)MemberwiseClone();
-				Copy(b);
+				var clone = (RoadInfo)MemberwiseClone();
+				Copy(clone);
 				// Assigning through the setters also pushes the layer ids onto the copy's child
 				// shapes.
-				b.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
-				b.LabelLayer = this.LabelLayer?.Clone<BaseLayer>();
+				clone.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
+				clone.LabelLayer = this.LabelLayer?.Clone<BaseLayer>();
 				
 				var cloneRoadPoints = new List<RoadPoint>();
 				if (this.RoadPoints?.Count > 0)
@@ -566,8 +566,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 						cloneRoadPoints.Add(f?.Clone<RoadPoint>());
 					});
 				}
-				b.RoadPoints = cloneRoadPoints;
-				return b;
+				clone.RoadPoints = cloneRoadPoints;
+				return clone;
 			}
 			catch (Exception ex)
 			{
@@ -630,9 +630,9 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 						{
 							datas = keys
 						};
-						var str = Newtonsoft.Json.JsonConvert.SerializeObject(datas);
+						var json = Newtonsoft.Json.JsonConvert.SerializeObject(datas);
 						//调用删除接口
-						rst.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(apiNameAttribute.DeleteApiName), str, out var msg);
+						rst.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(apiNameAttribute.DeleteApiName), json, out var msg);
 						rst.ResultMsg = msg;
 					}
 					else 
