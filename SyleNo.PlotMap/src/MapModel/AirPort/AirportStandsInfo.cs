@@ -352,8 +352,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
             // New stands draw yellow, are unlocked, carry the ASP class code and use display order
             // 30.
-            System.Drawing.Color defaultColor = System.Drawing.Color.Yellow;
-            ShapeColor = SyleNo.Common.Common.Helper.ColorHelper.ColorToInt(defaultColor); // 停机位默认黄色
+            ShapeColor = SyleNo.Common.Common.Helper.ColorHelper.ColorToInt(System.Drawing.Color.Yellow); // 停机位默认黄色
             bLock = false; // 是否锁定
             classType = ClassifyShapeType.ASP; // 分类码
             bOrder = 30; // 显示顺序

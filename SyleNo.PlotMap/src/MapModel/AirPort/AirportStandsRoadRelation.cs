@@ -104,8 +104,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         public AirportStandsRoadRelation()
         {
-            var color = System.Drawing.Color.Yellow;
-            ShapeColor = ColorHelper.ColorToInt(color);
+            ShapeColor = ColorHelper.ColorToInt(System.Drawing.Color.Yellow);
             // Left unlocked so the shape can be edited on the map.
             bLock = false;
             InitShapeId();

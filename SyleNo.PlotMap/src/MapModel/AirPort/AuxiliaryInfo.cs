@@ -35,8 +35,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 
         public AuxiliaryInfo()
         {
-            var col = Color.Green;
-            ShapeColor = ColorHelper.ColorToInt(col);
+            ShapeColor = ColorHelper.ColorToInt(Color.Green);
             bLock = false;
             bOrder = 50;
             InitShapeId();

@@ -47,8 +47,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         public LampLineInfo()
         {
-            Color color = Color.Green;
-            ShapeColor = ColorHelper.ColorToInt(color);
+            ShapeColor = ColorHelper.ColorToInt(Color.Green);
 
             classType = ClassifyShapeType.等值线;
             bLock = false;

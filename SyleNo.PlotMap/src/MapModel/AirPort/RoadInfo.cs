@@ -29,8 +29,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 		public RoadInfo()
 		{
 			// New roads are drawn green by default.
-			var color = Color.Green;
-			this.ShapeColor = ColorHelper.ColorToInt(color);
+			this.ShapeColor = ColorHelper.ColorToInt(Color.Green);
 			this.classType = MapCore.ClassifyShapeType.SHAPE_ROAD;
 			this.bLock = false; //初始化锁状态
 			// bOrder 20 is the fixed draw order for roads.
