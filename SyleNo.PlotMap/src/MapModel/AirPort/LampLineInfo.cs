@@ -372,25 +372,25 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // Anything other than AirPortData is ignored.
             if (source != null && source is AirPortData)
             {
-                var list = source as AirPortData;
+                var airPortData = source as AirPortData;
 
                 // The matching entry is found by Key, meaning the id as a string. A line with no
                 // id has a null Key and matches any other line that also has no id.
-                var airportData = list.LampLineInfos.Where(w => w.Key == this.Key).FirstOrDefault();
+                var lampLineInfo = airPortData.LampLineInfos.Where(w => w.Key == this.Key).FirstOrDefault();
                 if (operate == OperateType.Add)
                 {
                     // The line is registered in the data before its points are built, and shown
                     // and selected afterwards.
-                    list.LampLineInfos.Add(this);
+                    airPortData.LampLineInfos.Add(this);
 
-                    this.InitPoint(list, list.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
+                    this.InitPoint(airPortData, airPortData.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
                     dc.AppendShape(new List<BaseShape> { this });
                     this.UpdateSelect(true, true);
                     this.UpdateShapeSelect(true);
                 }
                 else if (operate == OperateType.Delete)
                 {
-                    list.LampLineInfos.Remove(this);
+                    airPortData.LampLineInfos.Remove(this);
                     dc.DeleteShape(this.ShapeID);
                 }
                 else if (operate == OperateType.Cancel)
@@ -399,13 +399,13 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     // existed is redrawn from the current data, the same way as a modification.
                     if (state == StateType.Add)
                     {
-                        list.LampLineInfos.Remove(this);
+                        airPortData.LampLineInfos.Remove(this);
                         dc.DeleteShape(this.ShapeID);
                     }
                     else
                     {
                         dc.DeleteShape(this.ShapeID);
-                        this.InitPoint(list, list.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
+                        this.InitPoint(airPortData, airPortData.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
                         dc.AppendShape(new List<BaseShape> { this });
                         this.UpdateSelect(true, true);
                         this.UpdateShapeSelect(true);
@@ -416,7 +416,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     // The old shape is removed before redrawing, because AppendShape would
                     // otherwise add a second copy under the same ShapeID.
                     dc.DeleteShape(this.ShapeID);
-                    this.InitPoint(list, list.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
+                    this.InitPoint(airPortData, airPortData.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
                     dc.AppendShape(new List<BaseShape> { this });
                     this.UpdateSelect(true, true);
                     this.UpdateShapeSelect(true);
