@@ -454,7 +454,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     {
                         var linePoint = new LampLinePointRelation()
                         {
-                            ClockwiseFlag = (RotationType)Enum.Parse(typeof(BoolType), string.IsNullOrEmpty(f.ClockwiseFlag?.ToString()) ? "0" : f.ClockwiseFlag?.ToString()),
+                            ClockwiseFlag = (RotationType)Enum.Parse(typeof(RotationType), string.IsNullOrEmpty(f.ClockwiseFlag?.ToString()) ? "0" : f.ClockwiseFlag?.ToString()),
                             Point = f.PointInfo,
                             PointId = f.PointId,
                             Radian = f.Radian,
