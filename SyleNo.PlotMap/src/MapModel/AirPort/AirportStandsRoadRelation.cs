@@ -126,7 +126,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// <returns></returns>
         public AirportStandsRoadRelation Add(AirportStandsInfo standsInfo)
         {
-            // Builds a separate relation marked Created from the stand's airport, stand, layer and
+            // Builds a separate relation marked Add from the stand's airport, stand, layer and
             // colour; this instance is not changed and no road is linked yet.
             return new AirportStandsRoadRelation()
             {

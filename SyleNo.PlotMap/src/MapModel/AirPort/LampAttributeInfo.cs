@@ -120,11 +120,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         [JsonProperty("lightFlashFlag")]
         public SyleNo.Common.Common.Enums.BoolType? LightFlashFlag {
             get {
-                // Only Y or N is ever returned, never null, even if null was assigned.
+                // Only 是 or No is ever returned, never null, even if null was assigned.
                 return this.bFlash == true ? SyleNo.Common.Common.Enums.BoolType.是 : SyleNo.Common.Common.Enums.BoolType.No;
             }
             set {
-                // The Y/N value is mapped to the inherited bool by the common conversion helper.
+                // The 是/No value is mapped to the inherited bool by the common conversion helper.
                 this.bFlash =SyleNo.Common.Convert.ToBool(value);
             }
         }

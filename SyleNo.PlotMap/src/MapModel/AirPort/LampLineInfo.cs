@@ -395,7 +395,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 }
                 else if (operate == OperateType.Cancel)
                 {
-                    // Restoring a line that was never saved removes it. A line that already
+                    // Cancelling a line that was never saved removes it. A line that already
                     // existed is redrawn from the current data, the same way as a modification.
                     if (state == StateType.Add)
                     {

@@ -201,7 +201,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 orderLampInfo.LampInfos = lampInfos;
             }
 
-            // Marked New so that cancelling the add removes the group rather than redrawing it.
+            // Marked Add so that cancelling the add removes the group rather than redrawing it.
             orderLampInfo.State = StateType.Add;
             return orderLampInfo;
         }

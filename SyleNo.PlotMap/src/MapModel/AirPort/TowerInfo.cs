@@ -186,7 +186,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         // 撤销
         else if (operate == OperateType.Cancel)
         {
-          // Cancelling only removes towers that were never saved (state NEW); cancelling a saved
+          // Cancelling only removes towers that were never saved (state Add); cancelling a saved
           // tower leaves the list as is.
           if (state == StateType.Add) airport.TowerInfos.Remove(this);
         }

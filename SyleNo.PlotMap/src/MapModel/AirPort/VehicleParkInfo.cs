@@ -263,7 +263,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 CiteRoad = road;
                 // Removing before adding keeps exactly one handler when InitPoint runs again for
-                // the same road, as it does on every Modify and UnDelete; without it each redraw
+                // the same road, as it does on every Modify and Cancel; without it each redraw
                 // would add another subscription.
                 CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
                 CiteRoad.ModifyEvent += CiteRoad_ModifyEvent;
@@ -513,8 +513,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 }
                 else if (operate == OperateType.Cancel)
                 {
-                    // Undoing a delete of a spot that was only ever added locally removes it
-                    // outright.
+                    // Cancelling a spot that was only ever added locally removes it outright.
                     if (state == StateType.Add)
                     {
                         airport.VehicleParkInfos.Remove(this);
