@@ -523,22 +523,22 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 if (objs?.Count > 0)
                 {
-                    var att = objs[0].GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
-                    if (att.Length > 0)
+                    var attributes = objs[0].GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
+                    if (attributes.Length > 0)
                     {
                         foreach (var item in objs)
                         {
                             keys.Add(item.Key);
                         }
-                        dynamic jarr = new ExpandoObject();
-                        jarr.datas = keys;
-                        var attrs = att[0] as ApiNameAttribute;
-                        string apiName = attrs.DefaultApiName;
+                        dynamic body = new ExpandoObject();
+                        body.datas = keys;
+                        var apiNameAttribute = attributes[0] as ApiNameAttribute;
+                        string apiName = apiNameAttribute.DefaultApiName;
                         // DeleteApiName takes priority, and DefaultApiName is used only when it is
                         // empty.
-                        if (!string.IsNullOrEmpty(attrs?.DeleteApiName))
-                            apiName = attrs.DeleteApiName;
-                        string jsonStr = JsonConvert.SerializeObject(jarr);
+                        if (!string.IsNullOrEmpty(apiNameAttribute?.DeleteApiName))
+                            apiName = apiNameAttribute.DeleteApiName;
+                        string jsonStr = JsonConvert.SerializeObject(body);
                         result.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(apiName), jsonStr, out string msg);
                         result.ResultMsg = msg;
                     }
