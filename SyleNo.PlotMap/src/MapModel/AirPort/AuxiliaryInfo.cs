@@ -214,11 +214,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         #region 接口实现
         public object Clone()
         {
-            var obj = (AuxiliaryInfo)MemberwiseClone();
-            this.Copy(obj);
+            var clone = (AuxiliaryInfo)MemberwiseClone();
+            this.Copy(clone);
             // The position layer is assigned through its setter so the clone's own layer fields
             // and show state are recalculated from a copied layer.
-            obj.PositionLayer = this.PositionLayer?.Clone() as BaseLayer;
+            clone.PositionLayer = this.PositionLayer?.Clone() as BaseLayer;
             // A fresh list is always set, so the clone never shares the detail list with the
             // source, and a null list becomes an empty one.
             var details = new List<RoadAuxiliary>();
@@ -229,8 +229,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     details.Add(f?.Clone() as RoadAuxiliary);
                 });
             }
-            obj.RoadAuxiliarys = details;
-            return obj;
+            clone.RoadAuxiliarys = details;
+            return clone;
         }
         public BaseResultEnt DeleteData(IBaseDal obj)
         {
@@ -284,17 +284,17 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                             // Keys that fail to parse, and a key of 0, both give 0 and are left
                             // out, so unsaved records are not sent. For example, keys "5", null
                             // and "7" send {"datas":[5,7]}.
-                            int.TryParse(item.Key, out var eint);
-                            if (eint != default(int))
+                            int.TryParse(item.Key, out var key);
+                            if (key != default(int))
                             {
-                                ids.Add(eint);
+                                ids.Add(key);
                             }
                         }
                         ApiNameAttribute apiNameAttribute = attributes[0] as ApiNameAttribute;
                         //{datas:[key1,key2...}
-                        dynamic parmar = new System.Dynamic.ExpandoObject();
-                        parmar.datas = ids;
-                        string jsonStr = JsonConvert.SerializeObject(parmar);
+                        dynamic body = new System.Dynamic.ExpandoObject();
+                        body.datas = ids;
+                        string jsonStr = JsonConvert.SerializeObject(body);
                         var success = HttpResponse<IBaseDal>.Delete(
                             ApiNameHelper.GetDeleteApiName(apiNameAttribute.DeleteApiName), jsonStr,
                             out string msg);
@@ -350,13 +350,13 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
             if (mapData is AirPortData data)
             {
-                var para = new AuxiliaryInfo
+                var auxiliaryInfo = new AuxiliaryInfo
                 {
                     AirportId = data.AirportId ?? -1,
                     State = StateType.Add
                 };
                
-                para.RoadAuxiliarys = new List<RoadAuxiliary>();
+                auxiliaryInfo.RoadAuxiliarys = new List<RoadAuxiliary>();
                 // A new record goes on the first facility or building layer; if there is none, no
                 // position layer is set.
                 var layer = data?.LayerInfos?.Where(w =>
@@ -365,10 +365,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     ?.FirstOrDefault();
                 if (layer != null)
                 {
-                    para.PositionLayer = layer;
+                    auxiliaryInfo.PositionLayer = layer;
                 }
 
-                return para;
+                return auxiliaryInfo;
             }
             return null;
         }
