@@ -383,8 +383,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 ApiNameAttribute apiNameAttribute = attributes[0] as ApiNameAttribute;
                 // The save API name falls back to the default API name when none is set, and the
                 // whole object is sent through the update call.
-                ret = HttpResponse<AuxiliaryInfo>.Update(ApiNameHelper.GetSaveApiName(apiNameAttribute.SaveApiName ?? apiNameAttribute.DefaultApiName), this);
-                return ret;
+                return HttpResponse<AuxiliaryInfo>.Update(ApiNameHelper.GetSaveApiName(apiNameAttribute.SaveApiName ?? apiNameAttribute.DefaultApiName), this);
             }
             ret.ResultMsg = "没有配置服务接口!";
             return ret;
