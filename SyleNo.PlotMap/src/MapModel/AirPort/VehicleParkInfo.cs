@@ -317,13 +317,13 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // undo knows it was never saved.
             if (mapData as AirPortData is AirPortData airport)
             {
-                var node = new VehicleParkInfo();
-                node.AirportId = airport.AirportId;
-                node.VehicleParkName = "NewPark";
-                node.State = StateType.Add;
-                airport.SetDeafaultLayerInfo(node);
+                var vehiclePark = new VehicleParkInfo();
+                vehiclePark.AirportId = airport.AirportId;
+                vehiclePark.VehicleParkName = "NewPark";
+                vehiclePark.State = StateType.Add;
+                airport.SetDeafaultLayerInfo(vehiclePark);
 
-                return node;
+                return vehiclePark;
             }
             return null;
         }
@@ -331,18 +331,18 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         #region Http方法
         public BaseResultEnt GetDataList<T>(IBaseDal param)
         {
-            BaseResultEnt rent = new BaseResultEnt() { ResultFlg = false };
+            BaseResultEnt result = new BaseResultEnt() { ResultFlg = false };
             // ResultFlg stays false unless the map data is airport data; the list returned is the
             // live list, not a copy.
             if (param is MapParamsDal data && param != null)
             {
                 if (data.MapData is AirPortData airport)
                 {
-                    rent.ResultFlg = true;
-                    rent.ResultList = airport.VehicleParkInfos;
+                    result.ResultFlg = true;
+                    result.ResultList = airport.VehicleParkInfos;
                 }
             }
-            return rent;
+            return result;
         }
 
         public BaseResultEnt SaveData<T>(T data)
@@ -362,31 +362,31 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 
         public BaseResultEnt DeleteData(IBaseDal obj)
         {
-            BaseResultEnt rent = new BaseResultEnt();
+            BaseResultEnt result = new BaseResultEnt();
             try
             {
-                var ss = obj.GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
-                if (ss.Length > 0)
+                var attributes = obj.GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
+                if (attributes.Length > 0)
                 {
-                    var attr = ss[0] as ApiNameAttribute;
-                    rent = HttpDeleteHelper.DeleteData($"{{\"{attr.PrimaryKey}\":{obj.Key}}}", attr.DeleteApiName);
+                    var attr = attributes[0] as ApiNameAttribute;
+                    result = HttpDeleteHelper.DeleteData($"{{\"{attr.PrimaryKey}\":{obj.Key}}}", attr.DeleteApiName);
                 }
                 else
                 {
-                    rent.ResultMsg = "没有设置主键!";
+                    result.ResultMsg = "没有设置主键!";
                 }
             }
             catch (Exception ex)
             {
-                rent.ResultFlg = false;
-                rent.ResultMsg = ex.Message;
+                result.ResultFlg = false;
+                result.ResultMsg = ex.Message;
             }
-            return rent;
+            return result;
         }
 
         public BaseResultEnt DeleteList(List<IBaseDal> objs)
         {
-            BaseResultEnt rent = new BaseResultEnt();
+            BaseResultEnt result = new BaseResultEnt();
             List<int> list = new List<int>();
             try
             {
@@ -394,8 +394,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 {
                     // The attribute is read from the first item's type and used for all items, so
                     // the list is expected to hold one type.
-                    var ss = objs[0].GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
-                    if (ss.Length > 0)
+                    var attributes = objs[0].GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
+                    if (attributes.Length > 0)
                     {
                         foreach (var item in objs)
                         {
@@ -406,32 +406,32 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                                 list.Add(key);
                         }
 
-                        var attr = ss[0] as ApiNameAttribute;
-                        dynamic obj = new System.Dynamic.ExpandoObject();
-                        obj.datas = list;
-                        string json = JsonConvert.SerializeObject(obj);
+                        var attr = attributes[0] as ApiNameAttribute;
+                        dynamic body = new System.Dynamic.ExpandoObject();
+                        body.datas = list;
+                        string json = JsonConvert.SerializeObject(body);
                         // Sent as {"datas":[...]}; an empty list is still sent when every item was
                         // unsaved.
-                        rent.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out string msg);
-                        rent.ResultMsg = msg;
+                        result.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out string msg);
+                        result.ResultMsg = msg;
                     }
                     else
                     {
-                        rent.ResultMsg = "没有设置主键!";
+                        result.ResultMsg = "没有设置主键!";
                     }
                 }
                 else
                 {
-                    rent.ResultMsg = "没有需要删除的数据!";
+                    result.ResultMsg = "没有需要删除的数据!";
                 }
             }
             catch (Exception ex)
             {
-                rent.ResultFlg = false;
-                rent.ResultMsg = ex.Message;
+                result.ResultFlg = false;
+                result.ResultMsg = ex.Message;
             }
 
-            return rent;
+            return result;
         }
         #endregion
 
