@@ -240,14 +240,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             if (baseMapData is AirPortData mapdata)
             {
                 var pointInfos = mapdata.PointInfos?.Where(w => w.State != StateType.Delete);
-                var inpoint = pointInfos?.Where(w => w.PointId == InPointId)?.FirstOrDefault();
-                InPoint = inpoint;
+                InPoint = pointInfos?.Where(w => w.PointId == InPointId)?.FirstOrDefault();
 
-                var gatepoint = pointInfos?.Where(w => w.PointId == GatePointId)?.FirstOrDefault();
-                GatePoint = gatepoint;
+                GatePoint = pointInfos?.Where(w => w.PointId == GatePointId)?.FirstOrDefault();
 
-                var asinfo = mapdata.AirportStandsInfos?.Where(w => w.AirportStandsId == AirportStandsId)?.FirstOrDefault();
-                AirportStands = asinfo;
+                AirportStands = mapdata.AirportStandsInfos?.Where(w => w.AirportStandsId == AirportStandsId)?.FirstOrDefault();
             }
             else
             {
