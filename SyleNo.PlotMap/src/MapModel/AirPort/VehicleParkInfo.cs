@@ -312,7 +312,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
             // Returns null for any data that is not airport data; the new spot gets State Add so
             // undo knows it was never saved.
-            if (mapData as AirPortData is AirPortData airport)
+            if (mapData is AirPortData airport)
             {
                 var vehiclePark = new VehicleParkInfo();
                 vehiclePark.AirportId = airport.AirportId;
