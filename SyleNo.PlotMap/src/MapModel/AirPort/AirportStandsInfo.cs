@@ -365,11 +365,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 // Rebinds to the live taxiway instance with the same RoadId, skipping deleted
                 // roads, so later taxiway edits reach this stand through ModifyEvent.
-                RoadInfo CiteRoadData = roadInfos.Where(w => CiteRoad != null && w.State != StateType.Delete
+                RoadInfo liveRoad = roadInfos.Where(w => CiteRoad != null && w.State != StateType.Delete
                         && w.RoadId == CiteRoad.RoadId).FirstOrDefault();
-                if (CiteRoadData != null)
+                if (liveRoad != null)
                 {
-                    CiteRoad = CiteRoadData;
+                    CiteRoad = liveRoad;
                     // Unsubscribing before subscribing keeps exactly one handler when InitPoint
                     // runs repeatedly on edit and cancel.
                     CiteRoad.ModifyEvent -= CiteRoad_ModifyEvent;
@@ -429,15 +429,15 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         public AirportStandsInfo Add(IBaseDal mapData)
         {
-            if (mapData is AirPortData dbmap)
+            if (mapData is AirPortData airPortData)
             {
-                AirportStandsInfo info = new AirportStandsInfo();
+                AirportStandsInfo stand = new AirportStandsInfo();
                 // A missing airport id is stored as -1.
-                info.AirportId = dbmap.AirportId ?? -1;
-                info.AirportStandsName = "NewStands";
-                info.State = StateType.Add;
-                dbmap.SetDeafaultLayerInfo(info);
-                return info;
+                stand.AirportId = airPortData.AirportId ?? -1;
+                stand.AirportStandsName = "NewStands";
+                stand.State = StateType.Add;
+                airPortData.SetDeafaultLayerInfo(stand);
+                return stand;
             }
             return null;
         }
@@ -490,7 +490,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
             BaseResultEnt baseResultEnt = new BaseResultEnt();
             List<int> ids = new List<int>();
-            int i = 0;
+            int key = 0;
             try
             {
                 if (objs?.Count > 0)
@@ -504,19 +504,19 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         {
                             // Keys that do not parse as integers, or parse to zero, are left out,
                             // so unsaved stands are never sent to the delete service.
-                            int.TryParse(item.Key, out i);
-                            if (i != 0)
+                            int.TryParse(item.Key, out key);
+                            if (key != 0)
                             {
-                                ids.Add(i);
+                                ids.Add(key);
                             }
                         }
                         var attr = attrs[0] as ApiNameAttribute;
                         // The request body has the form {"datas":[ids]}, for example
                         // {"datas":[12,15]}.
-                        dynamic tempOject = new System.Dynamic.ExpandoObject();
-                        tempOject.datas = ids;
-                        string ret = JsonConvert.SerializeObject(tempOject);
-                        baseResultEnt.ResultFlg = SyleNo.Common.Http.HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), ret, out var msg);
+                        dynamic body = new System.Dynamic.ExpandoObject();
+                        body.datas = ids;
+                        string json = JsonConvert.SerializeObject(body);
+                        baseResultEnt.ResultFlg = SyleNo.Common.Http.HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out var msg);
                         baseResultEnt.ResultMsg = msg;
                     }
                     else
@@ -571,13 +571,13 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             }
             // The clone always gets non-null relation lists, empty when the source had none.
             cloneObject.AirportStandsRoadRelations = clones;
-            var clonesRoadRelation = new List<AirportStandsAirlinesRelation>();
+            var clonesAirlinesRelation = new List<AirportStandsAirlinesRelation>();
             if (AirportStandsAirlinesRelations?.Count > 0)
             {
-                AirportStandsAirlinesRelations.ForEach(f => clonesRoadRelation.Add(f?.Clone()));
+                AirportStandsAirlinesRelations.ForEach(f => clonesAirlinesRelation.Add(f?.Clone()));
 
             }
-            cloneObject.AirportStandsAirlinesRelations = clonesRoadRelation;
+            cloneObject.AirportStandsAirlinesRelations = clonesAirlinesRelation;
             return cloneObject;
         }
 
@@ -590,24 +590,24 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
             if (source != null && source is AirPortData)
             {
-                AirPortData dbMap = source as AirPortData;
+                AirPortData airPortData = source as AirPortData;
                 // Finds the stored entry with the same Key (the stand id as text). For a new stand
                 // with no id, Key is null and this can match another unsaved stand.
-                AirportStandsInfo oldInfo = dbMap.AirportStandsInfos.Where(w => w.Key == Key).FirstOrDefault();
+                AirportStandsInfo oldInfo = airPortData.AirportStandsInfos.Where(w => w.Key == Key).FirstOrDefault();
                 if (operate == OperateType.Add)
                 {
-                    dbMap.AirportStandsInfos.Add(this);
+                    airPortData.AirportStandsInfos.Add(this);
                     // The stand must be in the airport list and have its shapes built from the
                     // taxiway before it is appended to the drawing; appending first would add an
                     // empty shape list.
-                    InitPoint(dbMap, dbMap.RoadInfos, AirportStandsName, ShapeColor, ShapeNameColor);
+                    InitPoint(airPortData, airPortData.RoadInfos, AirportStandsName, ShapeColor, ShapeNameColor);
                     dc.AppendShape(new List<BaseShape> { this });
                     UpdateSelect(true);
                     UpdateShapeSelect(true);
                 }
                 else if (operate == OperateType.Delete)
                 {
-                    dbMap.AirportStandsInfos.Remove(this);
+                    airPortData.AirportStandsInfos.Remove(this);
                     dc.DeleteShape(ShapeID);
                     if (CiteRoad != null)
                     {
@@ -621,7 +621,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     // current taxiway instead.
                     if (state == StateType.Add)
                     {
-                        dbMap.AirportStandsInfos.Remove(this);
+                        airPortData.AirportStandsInfos.Remove(this);
                         dc.DeleteShape(ShapeID);
                         if (CiteRoad != null)
                         {
@@ -631,7 +631,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     else
                     {
                         dc.DeleteShape(ShapeID);
-                        InitPoint(dbMap, dbMap.RoadInfos, AirportStandsName, ShapeColor, ShapeNameColor);
+                        InitPoint(airPortData, airPortData.RoadInfos, AirportStandsName, ShapeColor, ShapeNameColor);
                         dc.AppendShape(new List<BaseShape> { this });
                         UpdateSelect(true);
                         UpdateShapeSelect(true);
@@ -643,7 +643,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     // ListShapes and the drawing would otherwise keep the stale geometry beside
                     // the new one.
                     dc.DeleteShape(ShapeID);
-                    InitPoint(dbMap, dbMap.RoadInfos, AirportStandsName, ShapeColor, ShapeNameColor);
+                    InitPoint(airPortData, airPortData.RoadInfos, AirportStandsName, ShapeColor, ShapeNameColor);
                     dc.AppendShape(new List<BaseShape> { this });
                     UpdateSelect(true);
                     UpdateShapeSelect(true);
