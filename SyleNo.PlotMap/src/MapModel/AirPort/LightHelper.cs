@@ -53,9 +53,9 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// 灯修改添加新图层
         /// </summary>
         /// <param name="light"></param>
-        /// <param name="_MapData"></param>
+        /// <param name="mapData"></param>
         /// <param name="action"></param>
-        public static void AddLightInfoToMapData(LightModel light, IBaseDal _MapData,Action<IBaseDal,StateType,OperateType> action)
+        public static void AddLightInfoToMapData(LightModel light, IBaseDal mapData,Action<IBaseDal,StateType,OperateType> action)
         {
             LampInfo lampInfo = new LampInfo()
             {
@@ -112,13 +112,13 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             bool isCover = false;
             // This cast assumes the map data is AirPortData; anything else gives null and fails in
             // the loop.
-            foreach (var a in (_MapData as AirPortData).LampInfos)
+            foreach (var lamp in (mapData as AirPortData).LampInfos)
             {
-                if (a.LampId == light.LampId)
+                if (lamp.LampId == light.LampId)
                 {
                     // An existing lamp with the same id is updated in place, and no add action is
                     // raised for it.
-                    a.ObjSetNewObj(lampInfo);
+                    lamp.ObjSetNewObj(lampInfo);
                     isCover = true;
                     break;
                 }
