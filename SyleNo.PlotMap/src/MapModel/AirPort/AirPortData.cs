@@ -557,16 +557,16 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         public void GetShpConfigs(MapDefine mapDefine)
         {
-            BaseResultEnt udb = System.Threading.Tasks.Task.Run(new Func<BaseResultEnt>(() =>
+            BaseResultEnt layerSettingsResult = System.Threading.Tasks.Task.Run(new Func<BaseResultEnt>(() =>
             {
-                ShpLayerOperateModel udbl = new ShpLayerOperateModel();
-                return udbl.GetData<ShpLayerOperateModel>(AirportId?.ToString());
+                ShpLayerOperateModel shpLayerOperate = new ShpLayerOperateModel();
+                return shpLayerOperate.GetData<ShpLayerOperateModel>(AirportId?.ToString());
             })).Result;
             List<ShpLayerModel> shpLayers = null;
 
-            if (udb?.ResultFlg == true)
+            if (layerSettingsResult?.ResultFlg == true)
             {
-                shpLayers = (udb.ResultData as ShpLayerOperateModel)?.ShpLayerModels?.ToList();
+                shpLayers = (layerSettingsResult.ResultData as ShpLayerOperateModel)?.ShpLayerModels?.ToList();
             }
             if (FileData?.FileData?.Count > 0)
             {
@@ -580,15 +580,15 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     {
                         // Matches by shapefile name. If the settings call failed, shpLayers is
                         // null and every file keeps its defaults.
-                        ShpLayerModel sMode = shpLayers?.Where(w => w.KeyName == f.ShapeData?.Name).FirstOrDefault();
-                        if (sMode != null)
+                        ShpLayerModel layerSetting = shpLayers?.Where(w => w.KeyName == f.ShapeData?.Name).FirstOrDefault();
+                        if (layerSetting != null)
                         {
-                            f.Check = sMode.ShowFlag;
-                            f.Color = ColorHelper.StringToColor(sMode.ShowColor);
+                            f.Check = layerSetting.ShowFlag;
+                            f.Color = ColorHelper.StringToColor(layerSetting.ShowColor);
                         }
 
-                        var line = f.ConvertToShape(order);
-                        if (line != null) mapDefine.ListShapes.Add(line);
+                        var shape = f.ConvertToShape(order);
+                        if (shape != null) mapDefine.ListShapes.Add(shape);
                     }
                     catch (Exception ex)
                     {
@@ -689,8 +689,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 // Only roads returned by FiterPoint are drawn, unlike the other layers that add
                 // everything not deleted. Stands, parks and runways below still receive the full
                 // _roadInfos.
-                List<RoadInfo> lines = RoadInfo.FiterPoint(this, _roadInfos);
-                mapDefine.ListShapes.AddRange(lines);
+                List<RoadInfo> roads = RoadInfo.FiterPoint(this, _roadInfos);
+                mapDefine.ListShapes.AddRange(roads);
             }
 
             #endregion 加载象骑图层MapLayerEnum.Road
