@@ -382,8 +382,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// <param name="airportId"></param>
         public void GetOversightMap(int? airportId)
         {
-            DgMapData dgMapData = new DgMapData().GetOversightMap(airportId);
-            this.DgMapDataInfo = dgMapData;
+            this.DgMapDataInfo = new DgMapData().GetOversightMap(airportId);
         }
 
         /// <summary>
