@@ -409,7 +409,6 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // Only layers with IsDispaly true are sent, as a comma-separated id list such as
             // "3,7,12". An empty or null LayerInfos saves an empty string, which switches every
             // layer off.
-            BaseResultEnt result = new BaseResultEnt();
             string layers = "";
             if (this.LayerInfos != null)
             {
