@@ -94,15 +94,15 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             {
                 // Only points with an id are scanned for the highest suffix; unsaved points are
                 // added by count below.
-                var newPointInfos = airPortData.PointInfos.Where(w => w.PointId != null);
+                var savedPointInfos = airPortData.PointInfos.Where(w => w.PointId != null);
                 int maxPointId = 0;
-                if (newPointInfos != null && newPointInfos.Count() > 0)
+                if (savedPointInfos != null && savedPointInfos.Count() > 0)
                 {
                     // Only names that begin with "NewPoint" (any case) feed the maximum; names
                     // whose rest is not a number count as 0, so "NewPoint7" gives 7 and
                     // "NewPointA" gives 0.
-                    if (newPointInfos.Where(w => w.PointName.ToUpper().StartsWith("NewPoint".ToUpper())).Any())
-                        maxPointId = newPointInfos.Max(m =>
+                    if (savedPointInfos.Where(w => w.PointName.ToUpper().StartsWith("NewPoint".ToUpper())).Any())
+                        maxPointId = savedPointInfos.Max(m =>
                         {
                             int pnId = 0;
                             int.TryParse(m.PointName.ToUpper().Replace("NewPoint".ToUpper(), ""), out pnId);
@@ -394,12 +394,12 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                             {
                                 // Points are matched on PointId, so unsaved points with a null id
                                 // match any road point with a null id.
-                                var removePoints = fiterPoints.Where(w => w.PointId == f.Point.PointId).FirstOrDefault();
-                                if (removePoints != null)
+                                var removePoint = fiterPoints.Where(w => w.PointId == f.Point.PointId).FirstOrDefault();
+                                if (removePoint != null)
                                 {
                                     // Only the first match is removed, so a point listed twice in
                                     // the input can survive once.
-                                    fiterPoints.Remove(removePoints);
+                                    fiterPoints.Remove(removePoint);
                                 }
                             }
                         });
@@ -424,18 +424,18 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 {
                     if (line.StartPoint != null)
                     {
-                        var removePoints = fiterPoints.Where(w => w.PointId == line.StartPoint.PointId).FirstOrDefault();
-                        if (removePoints != null)
+                        var removePoint = fiterPoints.Where(w => w.PointId == line.StartPoint.PointId).FirstOrDefault();
+                        if (removePoint != null)
                         {
-                            fiterPoints.Remove(removePoints);
+                            fiterPoints.Remove(removePoint);
                         }
                     }
                     if (line.EndPoint != null)
                     {
-                        var removePoints = fiterPoints.Where(w => w.PointId == line.EndPoint.PointId).FirstOrDefault();
-                        if (removePoints != null)
+                        var removePoint = fiterPoints.Where(w => w.PointId == line.EndPoint.PointId).FirstOrDefault();
+                        if (removePoint != null)
                         {
-                            fiterPoints.Remove(removePoints);
+                            fiterPoints.Remove(removePoint);
                         }
                     }
 
