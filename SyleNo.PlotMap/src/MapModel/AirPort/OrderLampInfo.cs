@@ -92,9 +92,9 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
             // MemberwiseClone shares the lamp list with the original, so it is replaced below with
             // a list of per-lamp clones; null entries stay null.
-            var lampInfo = (OrderLampInfo)MemberwiseClone();
+            var clone = (OrderLampInfo)MemberwiseClone();
             // Copy runs before LampInfos is replaced, so the clone's own lamp list is set last.
-            Copy(lampInfo);
+            Copy(clone);
 
             if (LampInfos != null)
             {
@@ -103,9 +103,9 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 {
                     clones.Add(f?.Clone<LampInfo>());
                 });
-                lampInfo.LampInfos = clones;
+                clone.LampInfos = clones;
             }
-            return lampInfo;
+            return clone;
         }
 
         public BaseResultEnt GetDataList<T>(IBaseDal data)
@@ -154,7 +154,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 bFresh = true,
                 bShow = true
             };
-            if (mapData is AirPortData apd)
+            if (mapData is AirPortData airPortData)
             {
                 var lampInfos = new List<LampInfo>();
 
@@ -166,7 +166,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     lamp.AirportNo = lampInfo?.AirportNo;
                     lamp.LampName = lampInfo?.LampName;
                     lamp.FlashFlag = LightType.OrderLight;
-                    lamp.AirportId = apd.AirportId;
+                    lamp.AirportId = airPortData.AirportId;
                     lamp.LampGroupId = lampInfo?.LampGroupId;
                     // A missing or empty AutoBootFlag is parsed as "0"; any other text must name a
                     // BoolType member or Enum.Parse throws.
