@@ -128,13 +128,13 @@ namespace SyleNo.PlotMap.MapModel.AirPort
     {
       // Only a point with the same PointId that is not marked deleted is kept; when Point is null
       // no entry can match, so Point stays null rather than throwing.
-      var tens = pointInfos.Where(w => w.State != StateType.Delete && Point != null 
+      var matchedPoint = pointInfos.Where(w => w.State != StateType.Delete && Point != null 
       && w.PointId == Point.PointId).FirstOrDefault();
-      if (tens != null)
+      if (matchedPoint != null)
       {
         // The stored point is replaced by the instance from the supplied list, so later edits to
         // that list's point show on this tower.
-        this.Point = tens as PointInfo;
+        this.Point = matchedPoint as PointInfo;
       }
       else
       {
@@ -199,12 +199,12 @@ namespace SyleNo.PlotMap.MapModel.AirPort
       BaseResultEnt result = default(BaseResultEnt);
       // Inherited ApiName attributes count too; without any ApiName attribute the method returns
       // null instead of a failed result.
-      object[] apiobjs = this.GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
-      if (apiobjs.Length > 0)
+      object[] attributes = this.GetType().GetCustomAttributes(typeof(ApiNameAttribute), true);
+      if (attributes.Length > 0)
       {
-        var apiobj = apiobjs[0] as ApiNameAttribute;
+        var apiNameAttribute = attributes[0] as ApiNameAttribute;
         // SaveApiName wins when set, otherwise DefaultApiName is used.
-        result = HttpResponse<TowerInfo>.Update(ApiNameHelper.GetSaveApiName(apiobj.SaveApiName ?? apiobj.DefaultApiName), this);
+        result = HttpResponse<TowerInfo>.Update(ApiNameHelper.GetSaveApiName(apiNameAttribute.SaveApiName ?? apiNameAttribute.DefaultApiName), this);
       }
       return result;
     }
