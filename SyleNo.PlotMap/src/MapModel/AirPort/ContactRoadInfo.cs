@@ -157,10 +157,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // count and again for the lookup.
             if (RoadInfo != null && roadInfos != null && roadInfos.Count() > 0) {
                 // If duplicate RoadIds exist, the first one not marked for deletion wins.
-                var Info = roadInfos.Where(w => RoadInfo != null && w.State != StateType.Delete && w.RoadId == RoadInfo.RoadId).FirstOrDefault();
-                if (Info != null)
+                var road = roadInfos.Where(w => RoadInfo != null && w.State != StateType.Delete && w.RoadId == RoadInfo.RoadId).FirstOrDefault();
+                if (road != null)
                 {
-                    this.RoadInfo = Info;
+                    this.RoadInfo = road;
                 }
                 else {
                     // A road that was deleted or is missing drops the link rather than keeping a
