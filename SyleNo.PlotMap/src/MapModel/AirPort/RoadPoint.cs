@@ -100,7 +100,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // below so edits to the copy do not reach the original.
             RoadPoint roadPoint = (RoadPoint)MemberwiseClone();
             roadPoint.Point = Point?.Clone<PointInfo>();
-            List<RoadWaitPoint> roadPoints = new List<RoadWaitPoint>();
+            List<RoadWaitPoint> clonedWaitPoints = new List<RoadWaitPoint>();
 
             // A null or empty source still yields an empty list on the copy, never null.
             if (RoadWaitPoints?.Count > 0)
@@ -108,10 +108,10 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 RoadWaitPoints.ForEach(f =>
                 {
                     // Null entries stay null, keeping the list length and order.
-                    roadPoints.Add(f?.Clone<RoadWaitPoint>());
+                    clonedWaitPoints.Add(f?.Clone<RoadWaitPoint>());
                 });
             }
-            roadPoint.RoadWaitPoints = roadPoints;
+            roadPoint.RoadWaitPoints = clonedWaitPoints;
             return roadPoint;
         }
     }
