@@ -84,13 +84,13 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
             // Reads the attribute from the runtime type of obj, so a subclass carrying its own
             // ApiName is sent to its own service.
-            var atts = obj.GetType().GetCustomAttributes(typeof(SyleNo.Common.ApiNameAttribute), true);
-            if (atts.Length > 0)
+            var attributes = obj.GetType().GetCustomAttributes(typeof(SyleNo.Common.ApiNameAttribute), true);
+            if (attributes.Length > 0)
             {
-                var atts2 = atts[0] as SyleNo.Common.ApiNameAttribute;
+                var apiNameAttribute = attributes[0] as SyleNo.Common.ApiNameAttribute;
                 // SaveApiName is used when present, otherwise DefaultApiName. If obj is not an
                 // AirportInfo, null is sent as the body.
-                return SyleNo.Common.Http.HttpResponse<AirportInfo>.Update(SyleNo.Common.Common.Helper.ApiNameHelper.GetSaveApiName(atts2.SaveApiName ?? atts2.DefaultApiName), obj as AirportInfo);
+                return SyleNo.Common.Http.HttpResponse<AirportInfo>.Update(SyleNo.Common.Common.Helper.ApiNameHelper.GetSaveApiName(apiNameAttribute.SaveApiName ?? apiNameAttribute.DefaultApiName), obj as AirportInfo);
             }
             // Null when no ApiName attribute is found, so nothing is saved.
             return null;
