@@ -146,20 +146,20 @@ namespace SyleNo.PlotMap.MapModel.AirPort
           if (turningRadiolValid)
           {
             //Rcot(AOB/2)
-            double dis2 = TurningRadius.Value / Math.Tan(CoordinateHelper.TranleDegreesToRadians(intersectionAngle / 2));
+            double tangentDistance = TurningRadius.Value / Math.Tan(CoordinateHelper.TranleDegreesToRadians(intersectionAngle / 2));
             //Rcsc(AOB/2)
-            double dis1 = TurningRadius.Value / Math.Sin(CoordinateHelper.TranleDegreesToRadians(intersectionAngle / 2));
+            double centerDistance = TurningRadius.Value / Math.Sin(CoordinateHelper.TranleDegreesToRadians(intersectionAngle / 2));
             // X轴斜度(侧偏角)
             double pointIntersection1Slope = CoordinateHelper.TranleRadiansToDegrees(CoordinateHelper.Slope(intersectionPointCoordinate, auxiliaryPoint1Coordinate));
             double pointIntersection2Slope = CoordinateHelper.TranleRadiansToDegrees(CoordinateHelper.Slope(intersectionPointCoordinate, auxiliaryPoint2Coordinate));
             // 垂直点位的X轴斜度(侧偏角)
             double normalSlope = (pointIntersection1Slope + intersectionAngle / 2) % 360;
             // 交点和辅助点1 确定的斜线的垂直点位坐标
-            Coordinate pointIntersection1Normalpoint = CoordinateHelper.CalNextCoordinateByAngleInNormal(intersectionPointCoordinate, pointIntersection1Slope, dis2);
+            Coordinate pointIntersection1Normalpoint = CoordinateHelper.CalNextCoordinateByAngleInNormal(intersectionPointCoordinate, pointIntersection1Slope, tangentDistance);
             // 交点和辅助点2 确定的斜线的垂直点位坐标
-            Coordinate pointIntersection2Normalpoint = CoordinateHelper.CalNextCoordinateByAngleInNormal(intersectionPointCoordinate, pointIntersection2Slope, dis2);
+            Coordinate pointIntersection2Normalpoint = CoordinateHelper.CalNextCoordinateByAngleInNormal(intersectionPointCoordinate, pointIntersection2Slope, tangentDistance);
             // centerAirCoordinate is computed but not assigned to the arc.
-            Coordinate centerAirCoordinate = CoordinateHelper.CalNextCoordinateByAngleInNormal(intersectionPointCoordinate, normalSlope, dis1);
+            Coordinate centerAirCoordinate = CoordinateHelper.CalNextCoordinateByAngleInNormal(intersectionPointCoordinate, normalSlope, centerDistance);
 
             // The arc runs from the touch point on the guide point 1 line to the one on the guide
             // point 2 line, sweeping 180 less the included angle at the turning radius.
