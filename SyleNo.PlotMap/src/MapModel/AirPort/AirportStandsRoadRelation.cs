@@ -146,11 +146,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
             // MemberwiseClone shares reference fields, so the layer and road are cloned separately
             // below; otherwise edits to the clone would change this instance's layer and road.
-            var shape = (AirportStandsRoadRelation)MemberwiseClone();
-            Copy((BaseShape)shape);
-            shape.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
-            shape.RoadInfo = this.RoadInfo?.Clone<RoadInfo>();
-            return shape;
+            var clone = (AirportStandsRoadRelation)MemberwiseClone();
+            Copy((BaseShape)clone);
+            clone.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
+            clone.RoadInfo = this.RoadInfo?.Clone<RoadInfo>();
+            return clone;
         }
 
         /// <summary>
