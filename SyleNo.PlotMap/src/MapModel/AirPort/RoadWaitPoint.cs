@@ -62,8 +62,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         public virtual object Clone()
         {
             // A shallow copy is enough because every field is a nullable number or a string.
-            RoadWaitPoint roadWaitPoint = (RoadWaitPoint)MemberwiseClone();
-            return roadWaitPoint;
+            return MemberwiseClone();
         }
 
         /// <summary>
