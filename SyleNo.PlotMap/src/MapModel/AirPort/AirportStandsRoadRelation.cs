@@ -104,8 +104,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         public AirportStandsRoadRelation()
         {
-            var color = System.Drawing.Color.Yellow;
-            ShapeColor = ColorHelper.ColorToInt(color);
+            ShapeColor = ColorHelper.ColorToInt(System.Drawing.Color.Yellow);
             // Left unlocked so the shape can be edited on the map.
             bLock = false;
             InitShapeId();
@@ -127,7 +126,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// <returns></returns>
         public AirportStandsRoadRelation Add(AirportStandsInfo standsInfo)
         {
-            // Builds a separate relation marked Created from the stand's airport, stand, layer and
+            // Builds a separate relation marked Add from the stand's airport, stand, layer and
             // colour; this instance is not changed and no road is linked yet.
             return new AirportStandsRoadRelation()
             {
@@ -147,11 +146,11 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         {
             // MemberwiseClone shares reference fields, so the layer and road are cloned separately
             // below; otherwise edits to the clone would change this instance's layer and road.
-            var shape = (AirportStandsRoadRelation)MemberwiseClone();
-            Copy((BaseShape)shape);
-            shape.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
-            shape.RoadInfo = this.RoadInfo?.Clone<RoadInfo>();
-            return shape;
+            var clone = (AirportStandsRoadRelation)MemberwiseClone();
+            Copy((BaseShape)clone);
+            clone.PositionLayer = this.PositionLayer?.Clone<BaseLayer>();
+            clone.RoadInfo = this.RoadInfo?.Clone<RoadInfo>();
+            return clone;
         }
 
         /// <summary>

@@ -47,8 +47,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
         /// </summary>
         public LampLineInfo()
         {
-            Color color = Color.Green;
-            ShapeColor = ColorHelper.ColorToInt(color);
+            ShapeColor = ColorHelper.ColorToInt(Color.Green);
 
             classType = ClassifyShapeType.等值线;
             bLock = false;
@@ -373,40 +372,40 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // Anything other than AirPortData is ignored.
             if (source != null && source is AirPortData)
             {
-                var list = source as AirPortData;
+                var airPortData = source as AirPortData;
 
                 // The matching entry is found by Key, meaning the id as a string. A line with no
                 // id has a null Key and matches any other line that also has no id.
-                var airportData = list.LampLineInfos.Where(w => w.Key == this.Key).FirstOrDefault();
+                var lampLineInfo = airPortData.LampLineInfos.Where(w => w.Key == this.Key).FirstOrDefault();
                 if (operate == OperateType.Add)
                 {
                     // The line is registered in the data before its points are built, and shown
                     // and selected afterwards.
-                    list.LampLineInfos.Add(this);
+                    airPortData.LampLineInfos.Add(this);
 
-                    this.InitPoint(list, list.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
+                    this.InitPoint(airPortData, airPortData.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
                     dc.AppendShape(new List<BaseShape> { this });
                     this.UpdateSelect(true, true);
                     this.UpdateShapeSelect(true);
                 }
                 else if (operate == OperateType.Delete)
                 {
-                    list.LampLineInfos.Remove(this);
+                    airPortData.LampLineInfos.Remove(this);
                     dc.DeleteShape(this.ShapeID);
                 }
                 else if (operate == OperateType.Cancel)
                 {
-                    // Restoring a line that was never saved removes it. A line that already
+                    // Cancelling a line that was never saved removes it. A line that already
                     // existed is redrawn from the current data, the same way as a modification.
                     if (state == StateType.Add)
                     {
-                        list.LampLineInfos.Remove(this);
+                        airPortData.LampLineInfos.Remove(this);
                         dc.DeleteShape(this.ShapeID);
                     }
                     else
                     {
                         dc.DeleteShape(this.ShapeID);
-                        this.InitPoint(list, list.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
+                        this.InitPoint(airPortData, airPortData.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
                         dc.AppendShape(new List<BaseShape> { this });
                         this.UpdateSelect(true, true);
                         this.UpdateShapeSelect(true);
@@ -417,7 +416,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     // The old shape is removed before redrawing, because AppendShape would
                     // otherwise add a second copy under the same ShapeID.
                     dc.DeleteShape(this.ShapeID);
-                    this.InitPoint(list, list.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
+                    this.InitPoint(airPortData, airPortData.PointInfos, this.LampLineName, this.ShapeColor, this.ShapeNameColor);
                     dc.AppendShape(new List<BaseShape> { this });
                     this.UpdateSelect(true, true);
                     this.UpdateShapeSelect(true);
@@ -455,7 +454,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     {
                         var linePoint = new LampLinePointRelation()
                         {
-                            ClockwiseFlag = (RotationType)Enum.Parse(typeof(BoolType), string.IsNullOrEmpty(f.ClockwiseFlag?.ToString()) ? "0" : f.ClockwiseFlag?.ToString()),
+                            ClockwiseFlag = (RotationType)Enum.Parse(typeof(RotationType), string.IsNullOrEmpty(f.ClockwiseFlag?.ToString()) ? "0" : f.ClockwiseFlag?.ToString()),
                             Point = f.PointInfo,
                             PointId = f.PointId,
                             Radian = f.Radian,

@@ -424,20 +424,20 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // Index into GetOrientation's list: 0 is the start-to-end angle and 1 is its
             // reciprocal.
             var index = 0;
-            var asp = this.Orientation ?? 0D;
+            var orientationAngle = this.Orientation ?? 0D;
             var listOrientation = GetOrientation();
             if (listOrientation?.Count > 0)
             {
                 if (!Orientation.HasValue)
                 {
-                    asp = listOrientation.FirstOrDefault()?.Key.ToDouble() ?? 0D;
+                    orientationAngle = listOrientation.FirstOrDefault()?.Key.ToDouble() ?? 0D;
                 }
 
-                // No break, so if both angles compare equal to asp the later one wins and index
-                // ends up as 1.
+                // No break, so if both angles compare equal to orientationAngle the later one wins
+                // and index ends up as 1.
                 for (int i = 0; i < listOrientation.Count; i++)
                 {
-                    if (CoordinateHelper.IsSameDouble(asp, listOrientation[i].Key.ToDouble()))
+                    if (CoordinateHelper.IsSameDouble(orientationAngle, listOrientation[i].Key.ToDouble()))
                     {
                         index = i;
                     }
@@ -452,13 +452,13 @@ namespace SyleNo.PlotMap.MapModel.AirPort
             // Reads every road point, deleted ones included: the first end is the point with SeqNo
             // 1 and the last is the point whose SeqNo equals the point count, so the ends are
             // found only when sequence numbers run unbroken from 1.
-            var topCoor = this.CiteRoad?.RoadPoints?.Where(w => w.SeqNo == 1).FirstOrDefault();
-            var btmCoor = this.CiteRoad?.RoadPoints?.Where(w => w.SeqNo == this.CiteRoad.RoadPoints.Count).FirstOrDefault();
+            var topRoadPoint = this.CiteRoad?.RoadPoints?.Where(w => w.SeqNo == 1).FirstOrDefault();
+            var bottomRoadPoint = this.CiteRoad?.RoadPoints?.Where(w => w.SeqNo == this.CiteRoad.RoadPoints.Count).FirstOrDefault();
 
-            if (topCoor?.Point != null && btmCoor?.Point != null)
+            if (topRoadPoint?.Point != null && bottomRoadPoint?.Point != null)
             {
-                var topC = new Coordinate(topCoor.Point.X, topCoor.Point.Y);
-                var btmC = new Coordinate(btmCoor.Point.X, btmCoor.Point.Y);
+                var topC = new Coordinate(topRoadPoint.Point.X, topRoadPoint.Point.Y);
+                var btmC = new Coordinate(bottomRoadPoint.Point.X, bottomRoadPoint.Point.Y);
 
                 // Index 1 means the stored orientation matched the reciprocal angle, so the pair
                 // runs top to bottom. Otherwise it runs bottom to top, which is also what happens
@@ -514,14 +514,14 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                 if (this.CiteRoad?.RoadPoints?.Count > 1)
                 {
 
-                    var asp = this.Orientation ?? 0D;
+                    var orientationAngle = this.Orientation ?? 0D;
                     var listOrientation = GetOrientation();
                     if (listOrientation?.Count > 0)
                     {
                         // The first computed angle always replaces the stored Orientation here, so
                         // the outline follows the road's own direction and does not depend on
                         // which end the runway faces.
-                        asp = listOrientation.FirstOrDefault()?.Key.ToDouble() ?? 0D;
+                        orientationAngle = listOrientation.FirstOrDefault()?.Key.ToDouble() ?? 0D;
                     }
 
                     var length = Length ?? 0D;
@@ -529,22 +529,22 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     length = length / 2;
                     width = width / 2;
 
-                    var topCoor = this.CiteRoad.RoadPoints.Where(w => w.SeqNo == 1).FirstOrDefault();
-                    var btmCoor = this.CiteRoad.RoadPoints.Where(w => w.SeqNo == this.CiteRoad.RoadPoints.Count).FirstOrDefault();
+                    var topRoadPoint = this.CiteRoad.RoadPoints.Where(w => w.SeqNo == 1).FirstOrDefault();
+                    var bottomRoadPoint = this.CiteRoad.RoadPoints.Where(w => w.SeqNo == this.CiteRoad.RoadPoints.Count).FirstOrDefault();
 
-                    if (topCoor?.Point != null && btmCoor?.Point != null)
+                    if (topRoadPoint?.Point != null && bottomRoadPoint?.Point != null)
                     {
-                        var topC = new Coordinate(topCoor.Point.X, topCoor.Point.Y);
-                        var btmC = new Coordinate(btmCoor.Point.X, btmCoor.Point.Y);
+                        var topC = new Coordinate(topRoadPoint.Point.X, topRoadPoint.Point.Y);
+                        var btmC = new Coordinate(bottomRoadPoint.Point.X, bottomRoadPoint.Point.Y);
                         // Each end is pushed sideways by half the width, at right angles to the
                         // orientation. For example, Width 60 puts each corner 30 from the centre
                         // line, so the outline is 60 wide and as long as the linked road.
-                        var leftTop = CoordinateHelper.CalNextCoordinateByAngle(topC, asp + 90, width);
-                        var rightTop = CoordinateHelper.CalNextCoordinateByAngle(btmC, asp + 90, width);
-                        var rightBottom = CoordinateHelper.CalNextCoordinateByAngle(btmC, asp - 90, width);
-                        var leftBottom = CoordinateHelper.CalNextCoordinateByAngle(topC, asp - 90, width);
+                        var leftTop = CoordinateHelper.CalNextCoordinateByAngle(topC, orientationAngle + 90, width);
+                        var rightTop = CoordinateHelper.CalNextCoordinateByAngle(btmC, orientationAngle + 90, width);
+                        var rightBottom = CoordinateHelper.CalNextCoordinateByAngle(btmC, orientationAngle - 90, width);
+                        var leftBottom = CoordinateHelper.CalNextCoordinateByAngle(topC, orientationAngle - 90, width);
 
-                        var rectpoints = new BasePoint
+                        var leftTopPoint = new BasePoint
                         {
                             X = leftTop.X,
                             Y = leftTop.Y,
@@ -553,7 +553,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                             bLock = true,
                         };
 
-                        var ppoints2 = new BasePoint
+                        var rightTopPoint = new BasePoint
                         {
                             X = rightTop.X,
                             Y = rightTop.Y,
@@ -562,7 +562,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                             bLock = true,
                         };
 
-                        var ppoints3 = new BasePoint
+                        var leftBottomPoint = new BasePoint
                         {
                             X = leftBottom.X,
                             Y = leftBottom.Y,
@@ -570,7 +570,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                             ShapeColor = this.ShapeColor,
                             bLock = true,
                         };
-                        var ppoints4 = new BasePoint
+                        var rightBottomPoint = new BasePoint
                         {
                             X = rightBottom.X,
                             Y = rightBottom.Y,
@@ -583,26 +583,26 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                         // rightBottom-leftBottom and leftBottom-leftTop, which closes the
                         // rectangle. The corners are locked and hidden, so only the edges are
                         // drawn.
-                        MultiLine lineGroupb = new MultiLine();
-                        lineGroupb.bLock = true;
-                        lineGroupb.ShapeColor = color;
-                        var baseline = new BaseLine(rectpoints, ppoints2);
-                        baseline.bLock = true;
-                        baseline.ShapeColor = this.ShapeColor;
-                        lineGroupb.Lines.Add(baseline);
-                        var baseline211 = new BaseLine(ppoints2, ppoints4);
-                        baseline211.bLock = true;
-                        baseline211.ShapeColor = this.ShapeColor;
-                        lineGroupb.Lines.Add(baseline211);
-                        var baseline212 = new BaseLine(ppoints4, ppoints3);
-                        baseline212.bLock = true;
-                        baseline212.ShapeColor = this.ShapeColor;
-                        lineGroupb.Lines.Add(baseline212);
-                        var baseline22 = new BaseLine(rectpoints, ppoints3);
-                        baseline22.bLock = true;
-                        baseline22.ShapeColor = this.ShapeColor;
-                        lineGroupb.Lines.Add(baseline22);
-                        this.ListShapes.Add(lineGroupb);
+                        MultiLine outline = new MultiLine();
+                        outline.bLock = true;
+                        outline.ShapeColor = color;
+                        var topEdge = new BaseLine(leftTopPoint, rightTopPoint);
+                        topEdge.bLock = true;
+                        topEdge.ShapeColor = this.ShapeColor;
+                        outline.Lines.Add(topEdge);
+                        var rightEdge = new BaseLine(rightTopPoint, rightBottomPoint);
+                        rightEdge.bLock = true;
+                        rightEdge.ShapeColor = this.ShapeColor;
+                        outline.Lines.Add(rightEdge);
+                        var bottomEdge = new BaseLine(rightBottomPoint, leftBottomPoint);
+                        bottomEdge.bLock = true;
+                        bottomEdge.ShapeColor = this.ShapeColor;
+                        outline.Lines.Add(bottomEdge);
+                        var leftEdge = new BaseLine(leftTopPoint, leftBottomPoint);
+                        leftEdge.bLock = true;
+                        leftEdge.ShapeColor = this.ShapeColor;
+                        outline.Lines.Add(leftEdge);
+                        this.ListShapes.Add(outline);
                     }
                 }
 
@@ -823,8 +823,7 @@ namespace SyleNo.PlotMap.MapModel.AirPort
                     // The key goes into the JSON unquoted, so a runway id of 12 gives
                     // {"runwayId":12}.
                     var json = "{\"" + attr.PrimaryKey + "\":" + obj.Key + "}";
-                    var b = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out var msg);
-                    ret.ResultFlg = b;
+                    ret.ResultFlg = HttpResponse<IBaseDal>.Delete(ApiNameHelper.GetDeleteApiName(attr.DeleteApiName), json, out var msg);
                     ret.ResultMsg = msg;
                 }
                 else
@@ -1014,9 +1013,8 @@ namespace SyleNo.PlotMap.MapModel.AirPort
 
         public override BasePoint GetCenter()
         {
-            PointInfo BasePointInfo = this.BasePointInfo;
             // The centre is the base point, which may be null.
-            return BasePointInfo ?? null;
+            return this.BasePointInfo;
         }
 
         #endregion
