@@ -192,14 +192,14 @@ namespace SyleNo.PlotMap.MapModel
                     continue;
                 }
 
-                double mx = br.ReadDouble(); // 8位
-                double my = br.ReadDouble(); // 8位 --
-                double mw = br.ReadDouble(); //8位
-                double mh = br.ReadDouble();
+                double minX = br.ReadDouble(); // 8位
+                double minY = br.ReadDouble(); // 8位 --
+                double maxX = br.ReadDouble(); //8位
+                double maxY = br.ReadDouble();
 
                 // The box is stored in the file as minX, minY, maxX, maxY. It is passed in the
                 // order minX, maxX, minY, maxY, the same order used for the layer MBR.
-                var screen_line_box = new RectangleD(mx, mw, my, mh);
+                var screen_line_box = new RectangleD(minX, maxX, minY, maxY);
 
                 int poly_count = br.ReadInt32();//4位 线的数量
                 int point_count = br.ReadInt32();//4位 点的数量
@@ -275,12 +275,12 @@ namespace SyleNo.PlotMap.MapModel
                 }
 
 
-                double mx = br.ReadDouble(); // 8位
-                double my = br.ReadDouble(); // 8位 --
-                double mw = br.ReadDouble(); //8位
-                double mh = br.ReadDouble();
+                double minX = br.ReadDouble(); // 8位
+                double minY = br.ReadDouble(); // 8位 --
+                double maxX = br.ReadDouble(); //8位
+                double maxY = br.ReadDouble();
 
-                var screen_line_box = new RectangleD(mx, mw, my, mh);
+                var screen_line_box = new RectangleD(minX, maxX, minY, maxY);
 
                 int poly_count = br.ReadInt32();//4位 线的数量
                 int point_count = br.ReadInt32();//4位 点的数量
