@@ -206,26 +206,26 @@ namespace SyleNo.PlotMap.MapModel
                 // Rejects negative counts, and counts that would read past the end of the stream,
                 // before any array is sized from them.
                 CheckCounts(br, poly_count, point_count);
-                int[] lineLenArry = new int[poly_count + 1];
+                int[] partStarts = new int[poly_count + 1];
 
                 for (int i = 0; i < poly_count; i++)
                 {
-                    lineLenArry[i] = br.ReadInt32();//读取每条线首点的位置  要计算线的点个数 需要 用start+len-1
+                    partStarts[i] = br.ReadInt32();//读取每条线首点的位置  要计算线的点个数 需要 用start+len-1
                 }
                 // A sentinel equal to the point count is placed after the last part start, so that
                 // each part's length is next start minus this start. For example, starts {0,5}
                 // with 9 points give parts of 5 and 4 points.
-                lineLenArry[poly_count] = point_count;
+                partStarts[poly_count] = point_count;
                 // Part starts must not be negative and must not go down, so no length worked out
                 // below is negative. A part start past the point count is caught by the comparison
                 // with the sentinel.
-                CheckPartStarts(lineLenArry);
+                CheckPartStarts(partStarts);
 
                 List<ShpPolyLine> polyArry = new List<ShpPolyLine>(poly_count);
 
                 for (int polyIndex = 0; polyIndex < poly_count; polyIndex++) //逐条读取线
                 {
-                    int lineLength = lineLenArry[polyIndex + 1] - lineLenArry[polyIndex];
+                    int lineLength = partStarts[polyIndex + 1] - partStarts[polyIndex];
                     var points = new ShpPointD[lineLength];
 
                     for (int pointIndex = 0; pointIndex < lineLength; pointIndex++) //记录线的点
@@ -286,20 +286,20 @@ namespace SyleNo.PlotMap.MapModel
                 int point_count = br.ReadInt32();//4位 点的数量
                 CheckCounts(br, poly_count, point_count);
 
-                int[] lineLenArry = new int[poly_count + 1];
+                int[] partStarts = new int[poly_count + 1];
                 for (int i = 0; i < poly_count; i++)
                 {
-                    lineLenArry[i] = br.ReadInt32(); //读取每条线首点的位置  要计算线的点个数 需要 用start+len-1
+                    partStarts[i] = br.ReadInt32(); //读取每条线首点的位置  要计算线的点个数 需要 用start+len-1
                 }
-                lineLenArry[poly_count] = point_count;
-                CheckPartStarts(lineLenArry);
+                partStarts[poly_count] = point_count;
+                CheckPartStarts(partStarts);
 
 
                 List<ShpPolygon> polyArry = new List<ShpPolygon>(poly_count);
 
                 for (int polyIndex = 0; polyIndex < poly_count; polyIndex++) //逐条读取线
                 {
-                    int lineLength = lineLenArry[polyIndex + 1] - lineLenArry[polyIndex];
+                    int lineLength = partStarts[polyIndex + 1] - partStarts[polyIndex];
                     // Drops the closing point, which in a closed ring repeats the first one. A
                     // part of length 0 makes this array size -1 and throws.
                     var points = new ShpPointD[lineLength - 1];
