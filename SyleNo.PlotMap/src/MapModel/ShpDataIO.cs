@@ -372,7 +372,7 @@ namespace SyleNo.PlotMap.MapModel
 
                             reader.ReadBytes(4); //内存地址-跳过
                             field_length[i] = reader.ReadByte(); //长度--
-                            Byte num = reader.ReadByte();
+                            Byte decimalCount = reader.ReadByte();
                             reader.ReadBytes(14); //14位 长度 可能是工作ID 让光标移动到末尾
 
 
@@ -410,7 +410,7 @@ namespace SyleNo.PlotMap.MapModel
                                 // long column when it is 10 or more digits wide and so can hold
                                 // values beyond int. Any decimal count above zero makes it a
                                 // double column.
-                                if (num == 0)
+                                if (decimalCount == 0)
                                 {
                                     layer.AddField(name, field_length[i] < 10 ? typeof(int) : typeof(long));
                                 }
@@ -431,7 +431,7 @@ namespace SyleNo.PlotMap.MapModel
                         // above.
                         reader.ReadByte();  //13个 0x0D--
 
-                        for (int num = 0; num < recoed_count; num++) //循环读取每行
+                        for (int recordIndex = 0; recordIndex < recoed_count; recordIndex++) //循环读取每行
                         {
                             // Skips the one-byte deletion flag at the start of each record.
                             // Deleted records are still read in like the others.
@@ -453,7 +453,7 @@ namespace SyleNo.PlotMap.MapModel
                                         long int_value;
                                         if (long.TryParse(Encoding.ASCII.GetString(value_bytes), out int_value))
                                         {
-                                            layer.Records.Rows[num][fIndex + 4] = int_value;
+                                            layer.Records.Rows[recordIndex][fIndex + 4] = int_value;
                                         }
                                     }
                                     catch (Exception)
@@ -463,7 +463,7 @@ namespace SyleNo.PlotMap.MapModel
                                             double db_value;
                                             if (double.TryParse(Encoding.ASCII.GetString(value_bytes), out db_value))
                                             {
-                                                layer.Records.Rows[num][fIndex + 4] = (double)db_value;
+                                                layer.Records.Rows[recordIndex][fIndex + 4] = (double)db_value;
                                             }
                                         }
                                         catch (Exception)
@@ -478,7 +478,7 @@ namespace SyleNo.PlotMap.MapModel
                                         double db_value;
                                         if (double.TryParse(Encoding.ASCII.GetString(value_bytes), out db_value))
                                         {
-                                            layer.Records.Rows[num][fIndex + 4] = db_value;
+                                            layer.Records.Rows[recordIndex][fIndex + 4] = db_value;
                                         }
                                     }
                                     catch (Exception)
@@ -489,7 +489,7 @@ namespace SyleNo.PlotMap.MapModel
                                 {
                                     // Text values are decoded as GBK and trimmed, so trailing
                                     // space padding is removed.
-                                    layer.Records.Rows[num][fIndex + 4] = (Encoding.GetEncoding("GBK")).GetString(value_bytes).Trim();
+                                    layer.Records.Rows[recordIndex][fIndex + 4] = (Encoding.GetEncoding("GBK")).GetString(value_bytes).Trim();
                                 }
                             }
                         }
