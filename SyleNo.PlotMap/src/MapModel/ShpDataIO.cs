@@ -340,10 +340,10 @@ namespace SyleNo.PlotMap.MapModel
             int index = fileName.LastIndexOf("\\");
             // Swaps only the last four characters, so the name must end in ".shp" or another
             // four-character extension.
-            string shpPath = fileName.Substring(0, fileName.Length - 4) + ".dbf";
-            if (File.Exists(shpPath))
+            string dbfPath = fileName.Substring(0, fileName.Length - 4) + ".dbf";
+            if (File.Exists(dbfPath))
             {
-                using (FileStream fileStream = new FileStream(shpPath, FileMode.Open, FileAccess.Read))
+                using (FileStream fileStream = new FileStream(dbfPath, FileMode.Open, FileAccess.Read))
                 {
                     using (BinaryReader reader = new BinaryReader(fileStream))
                     {
