@@ -312,7 +312,7 @@ namespace SyleNo.PlotMap.MapModel
                     }
                     // Skips the 16 bytes of the dropped closing point so that the next part starts
                     // at its own first point.
-                    Byte[] bbox = br.ReadBytes(16); //略过闭合的末点 16bytes
+                    br.ReadBytes(16); //略过闭合的末点 16bytes
 
                     polyArry.Add(new ShpPolygon(points, null));
                 }
@@ -337,7 +337,6 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         private static void ReadDbf(ref Layer layer, string fileName)
         {
-            int index = fileName.LastIndexOf("\\");
             // Swaps only the last four characters, so the name must end in ".shp" or another
             // four-character extension.
             string dbfPath = fileName.Substring(0, fileName.Length - 4) + ".dbf";
@@ -463,7 +462,7 @@ namespace SyleNo.PlotMap.MapModel
                                             double db_value;
                                             if (double.TryParse(Encoding.ASCII.GetString(value_bytes), out db_value))
                                             {
-                                                layer.Records.Rows[recordIndex][fIndex + 4] = (double)db_value;
+                                                layer.Records.Rows[recordIndex][fIndex + 4] = db_value;
                                             }
                                         }
                                         catch (Exception)
