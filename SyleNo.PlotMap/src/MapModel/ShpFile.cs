@@ -469,16 +469,16 @@ namespace SyleNo.PlotMap.MapModel
         {
             // Both generators are seeded from the clock, with a random sleep between them, so that
             // red and green come from different seeds.
-            System.Random log = new System.Random(unchecked((int)System.DateTime.Now.Ticks));
-            System.Threading.Thread.Sleep(log.Next(50));
-            System.Random loh = new System.Random(unchecked((int)System.DateTime.Now.Ticks));
-            int r = log.Next(256);
-            int g = loh.Next(256);
-            int xx = r + g;
+            System.Random redRandom = new System.Random(unchecked((int)System.DateTime.Now.Ticks));
+            System.Threading.Thread.Sleep(redRandom.Next(50));
+            System.Random greenRandom = new System.Random(unchecked((int)System.DateTime.Now.Ticks));
+            int r = redRandom.Next(256);
+            int g = greenRandom.Next(256);
+            int redPlusGreen = r + g;
             // Blue is chosen so that r + g + b comes to 400 where it can, which keeps colours
             // soft. For example, r=100 and g=50 give b=250. When r + g is over 400, blue is 0, and
             // blue is never more than 255.
-            int b = (xx > 400) ? 0 : 400 - xx;
+            int b = (redPlusGreen > 400) ? 0 : 400 - redPlusGreen;
             b = b > 255 ? 255 : b;
             var tempColor = System.Drawing.Color.FromArgb(r, g, b);
             // The value is converted to hex, the alpha byte is removed, and it is parsed back as
