@@ -9,6 +9,6 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         List<IFileData> FileData { get; set; }
 
-        void Load(string file);
+        void Load(string folder);
     }
 }

@@ -65,8 +65,8 @@ namespace SyleNo.PlotMap.MapModel
         /// <summary>
         /// 加载文件 
         /// </summary>
-        /// <param name="file"></param>
-        public void Load(string file)
+        /// <param name="folder"></param>
+        public void Load(string folder)
         {
             if (FileData == null)
             {
@@ -78,7 +78,7 @@ namespace SyleNo.PlotMap.MapModel
 
             // "Att.ini" is joined onto the folder path, so the argument must be a folder, not a
             // file.
-            var iniPath = file + "/Att.ini";
+            var iniPath = folder + "/Att.ini";
             if (SyleNo.Common.Common.Helper.FileHelper.IsExistFile(iniPath))
             {
 
@@ -106,7 +106,7 @@ namespace SyleNo.PlotMap.MapModel
                 }
             }
 
-            var fileNames = SyleNo.Common.Common.Helper.DirFileHelper.GetFileNames(file, "*.shp", false);
+            var fileNames = SyleNo.Common.Common.Helper.DirFileHelper.GetFileNames(folder, "*.shp", false);
 
             if (fileNames != null && fileNames.Length > 0)
             {
