@@ -237,14 +237,14 @@ namespace SyleNo.PlotMap.MapModel
                     // Nothing is drawn unless both LengthRadius and Width are set.
                     if (LineClosure.LengthRadius != null && LineClosure.Width != null)
                     {
-                        double tempstripPatternWidth = LineClosure.Width ?? 0;
+                        double signedWidth = LineClosure.Width ?? 0;
                         // Counter-clockwise is passed to Rectangle as a negative width. A missing
                         // flag counts as clockwise.
                         if ((LineClosure.ClockwiseFlag ?? RotationType.Clockwise) == RotationType.anticlockwise)
                         {
-                            tempstripPatternWidth = -tempstripPatternWidth;
+                            signedWidth = -signedWidth;
                         }
-                        var rectangle = new Rectangle(point, tempstripPatternWidth, LineClosure.LengthRadius ?? 0) { CENTER_POINT = point };
+                        var rectangle = new Rectangle(point, signedWidth, LineClosure.LengthRadius ?? 0) { CENTER_POINT = point };
                         switch ((RectangleType?)LineClosure.RectangleType)
                         {
                             case RectangleType.HalfRectangle:
@@ -255,13 +255,13 @@ namespace SyleNo.PlotMap.MapModel
                                 // width 20 give an anchor moved 10 back, a length of 120 and a
                                 // radius of 10.
                                 Coordinate newCoordinate = CoordinateHelper.CalNextCoordinateByAngleInNormal(newPoint, CoordinateHelper.TransformAngelToNomal((LineClosure.Angle ?? 0) + 180), (LineClosure.Width ?? 0) / 2);
-                                var temptangle1 = new Rectangle(new BasePoint(newCoordinate.X, newCoordinate.Y), tempstripPatternWidth, (
+                                var halfRoundRectangle = new Rectangle(new BasePoint(newCoordinate.X, newCoordinate.Y), signedWidth, (
                                                                     LineClosure.LengthRadius + LineClosure.Width) ?? 0);
-                                temptangle1.bRadius = true;
-                                temptangle1.CENTER_POINT = new BasePoint(newCoordinate.X, newCoordinate.Y);
-                                temptangle1.radiusY = (float)((LineClosure.Width ?? 0) / 2);
-                                temptangle1.radiusX = (float)((LineClosure.Width ?? 0) / 2);
-                                rectangle = temptangle1;
+                                halfRoundRectangle.bRadius = true;
+                                halfRoundRectangle.CENTER_POINT = new BasePoint(newCoordinate.X, newCoordinate.Y);
+                                halfRoundRectangle.radiusY = (float)((LineClosure.Width ?? 0) / 2);
+                                halfRoundRectangle.radiusX = (float)((LineClosure.Width ?? 0) / 2);
+                                rectangle = halfRoundRectangle;
                                 break;
                             case RectangleType.RoundedRectangle:
                                 rectangle.bRadius = true;
