@@ -245,7 +245,7 @@ namespace SyleNo.PlotMap.MapModel
                             signedWidth = -signedWidth;
                         }
                         var rectangle = new Rectangle(point, signedWidth, LineClosure.LengthRadius ?? 0) { CENTER_POINT = point };
-                        switch ((RectangleType?)LineClosure.RectangleType)
+                        switch (LineClosure.RectangleType)
                         {
                             case RectangleType.HalfRectangle:
                                 Coordinate newPoint = new Coordinate(point.X, point.Y);
