@@ -105,7 +105,7 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         public object Clone()
         {
-            return (DgPlaneClosure)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
     }
 }
