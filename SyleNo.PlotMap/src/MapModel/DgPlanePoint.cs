@@ -35,7 +35,7 @@ namespace SyleNo.PlotMap.MapModel
         {
             // Null when there is no base point or its name is null. PointName below gives an empty
             // string instead.
-            get { return PointInfo?.PointName?.ToString(); }
+            get { return PointInfo?.PointName; }
         }
         #region 数量更新
 
