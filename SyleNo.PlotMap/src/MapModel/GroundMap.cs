@@ -163,21 +163,21 @@ namespace SyleNo.PlotMap.MapModel
                         // CentralAngle further round: added when clockwise, subtracted when
                         // anticlockwise, as in DgPlane. For example, Angle 30, CentralAngle 90 and
                         // clockwise gives a start at 120.
-                        var _orgEndPortP = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle, radiu);
-                        Coordinate _orgStartPortP = null;
+                        var endCoordinate = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle, radiu);
+                        Coordinate startCoordinate = null;
                         BaseArc curve = null;
                         if (flag == RotationType.Clockwise)
                         {
-                            _orgStartPortP = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle + centrAngle, radiu);
+                            startCoordinate = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle + centrAngle, radiu);
                             // Clockwise passes the points in the order (end, start) and
                             // anticlockwise in the order (start, end). This keeps the two cases
                             // sweeping in opposite directions.
-                            curve = new BaseArc(new BasePoint(_orgEndPortP.X, _orgEndPortP.Y), new BasePoint(_orgStartPortP.X, _orgStartPortP.Y), radiu);
+                            curve = new BaseArc(new BasePoint(endCoordinate.X, endCoordinate.Y), new BasePoint(startCoordinate.X, startCoordinate.Y), radiu);
                         }
                         else
                         {
-                            _orgStartPortP = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle - centrAngle, radiu);
-                            curve = new BaseArc(new BasePoint(_orgStartPortP.X, _orgStartPortP.Y), new BasePoint(_orgEndPortP.X, _orgEndPortP.Y), radiu);
+                            startCoordinate = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle - centrAngle, radiu);
+                            curve = new BaseArc(new BasePoint(startCoordinate.X, startCoordinate.Y), new BasePoint(endCoordinate.X, endCoordinate.Y), radiu);
                         }
 
                         // Above 180 degrees the arc must take the large sweep. Exactly 180 counts
