@@ -213,15 +213,15 @@ namespace SyleNo.PlotMap.MapModel
                         {
                             break;
                         }
-                        var height = this.LineClosure.Width ?? 0;
+                        var signedWidth = this.LineClosure.Width ?? 0;
                         var flag = this.LineClosure.ClockwiseFlag ?? RotationType.anticlockwise;
                         if (flag == RotationType.anticlockwise)
                         {
-                            // Anticlockwise flips the sign of the height so the rectangle is drawn on
+                            // Anticlockwise flips the sign of the width so the rectangle is drawn on
                             // the other side of the centre line.
-                            height = -height;
+                            signedWidth = -signedWidth;
                         }
-                        rt = new Rectangle(centerPt, height, this.LineClosure.LengthRadius ?? 0);
+                        rt = new Rectangle(centerPt, signedWidth, this.LineClosure.LengthRadius ?? 0);
                         rt.CENTER_POINT = centerPt;
                         if (this.LineClosure.RectangleType != null)
                         {
@@ -240,7 +240,7 @@ namespace SyleNo.PlotMap.MapModel
                                         var out_tt = CoordinateHelper.TransformAngelToNomal(tt + 180);
                                         var radu = this.LineClosure.Width ?? 0;
                                         var ptCenter=CoordinateHelper.CalNextCoordinateByAngleInNormal(pt, out_tt, radu / 2);
-                                        rt = new Rectangle(new BasePoint(ptCenter.X, ptCenter.Y), height, length);
+                                        rt = new Rectangle(new BasePoint(ptCenter.X, ptCenter.Y), signedWidth, length);
                                         rt.bRadius = true;
                                         rt.CENTER_POINT = new BasePoint(ptCenter.X, ptCenter.Y);
                                         rt.radiusY = (float)((this.LineClosure.Width ?? 0) / 2);
