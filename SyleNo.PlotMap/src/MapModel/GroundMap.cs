@@ -236,10 +236,10 @@ namespace SyleNo.PlotMap.MapModel
                                         // 10 m shift.
                                         var length = (this.LineClosure.LengthRadius ?? 0) + (this.LineClosure.Width ?? 0);
                                         var pt = new Coordinate(centerPt.X, centerPt.Y);
-                                        var tt = this.LineClosure.Angle ?? 0;
-                                        var out_tt = CoordinateHelper.TransformAngelToNomal(tt + 180);
-                                        var radu = this.LineClosure.Width ?? 0;
-                                        var ptCenter=CoordinateHelper.CalNextCoordinateByAngleInNormal(pt, out_tt, radu / 2);
+                                        var baseAngle = this.LineClosure.Angle ?? 0;
+                                        var reverseAngle = CoordinateHelper.TransformAngelToNomal(baseAngle + 180);
+                                        var width = this.LineClosure.Width ?? 0;
+                                        var ptCenter=CoordinateHelper.CalNextCoordinateByAngleInNormal(pt, reverseAngle, width / 2);
                                         rt = new Rectangle(new BasePoint(ptCenter.X, ptCenter.Y), signedWidth, length);
                                         rt.bRadius = true;
                                         rt.CENTER_POINT = new BasePoint(ptCenter.X, ptCenter.Y);
