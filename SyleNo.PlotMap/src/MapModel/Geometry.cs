@@ -236,7 +236,7 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         /// <param name="index"></param>
         /// <returns></returns>
-        public ShpPointD GetPolygon(int index)
+        public ShpPointD GetPoint(int index)
         {
             // Throws ArgumentOutOfRangeException when the index is outside 0..Count-1.
             return _points[index];
