@@ -815,7 +815,7 @@ namespace SyleNo.PlotMap.MapModel
         /// <summary>
         /// 符号颜色
         /// </summary>
-        protected Color _c;
+        protected Color _color;
     }
 
     /// <summary>
@@ -834,13 +834,13 @@ namespace SyleNo.PlotMap.MapModel
             _LineDashStyle = style;
             _Width = width;
             // The two-argument form always draws in black.
-            _c = Color.Black;
+            _color = Color.Black;
         }
         public ShpLineSymbol(System.Drawing.Drawing2D.DashStyle style, float width, Color color)
         {
             _LineDashStyle = style;
             _Width = width;
-            _c = color;
+            _color = color;
         }
         #endregion
 
