@@ -266,8 +266,7 @@ namespace SyleNo.PlotMap.MapModel
                 pointList.Add((ShpPointD)p.Clone());
             }
 
-            ShpMultiPointD shape = new ShpMultiPointD(pointList, _MBR.Clone());
-            return shape;
+            return new ShpMultiPointD(pointList, _MBR.Clone());
         }
     }
 
@@ -404,8 +403,7 @@ namespace SyleNo.PlotMap.MapModel
                 polygons.Add((ShpPolygon)p.Clone());
             }
 
-            ShpMultiPolygon shape = new ShpMultiPolygon(polygons, _MBR.Clone(), false);
-            return shape;
+            return new ShpMultiPolygon(polygons, _MBR.Clone(), false);
         }
     }
 
@@ -460,8 +458,7 @@ namespace SyleNo.PlotMap.MapModel
         /// <returns></returns>
         public object Clone()
         {
-            ShpPointD shape = new ShpPointD(_X, _Y);
-            return shape;
+            return new ShpPointD(_X, _Y);
         }
 
         /// <summary>
@@ -485,8 +482,7 @@ namespace SyleNo.PlotMap.MapModel
             // GetPoint is applied in every case. Without a CoordinateSystem the stored X and Y go
             // in unchanged.
             pointdest = GdalHelper.GetPoint(x, y);
-            ShpPointD shape = new ShpPointD(pointdest[0], pointdest[1]);
-            return shape;
+            return new ShpPointD(pointdest[0], pointdest[1]);
         }
     }
 
@@ -597,9 +593,7 @@ namespace SyleNo.PlotMap.MapModel
             {
                 points[i] = (ShpPointD)_Points[i].Clone();
             }
-            ShpPolyLine shape = new ShpPolyLine(points, _MBR.Clone());
-
-            return shape;
+            return new ShpPolyLine(points, _MBR.Clone());
         }
         #endregion
 
@@ -618,8 +612,7 @@ namespace SyleNo.PlotMap.MapModel
                 _Points[i].CoordinateSystem = this.CoordinateSystem;
                 points[i] = (ShpPointD) _Points[i].ConvertToPrj();
             }
-            var shape = new ShpPolyLine(points);
-            return shape;
+            return new ShpPolyLine(points);
         }
     } 
 
@@ -739,8 +732,7 @@ namespace SyleNo.PlotMap.MapModel
                 _Points[i].CoordinateSystem = this.CoordinateSystem;
                 points[i] = (ShpPointD)_Points[i].ConvertToPrj();
             }
-            var shape = new ShpPolygon(points);
-            return shape;
+            return new ShpPolygon(points);
         }
     }
 

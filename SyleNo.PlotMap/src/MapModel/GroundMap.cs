@@ -381,13 +381,12 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         public override PlaneShape Add(AirPortData mapdata)
         {
-            var shape = new GroundMap()
+            return new GroundMap()
             {
                 AirportId = mapdata?.AirportId,
                 PlaneName = $"Plane{Id}",
                 State = StateType.Add
             };
-            return shape;
         }
 
         public override void ModifyToSource<T>(T source, StateType state, OperateType operate, DrawCore dc)
