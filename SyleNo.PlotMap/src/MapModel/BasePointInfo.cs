@@ -771,10 +771,10 @@ namespace SyleNo.PlotMap.MapModel
 
 
             this.LongitudeType = lonValue >= 0 ? SyleNo.Common.Common.Enums.LongitudeType.East : SyleNo.Common.Common.Enums.LongitudeType.West;
-            this.LongitudeValue = SyleNo.Common.Convert.ToDouble(lonValue);
+            this.LongitudeValue = lonValue;
             this.LatitudeType =
                 latValue >= 0 ? SyleNo.Common.Common.Enums.LatitudeType.North : SyleNo.Common.Common.Enums.LatitudeType.South;
-            this.LatitudeValue = SyleNo.Common.Convert.ToDouble(latValue);
+            this.LatitudeValue = latValue;
 
         }
 
@@ -782,7 +782,7 @@ namespace SyleNo.PlotMap.MapModel
         {
             // Null latitude or longitude is treated as 0. Only the signed values are read here;
             // LongitudeType and LatitudeType are ignored.
-            double[] res = GdalHelper.GetPoint(LongitudeValue?.ToDouble() ?? 0, LatitudeValue?.ToDouble() ?? 0);
+            double[] res = GdalHelper.GetPoint(LongitudeValue ?? 0, LatitudeValue ?? 0);
             this.X = res[0];
             this.Y = res[1];
         }
