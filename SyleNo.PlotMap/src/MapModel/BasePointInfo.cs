@@ -162,8 +162,7 @@ namespace SyleNo.PlotMap.MapModel
                 }
                 // Whether the point is drawn follows whether the singleton currently contains this
                 // layer.
-                var b = PlotMapSingleton.Instance.IsContainLayer(this.PositionLayer);
-                this.UpdateLocationShow(b);
+                this.UpdateLocationShow(PlotMapSingleton.Instance.IsContainLayer(this.PositionLayer));
 
 
             }
@@ -202,8 +201,7 @@ namespace SyleNo.PlotMap.MapModel
                     this.nameLayer.LayerName = value.LayerName;
                 }
 
-                var b = PlotMapSingleton.Instance.IsContainLayer(this.LabelLayer);
-                this.UpdateNameShow(b);
+                this.UpdateNameShow(PlotMapSingleton.Instance.IsContainLayer(this.LabelLayer));
 
 
             }
@@ -384,8 +382,7 @@ namespace SyleNo.PlotMap.MapModel
         {
             // Gray is the initial point colour. A colour cleared later through PointColor becomes
             // Silver instead.
-            Color c = Color.Gray;
-            this.ShapeColor = ColorHelper.ColorToInt(c);
+            this.ShapeColor = ColorHelper.ColorToInt(Color.Gray);
             this.classType = ClassifyShapeType.SPOT_RBZW;
             this.InitShapeId();
         }
