@@ -194,7 +194,7 @@ namespace SyleNo.PlotMap.MapModel
         }
         public override bool Verify(out string msg)
         {
-            bool flag = true;
+            bool isValid = true;
             try
             {
                 // Rules are checked in order and only the first failure is reported. A name made
@@ -204,13 +204,13 @@ namespace SyleNo.PlotMap.MapModel
                 if (string.IsNullOrEmpty((this.PointTypeName ?? "").TrimStart().TrimEnd()))
                 {
                     msg = "点类型名称不允许为空";
-                    flag = false;
+                    isValid = false;
                 }
                 //数据类型异常
                 else if (!this.AttributionType.HasValue || (this.AttributionType.Value != 1 && this.AttributionType.Value != 2))
                 {
                     msg = "点类型数据填写错误";
-                    flag = false;
+                    isValid = false;
                 }
             }
             catch (Exception ex)
@@ -218,7 +218,7 @@ namespace SyleNo.PlotMap.MapModel
                 msg = string.Format("{0}", ex.Message);
                 ExceptionHelper.Intance.FailOperation(ex);
             }
-            return flag;
+            return isValid;
         }
     }
 }
