@@ -35,21 +35,21 @@ namespace SyleNo.PlotMap.MapModel.Other
         /// <summary>
         /// Chaining to this() creates ListShapes before the rings are added to it.
         /// </summary>
-        public Annulus(MapCore.BasePoint basePoint, float radius, int num, Color cl, bool showName = true) : this()
+        public Annulus(MapCore.BasePoint basePoint, float radius, int ringCount, Color color, bool showName = true) : this()
         {
             float r = radius;
 
-            // Rings are numbered from 1, so the innermost ring has the radius itself. A num of
+            // Rings are numbered from 1, so the innermost ring has the radius itself. A ringCount of
             // zero or less adds no rings.
-            for (int i = 1; i <= num; i++)
+            for (int i = 1; i <= ringCount; i++)
             {
                 r = radius * i;
-                // The circle gets r * 1000 but the label shows r. For example, radius 50 with num
+                // The circle gets r * 1000 but the label shows r. For example, radius 50 with ringCount
                 // 3 gives labels 50, 100 and 150 and circle values 50000, 100000 and 150000.
                 var circle = new BaseCircle(basePoint, r * 1000);
                 circle.name = r.ToString();
                 circle.bShowName = showName;
-                circle.ShapeColor = ColorHelper.ColorToInt(cl);
+                circle.ShapeColor = ColorHelper.ColorToInt(color);
                 base.ListShapes.Add(circle);
             }
         }
