@@ -121,19 +121,19 @@ namespace SyleNo.PlotMap.MapModel.LayerInfo
                     var tempInfo = info.Split('|');
                     // A non-numeric id is not rejected. TryParse leaves 0, so "1|x" sets airspace
                     // id 0.
-                    int.TryParse(tempInfo[1], out var layerId);
+                    int.TryParse(tempInfo[1], out var ownerId);
                     // An unknown prefix such as "-1" sets no id, which again gives a shared layer.
                     if (tempInfo[0] == "0")
                     {
-                        area.BelongCountryId = layerId;
+                        area.BelongCountryId = ownerId;
                     }
                     else if (tempInfo[0] == "1")
                     {
-                        area.BelongAirspaceId = layerId;
+                        area.BelongAirspaceId = ownerId;
                     }
                     else if (tempInfo[0] == "2")
                     {
-                        area.BelongAirportId = layerId;
+                        area.BelongAirportId = ownerId;
                     }
                 }
             }
@@ -191,18 +191,18 @@ namespace SyleNo.PlotMap.MapModel.LayerInfo
             {
                 string[] tempInfo = where.Split('|');
                 // As in Add, an unparseable id filters on 0.
-                int.TryParse(tempInfo[1], out var layerId);
+                int.TryParse(tempInfo[1], out var ownerId);
                 if (tempInfo[0] == "0")
                 {
-                    _countryId = layerId;
+                    _countryId = ownerId;
                 }
                 else if (tempInfo[0] == "1")
                 {
-                    _airspaceId = layerId;
+                    _airspaceId = ownerId;
                 }
                 else if (tempInfo[0] == "2")
                 {
-                    _airportId = layerId;
+                    _airportId = ownerId;
                 }
                 else if (tempInfo[0] == "-99")
                 {
