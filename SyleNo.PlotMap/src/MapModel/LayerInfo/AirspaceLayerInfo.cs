@@ -239,17 +239,17 @@ namespace SyleNo.PlotMap.MapModel.LayerInfo
             {
                 var countryList = new CountryInfoModel().GetDataList<CountryInfoModel>();
 
-                var Airspaces = new AirspaceInfoModel().GetDataList<AirspaceInfoModel>();
+                var airspaceList = new AirspaceInfoModel().GetDataList<AirspaceInfoModel>();
                 var airportList = new Airport().GetDataList<Airport>();
 
                 // All three lookups must succeed. If any fails, the result is an empty list,
                 // without even the "公共" node.
-                if (countryList?.ResultFlg == true && Airspaces?.ResultFlg == true &&
+                if (countryList?.ResultFlg == true && airspaceList?.ResultFlg == true &&
                     airportList?.ResultFlg == true)
                 {
                     var countrys = countryList.ResultList?.OfType<CountryInfoModel>()?.ToList();
-                    var Airports = airportList.ResultList?.OfType<Airport>()?.ToList();
-                    var AirSpaces = Airspaces.ResultList?.OfType<AirspaceInfoModel>()?.ToList();
+                    var airports = airportList.ResultList?.OfType<Airport>()?.ToList();
+                    var airspaces = airspaceList.ResultList?.OfType<AirspaceInfoModel>()?.ToList();
 
                     if (hasAll)
                     {
@@ -290,7 +290,7 @@ namespace SyleNo.PlotMap.MapModel.LayerInfo
                             // Each top-level airspace (no AirspaceParentId) whose CountryId equals
                             // the country's becomes a child of that country. Deeper levels are
                             // attached through AirspaceParentId.
-                            AirSpaces?.Where(t => t.CountryId == country.CountryId && t.AirspaceParentId == null)?.ToList()?.ForEach(ff =>
+                            airspaces?.Where(t => t.CountryId == country.CountryId && t.AirspaceParentId == null)?.ToList()?.ForEach(ff =>
                             {
                                 var dc = new TreeNodeDal()
                                 {
@@ -301,9 +301,9 @@ namespace SyleNo.PlotMap.MapModel.LayerInfo
                                 _childNodes.Add(dc);
 
                                 //空域 下面的 机场
-                                CreateAirportNodes(Airports, dc, ff.AirspaceId);
+                                CreateAirportNodes(airports, dc, ff.AirspaceId);
                                 // 递归节点
-                                CreateAirspaceNodes(AirSpaces, Airports, dc);
+                                CreateAirspaceNodes(airspaces, airports, dc);
                             });
                             nodes.ChildNodes = _childNodes;
                             returnValue.Add(nodes);
