@@ -170,8 +170,8 @@ namespace SyleNo.PlotMap.MapModel.LayerInfo
             conditionInfo.airspaceId = _airspaceId;
             conditionInfo.airportId = _airportId;
             conditionInfo.layerTypeList = _layerTypeList;
-            string returnValue = JsonConvert.SerializeObject(conditionInfo);
-            return HttpResponse<AirspaceLayerInfo>.GetList(ApiNameHelper.GetReadApiName("AirspaceLayerInfo"), returnValue);
+            string conditionJson = JsonConvert.SerializeObject(conditionInfo);
+            return HttpResponse<AirspaceLayerInfo>.GetList(ApiNameHelper.GetReadApiName("AirspaceLayerInfo"), conditionJson);
         }
 
 
