@@ -43,7 +43,7 @@ namespace MapExample
             Print(airspace.GetMapDefine());
 
             Console.WriteLine();
-            Console.WriteLine("== Base map ({0})", BaseMapProduct.baseFile);
+            Console.WriteLine("== Base map ({0})", BaseMapProduct.baseFolder);
             List<Layer> layers = BaseMapProduct.LoadBaseMap();
             foreach (Layer layer in layers)
             {

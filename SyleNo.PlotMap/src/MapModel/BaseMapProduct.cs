@@ -18,7 +18,7 @@ namespace SyleNo.PlotMap.MapModel
         /// <summary>
         /// 手工图形
         /// </summary>
-        public static readonly string baseFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources\\Map");
+        public static readonly string baseFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources\\Map");
 
         /// <summary>
         /// 加载手工图形 
@@ -29,10 +29,10 @@ namespace SyleNo.PlotMap.MapModel
             {
                 var layers = new List<Layer>();
                 // A missing folder is not an error; the result is an empty list.
-                if (Directory.Exists(baseFile))
+                if (Directory.Exists(baseFolder))
                 {
                     // 获取目录下后缀名为shp的文件
-                    var files = Directory.GetFiles(baseFile, "*.shp", SearchOption.TopDirectoryOnly);
+                    var files = Directory.GetFiles(baseFolder, "*.shp", SearchOption.TopDirectoryOnly);
 
                     if (files != null && files.Count() > 0)
                     {

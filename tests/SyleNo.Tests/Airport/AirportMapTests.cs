@@ -118,7 +118,7 @@ namespace SyleNo.Tests.Airport
             // A point with a Z value, in UTM 48N, with an id beyond int.
             string shp = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".shp");
             var feature = new NetTopologySuite.Features.Feature(new NetTopologySuite.Geometries.Point(400100, 3300000, 5), new NetTopologySuite.Features.AttributesTable { { "BIGID", 3000000000L } });
-            NetTopologySuite.IO.Esri.Shapefile.WriteAllFeatures(new[] { feature }, shp, System.IO.File.ReadAllText(System.IO.Path.Combine(BaseMapProduct.baseFile, "point.prj")));
+            NetTopologySuite.IO.Esri.Shapefile.WriteAllFeatures(new[] { feature }, shp, System.IO.File.ReadAllText(System.IO.Path.Combine(BaseMapProduct.baseFolder, "point.prj")));
             DataRow row = Assert.Single(ShpDataIO.ReadShp(shp).Records.Rows.Cast<DataRow>());
             Assert.Equal(3000000000L, row["BIGID"]);
             Assert.Equal(400100, ((ShpPointD)row[2]).X, 3);
