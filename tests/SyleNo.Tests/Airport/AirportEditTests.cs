@@ -87,7 +87,7 @@ namespace SyleNo.Tests.Airport
             lead.ModifyToSource(map, StateType.Update, OperateType.Modify, dc);
             Assert.Contains(stand.ListShapes.OfType<MultiLine>().SelectMany(s => s.Lines), l => l.End.X == 400400 || l.Start.X == 400400);
             Assert.Contains(stand, dc.ListShapes);
-            // Deleted or cancelled stands and parks no longer follow their roads; a park redraws
+            // Deleted or cancelled stands and parks do not follow their roads; a park redraws
             // with no point list.
             RoadInfo busWay = map.RoadInfos.Single(s => s.RoadId == 2);
             busWay.RoadType = RoadType.BusWay;
