@@ -162,8 +162,7 @@ namespace SyleNo.PlotMap.MapModel
                 }
                 // Whether the point is drawn follows whether the singleton currently contains this
                 // layer.
-                var b = PlotMapSingleton.Instance.IsContainLayer(this.PositionLayer);
-                this.UpdateLocationShow(b);
+                this.UpdateLocationShow(PlotMapSingleton.Instance.IsContainLayer(this.PositionLayer));
 
 
             }
@@ -202,8 +201,7 @@ namespace SyleNo.PlotMap.MapModel
                     this.nameLayer.LayerName = value.LayerName;
                 }
 
-                var b = PlotMapSingleton.Instance.IsContainLayer(this.LabelLayer);
-                this.UpdateNameShow(b);
+                this.UpdateNameShow(PlotMapSingleton.Instance.IsContainLayer(this.LabelLayer));
 
 
             }
@@ -384,8 +382,7 @@ namespace SyleNo.PlotMap.MapModel
         {
             // Gray is the initial point colour. A colour cleared later through PointColor becomes
             // Silver instead.
-            Color c = Color.Gray;
-            this.ShapeColor = ColorHelper.ColorToInt(c);
+            this.ShapeColor = ColorHelper.ColorToInt(Color.Gray);
             this.classType = ClassifyShapeType.SPOT_RBZW;
             this.InitShapeId();
         }
@@ -771,10 +768,10 @@ namespace SyleNo.PlotMap.MapModel
 
 
             this.LongitudeType = lonValue >= 0 ? SyleNo.Common.Common.Enums.LongitudeType.East : SyleNo.Common.Common.Enums.LongitudeType.West;
-            this.LongitudeValue = SyleNo.Common.Convert.ToDouble(lonValue);
+            this.LongitudeValue = lonValue;
             this.LatitudeType =
                 latValue >= 0 ? SyleNo.Common.Common.Enums.LatitudeType.North : SyleNo.Common.Common.Enums.LatitudeType.South;
-            this.LatitudeValue = SyleNo.Common.Convert.ToDouble(latValue);
+            this.LatitudeValue = latValue;
 
         }
 
@@ -782,7 +779,7 @@ namespace SyleNo.PlotMap.MapModel
         {
             // Null latitude or longitude is treated as 0. Only the signed values are read here;
             // LongitudeType and LatitudeType are ignored.
-            double[] res = GdalHelper.GetPoint(LongitudeValue?.ToDouble() ?? 0, LatitudeValue?.ToDouble() ?? 0);
+            double[] res = GdalHelper.GetPoint(LongitudeValue ?? 0, LatitudeValue ?? 0);
             this.X = res[0];
             this.Y = res[1];
         }

@@ -163,21 +163,21 @@ namespace SyleNo.PlotMap.MapModel
                         // CentralAngle further round: added when clockwise, subtracted when
                         // anticlockwise, as in DgPlane. For example, Angle 30, CentralAngle 90 and
                         // clockwise gives a start at 120.
-                        var _orgEndPortP = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle, radiu);
-                        Coordinate _orgStartPortP = null;
+                        var endCoordinate = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle, radiu);
+                        Coordinate startCoordinate = null;
                         BaseArc curve = null;
                         if (flag == RotationType.Clockwise)
                         {
-                            _orgStartPortP = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle + centrAngle, radiu);
+                            startCoordinate = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle + centrAngle, radiu);
                             // Clockwise passes the points in the order (end, start) and
                             // anticlockwise in the order (start, end). This keeps the two cases
                             // sweeping in opposite directions.
-                            curve = new BaseArc(new BasePoint(_orgEndPortP.X, _orgEndPortP.Y), new BasePoint(_orgStartPortP.X, _orgStartPortP.Y), radiu);
+                            curve = new BaseArc(new BasePoint(endCoordinate.X, endCoordinate.Y), new BasePoint(startCoordinate.X, startCoordinate.Y), radiu);
                         }
                         else
                         {
-                            _orgStartPortP = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle - centrAngle, radiu);
-                            curve = new BaseArc(new BasePoint(_orgStartPortP.X, _orgStartPortP.Y), new BasePoint(_orgEndPortP.X, _orgEndPortP.Y), radiu);
+                            startCoordinate = CoordinateHelper.CalNextCoordinateByAngle(new Coordinate(pX, pY), angle - centrAngle, radiu);
+                            curve = new BaseArc(new BasePoint(startCoordinate.X, startCoordinate.Y), new BasePoint(endCoordinate.X, endCoordinate.Y), radiu);
                         }
 
                         // Above 180 degrees the arc must take the large sweep. Exactly 180 counts
@@ -213,15 +213,15 @@ namespace SyleNo.PlotMap.MapModel
                         {
                             break;
                         }
-                        var height = this.LineClosure.Width ?? 0;
+                        var signedWidth = this.LineClosure.Width ?? 0;
                         var flag = this.LineClosure.ClockwiseFlag ?? RotationType.anticlockwise;
                         if (flag == RotationType.anticlockwise)
                         {
-                            // Anticlockwise flips the sign of the height so the rectangle is drawn on
+                            // Anticlockwise flips the sign of the width so the rectangle is drawn on
                             // the other side of the centre line.
-                            height = -height;
+                            signedWidth = -signedWidth;
                         }
-                        rt = new Rectangle(centerPt, height, this.LineClosure.LengthRadius ?? 0);
+                        rt = new Rectangle(centerPt, signedWidth, this.LineClosure.LengthRadius ?? 0);
                         rt.CENTER_POINT = centerPt;
                         if (this.LineClosure.RectangleType != null)
                         {
@@ -236,11 +236,11 @@ namespace SyleNo.PlotMap.MapModel
                                         // 10 m shift.
                                         var length = (this.LineClosure.LengthRadius ?? 0) + (this.LineClosure.Width ?? 0);
                                         var pt = new Coordinate(centerPt.X, centerPt.Y);
-                                        var tt = this.LineClosure.Angle ?? 0;
-                                        var out_tt = CoordinateHelper.TransformAngelToNomal(tt + 180);
-                                        var radu = this.LineClosure.Width ?? 0;
-                                        var ptCenter=CoordinateHelper.CalNextCoordinateByAngleInNormal(pt, out_tt, radu / 2);
-                                        rt = new Rectangle(new BasePoint(ptCenter.X, ptCenter.Y), height, length);
+                                        var baseAngle = this.LineClosure.Angle ?? 0;
+                                        var reverseAngle = CoordinateHelper.TransformAngelToNomal(baseAngle + 180);
+                                        var width = this.LineClosure.Width ?? 0;
+                                        var ptCenter=CoordinateHelper.CalNextCoordinateByAngleInNormal(pt, reverseAngle, width / 2);
+                                        rt = new Rectangle(new BasePoint(ptCenter.X, ptCenter.Y), signedWidth, length);
                                         rt.bRadius = true;
                                         rt.CENTER_POINT = new BasePoint(ptCenter.X, ptCenter.Y);
                                         rt.radiusY = (float)((this.LineClosure.Width ?? 0) / 2);
@@ -381,13 +381,12 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         public override PlaneShape Add(AirPortData mapdata)
         {
-            var shape = new GroundMap()
+            return new GroundMap()
             {
                 AirportId = mapdata?.AirportId,
                 PlaneName = $"Plane{Id}",
                 State = StateType.Add
             };
-            return shape;
         }
 
         public override void ModifyToSource<T>(T source, StateType state, OperateType operate, DrawCore dc)

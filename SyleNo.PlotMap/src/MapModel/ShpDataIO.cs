@@ -192,40 +192,40 @@ namespace SyleNo.PlotMap.MapModel
                     continue;
                 }
 
-                double mx = br.ReadDouble(); // 8位
-                double my = br.ReadDouble(); // 8位 --
-                double mw = br.ReadDouble(); //8位
-                double mh = br.ReadDouble();
+                double minX = br.ReadDouble(); // 8位
+                double minY = br.ReadDouble(); // 8位 --
+                double maxX = br.ReadDouble(); //8位
+                double maxY = br.ReadDouble();
 
                 // The box is stored in the file as minX, minY, maxX, maxY. It is passed in the
                 // order minX, maxX, minY, maxY, the same order used for the layer MBR.
-                var screen_line_box = new RectangleD(mx, mw, my, mh);
+                var screen_line_box = new RectangleD(minX, maxX, minY, maxY);
 
                 int poly_count = br.ReadInt32();//4位 线的数量
                 int point_count = br.ReadInt32();//4位 点的数量
                 // Rejects negative counts, and counts that would read past the end of the stream,
                 // before any array is sized from them.
                 CheckCounts(br, poly_count, point_count);
-                int[] lineLenArry = new int[poly_count + 1];
+                int[] partStarts = new int[poly_count + 1];
 
                 for (int i = 0; i < poly_count; i++)
                 {
-                    lineLenArry[i] = br.ReadInt32();//读取每条线首点的位置  要计算线的点个数 需要 用start+len-1
+                    partStarts[i] = br.ReadInt32();//读取每条线首点的位置  要计算线的点个数 需要 用start+len-1
                 }
                 // A sentinel equal to the point count is placed after the last part start, so that
                 // each part's length is next start minus this start. For example, starts {0,5}
                 // with 9 points give parts of 5 and 4 points.
-                lineLenArry[poly_count] = point_count;
+                partStarts[poly_count] = point_count;
                 // Part starts must not be negative and must not go down, so no length worked out
                 // below is negative. A part start past the point count is caught by the comparison
                 // with the sentinel.
-                CheckPartStarts(lineLenArry);
+                CheckPartStarts(partStarts);
 
                 List<ShpPolyLine> polyArry = new List<ShpPolyLine>(poly_count);
 
                 for (int polyIndex = 0; polyIndex < poly_count; polyIndex++) //逐条读取线
                 {
-                    int lineLength = lineLenArry[polyIndex + 1] - lineLenArry[polyIndex];
+                    int lineLength = partStarts[polyIndex + 1] - partStarts[polyIndex];
                     var points = new ShpPointD[lineLength];
 
                     for (int pointIndex = 0; pointIndex < lineLength; pointIndex++) //记录线的点
@@ -275,31 +275,31 @@ namespace SyleNo.PlotMap.MapModel
                 }
 
 
-                double mx = br.ReadDouble(); // 8位
-                double my = br.ReadDouble(); // 8位 --
-                double mw = br.ReadDouble(); //8位
-                double mh = br.ReadDouble();
+                double minX = br.ReadDouble(); // 8位
+                double minY = br.ReadDouble(); // 8位 --
+                double maxX = br.ReadDouble(); //8位
+                double maxY = br.ReadDouble();
 
-                var screen_line_box = new RectangleD(mx, mw, my, mh);
+                var screen_line_box = new RectangleD(minX, maxX, minY, maxY);
 
                 int poly_count = br.ReadInt32();//4位 线的数量
                 int point_count = br.ReadInt32();//4位 点的数量
                 CheckCounts(br, poly_count, point_count);
 
-                int[] lineLenArry = new int[poly_count + 1];
+                int[] partStarts = new int[poly_count + 1];
                 for (int i = 0; i < poly_count; i++)
                 {
-                    lineLenArry[i] = br.ReadInt32(); //读取每条线首点的位置  要计算线的点个数 需要 用start+len-1
+                    partStarts[i] = br.ReadInt32(); //读取每条线首点的位置  要计算线的点个数 需要 用start+len-1
                 }
-                lineLenArry[poly_count] = point_count;
-                CheckPartStarts(lineLenArry);
+                partStarts[poly_count] = point_count;
+                CheckPartStarts(partStarts);
 
 
                 List<ShpPolygon> polyArry = new List<ShpPolygon>(poly_count);
 
                 for (int polyIndex = 0; polyIndex < poly_count; polyIndex++) //逐条读取线
                 {
-                    int lineLength = lineLenArry[polyIndex + 1] - lineLenArry[polyIndex];
+                    int lineLength = partStarts[polyIndex + 1] - partStarts[polyIndex];
                     // Drops the closing point, which in a closed ring repeats the first one. A
                     // part of length 0 makes this array size -1 and throws.
                     var points = new ShpPointD[lineLength - 1];
@@ -312,7 +312,7 @@ namespace SyleNo.PlotMap.MapModel
                     }
                     // Skips the 16 bytes of the dropped closing point so that the next part starts
                     // at its own first point.
-                    Byte[] bbox = br.ReadBytes(16); //略过闭合的末点 16bytes
+                    br.ReadBytes(16); //略过闭合的末点 16bytes
 
                     polyArry.Add(new ShpPolygon(points, null));
                 }
@@ -337,13 +337,12 @@ namespace SyleNo.PlotMap.MapModel
         /// </summary>
         private static void ReadDbf(ref Layer layer, string fileName)
         {
-            int index = fileName.LastIndexOf("\\");
             // Swaps only the last four characters, so the name must end in ".shp" or another
             // four-character extension.
-            string shpPath = fileName.Substring(0, fileName.Length - 4) + ".dbf";
-            if (File.Exists(shpPath))
+            string dbfPath = fileName.Substring(0, fileName.Length - 4) + ".dbf";
+            if (File.Exists(dbfPath))
             {
-                using (FileStream fileStream = new FileStream(shpPath, FileMode.Open, FileAccess.Read))
+                using (FileStream fileStream = new FileStream(dbfPath, FileMode.Open, FileAccess.Read))
                 {
                     using (BinaryReader reader = new BinaryReader(fileStream))
                     {
@@ -372,7 +371,7 @@ namespace SyleNo.PlotMap.MapModel
 
                             reader.ReadBytes(4); //内存地址-跳过
                             field_length[i] = reader.ReadByte(); //长度--
-                            Byte num = reader.ReadByte();
+                            Byte decimalCount = reader.ReadByte();
                             reader.ReadBytes(14); //14位 长度 可能是工作ID 让光标移动到末尾
 
 
@@ -410,7 +409,7 @@ namespace SyleNo.PlotMap.MapModel
                                 // long column when it is 10 or more digits wide and so can hold
                                 // values beyond int. Any decimal count above zero makes it a
                                 // double column.
-                                if (num == 0)
+                                if (decimalCount == 0)
                                 {
                                     layer.AddField(name, field_length[i] < 10 ? typeof(int) : typeof(long));
                                 }
@@ -431,7 +430,7 @@ namespace SyleNo.PlotMap.MapModel
                         // above.
                         reader.ReadByte();  //13个 0x0D--
 
-                        for (int num = 0; num < recoed_count; num++) //循环读取每行
+                        for (int recordIndex = 0; recordIndex < recoed_count; recordIndex++) //循环读取每行
                         {
                             // Skips the one-byte deletion flag at the start of each record.
                             // Deleted records are still read in like the others.
@@ -453,7 +452,7 @@ namespace SyleNo.PlotMap.MapModel
                                         long int_value;
                                         if (long.TryParse(Encoding.ASCII.GetString(value_bytes), out int_value))
                                         {
-                                            layer.Records.Rows[num][fIndex + 4] = int_value;
+                                            layer.Records.Rows[recordIndex][fIndex + 4] = int_value;
                                         }
                                     }
                                     catch (Exception)
@@ -463,7 +462,7 @@ namespace SyleNo.PlotMap.MapModel
                                             double db_value;
                                             if (double.TryParse(Encoding.ASCII.GetString(value_bytes), out db_value))
                                             {
-                                                layer.Records.Rows[num][fIndex + 4] = (double)db_value;
+                                                layer.Records.Rows[recordIndex][fIndex + 4] = db_value;
                                             }
                                         }
                                         catch (Exception)
@@ -478,7 +477,7 @@ namespace SyleNo.PlotMap.MapModel
                                         double db_value;
                                         if (double.TryParse(Encoding.ASCII.GetString(value_bytes), out db_value))
                                         {
-                                            layer.Records.Rows[num][fIndex + 4] = db_value;
+                                            layer.Records.Rows[recordIndex][fIndex + 4] = db_value;
                                         }
                                     }
                                     catch (Exception)
@@ -489,7 +488,7 @@ namespace SyleNo.PlotMap.MapModel
                                 {
                                     // Text values are decoded as GBK and trimmed, so trailing
                                     // space padding is removed.
-                                    layer.Records.Rows[num][fIndex + 4] = (Encoding.GetEncoding("GBK")).GetString(value_bytes).Trim();
+                                    layer.Records.Rows[recordIndex][fIndex + 4] = (Encoding.GetEncoding("GBK")).GetString(value_bytes).Trim();
                                 }
                             }
                         }
